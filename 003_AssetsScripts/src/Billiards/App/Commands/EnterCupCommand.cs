@@ -1,0 +1,34 @@
+using Assets.Scripts.Billiards.App.Models;
+using Assets.Scripts.Billiards.App.Models.PlayerModels;
+using Assets.Scripts.Billiards.App.Services.Player;
+using UnityEngine;
+using strange.extensions.command.impl;
+
+namespace Assets.Scripts.Billiards.App.Commands
+{
+    /// <summary>
+    /// Subscribes the player to a tournament with their social profile. The current stake is sent
+    /// as both the maximum stake and the subscription stake.
+    /// </summary>
+    public class EnterCupCommand : Command
+    {
+        [Inject]
+        public AppStateModel AppStateModel { get; set; }
+
+        [Inject]
+        public PlayerGamestateModel PlayerGamestateModel { get; set; }
+
+        [Inject]
+        public IPlayerService PlayerService { get; set; }
+
+        public override void Execute()
+        {
+            PlayerService.SubscribeToTournament(
+                    nickname: PlayerGamestateModel.PlayerSocialModel.Nickname, 
+                    avatar: PlayerGamestateModel.PlayerSocialModel.AvatarURL,
+                    country: PlayerGamestateModel.PlayerSocialModel.Country, 
+                    maxStake: AppStateModel.CurrentStake, 
+                    subscribeStake: AppStateModel.CurrentStake);
+        }
+    }
+}

@@ -1,0 +1,48 @@
+using Assets.Scripts.Common.Helpers;
+using Assets.Scripts.Billiards.Modules.Table.Multiplayer.PlayerAvatar.PlayerInformation;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Assets.Scripts.Billiards.Modules.Table.Multiplayer.PlayerAvatar
+{
+    /// <summary>
+    /// Shows the level of whichever player model is assigned.
+    /// </summary>
+    public class LevelController : MonoBehaviour, ISetPlayerModel
+    {
+        [SerializeField]
+        private Text level;
+
+        private PlayerInformationModel model;
+
+        public PlayerInformationModel Model
+        {
+            set
+            {
+                // The model is replaced before RemoveListener, so the old model's handler stays
+                // and the text is set only on the next change.
+                model = value;
+                RemoveListener();
+                AddListener();
+            }
+        }
+
+        private void AddListener()
+        {
+            model.Level.ValueChanged += SetLevel;
+        }
+
+        private void RemoveListener()
+        {
+            if (model != null)
+            {
+                model.Level.ValueChanged -= SetLevel;
+            }
+        }
+
+        private void SetLevel()
+        {
+            level.text = model.Level.Value.ToString();
+        }
+    }
+}

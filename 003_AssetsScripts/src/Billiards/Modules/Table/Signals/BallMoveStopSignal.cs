@@ -1,0 +1,13 @@
+namespace Assets.Scripts.Billiards.Modules.Table.Signals
+{
+    using Balls;
+    using strange.extensions.signal.impl;
+
+    /// <summary>
+    /// Carries the controller of the ball that stopped moving.
+    /// </summary>
+    public class BallMoveStopSignal : Signal<BallController>
+    {
+
+    }
+}

@@ -1,0 +1,9 @@
+namespace Assets.Scripts.Billiards.Modules.Table.Signals
+{
+    using strange.extensions.signal.impl;
+
+    /// <summary>
+    /// Has no payload. Marks the start of a move.
+    /// </summary>
+    public class MoveStartSignal : Signal {}
+}

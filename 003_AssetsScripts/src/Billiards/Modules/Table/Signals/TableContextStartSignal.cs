@@ -1,0 +1,12 @@
+namespace Assets.Scripts.Billiards.Modules.Table.Signals
+{
+    using strange.extensions.signal.impl;
+
+    /// <summary>
+    /// Has no payload. Marks the start of the table context.
+    /// </summary>
+    public class TableContextStartSignal : Signal
+    {
+
+    }
+}

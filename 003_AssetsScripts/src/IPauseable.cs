@@ -1,0 +1,7 @@
+/// <summary>
+/// Implementers are paused and resumed through this one settable flag.
+/// </summary>
+public interface IPauseable
+{
+    bool Paused { get; set; }
+}

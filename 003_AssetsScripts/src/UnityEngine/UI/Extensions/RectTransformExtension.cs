@@ -1,0 +1,23 @@
+using UnityEngine;
+
+namespace UnityEngine.UI.Extensions
+{
+    public static class RectTransformExtension
+    {
+        /// <summary>
+        /// Returns the anchoredPosition in `to`'s space that matches `from`'s position on screen.
+        /// </summary>
+        public static Vector2 switchToRectTransform(this RectTransform from, RectTransform to)
+        {
+            Vector2 localPoint;
+            Vector2 fromPivotDerivedOffset = new Vector2(from.rect.width * from.pivot.x + from.rect.xMin, from.rect.height * from.pivot.y + from.rect.yMin);
+            // A null camera here means a Screen Space Overlay canvas.
+            Vector2 screenP = RectTransformUtility.WorldToScreenPoint(null, from.position);
+            screenP += fromPivotDerivedOffset;
+            RectTransformUtility.ScreenPointToLocalPointInRectangle(to, screenP, null, out localPoint);
+            Vector2 pivotDerivedOffset = new Vector2(to.rect.width * to.pivot.x + to.rect.xMin, to.rect.height * to.pivot.y + to.rect.yMin);
+            // Shifts the local point by `to`'s pivot offset into anchoredPosition terms.
+            return to.anchoredPosition + localPoint - pivotDerivedOffset;
+        }
+    }
+}

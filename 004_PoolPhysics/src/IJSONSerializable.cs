@@ -1,0 +1,8 @@
+using PoolPhysics;
+
+/// <summary>
+/// Implementers return their state as a JSON tree.
+/// </summary>
+public interface IJSONSerializable {
+        JSON Serialize();
+}
