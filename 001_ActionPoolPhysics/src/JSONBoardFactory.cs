@@ -161,7 +161,7 @@ namespace ActionPoolPhysics
         }
         private Surface ParseSurface(Board board, JSON surfaceJson)
         {
-            var isCollidable = surfaceJson.GetBool("Collidable", true);
+            var isCollidable = surfaceJson.GetBool("IsCollidable", true);
             var friction = Math.Round(surfaceJson.GetDouble("Friction", 0.5), roundPlaces);
             var area = ParseArea(surfaceJson["Area"]);
             var effectLayer = ParseEffectLayer(surfaceJson["EffectLayer"]);
@@ -173,7 +173,7 @@ namespace ActionPoolPhysics
         }
         private ActionPoolPhysics.Components.Trigger ParseTrigger(Board board, JSON triggerJson)
         {
-            var isCollidable = triggerJson.GetBool("Collidable", true);
+            var isCollidable = triggerJson.GetBool("IsCollidable", true);
             var area = ParseArea(triggerJson["Area"]);
             var effectLayer = ParseEffectLayer(triggerJson["EffectLayer"]);
             var id = (uint)triggerJson.GetDouble("Id");
@@ -184,7 +184,7 @@ namespace ActionPoolPhysics
         }
         private ActionPoolPhysics.Components.Exploder ParseExploder(Board board, JSON exploderJson)
         {
-            var isCollidable = exploderJson.GetBool("Collidable", true);
+            var isCollidable = exploderJson.GetBool("IsCollidable", true);
             Circle area = ParseCircle(exploderJson["Area"]);
             // Read as double, rounded, then narrowed to float, so the stored value can differ
             // slightly from the rounded one.
@@ -204,7 +204,7 @@ namespace ActionPoolPhysics
         }
         private ActionPoolPhysics.Components.OneWayTeleporter ParseTeleporter(Board board, JSON teleporterJson)
         {
-            var isCollidable = teleporterJson.GetBool("Collidable", true);
+            var isCollidable = teleporterJson.GetBool("IsCollidable", true);
             var entrance = ParseCircle(teleporterJson["TeleportEntrance"]);
             var exit = ParseVector2d(teleporterJson["TeleportExit"]);
             var cooldown = ParseCooldown(teleporterJson["Cooldown"]);
@@ -219,7 +219,7 @@ namespace ActionPoolPhysics
         {
             var strength = Math.Round(forceFieldJson.GetDouble("Strength", 1), roundPlaces);
             var inactivityRadius = Math.Round(forceFieldJson.GetDouble("InactivityRadius", 0.08), roundPlaces);
-            var isCollidable = forceFieldJson.GetBool("Collidable", true);
+            var isCollidable = forceFieldJson.GetBool("IsCollidable", true);
             var area = ParseCircle(forceFieldJson["Area"]);
             var effectLayer = ParseEffectLayer(forceFieldJson["EffectLayer"]);
             var id = (uint)forceFieldJson.GetDouble("Id");
@@ -232,7 +232,7 @@ namespace ActionPoolPhysics
 
         private ActionPoolPhysics.Components.VectorConstForceField ParseVectorConstForceField(Board board, JSON vectorConstForceFieldJson)
         {
-            var isCollidable = vectorConstForceFieldJson.GetBool("Collidable", true);
+            var isCollidable = vectorConstForceFieldJson.GetBool("IsCollidable", true);
             var area = ParseArea(vectorConstForceFieldJson["Area"]);
 
             var vector = ParseVector2d(vectorConstForceFieldJson["Vector"]);
@@ -247,7 +247,7 @@ namespace ActionPoolPhysics
         }
         private ActionPoolPhysics.Components.Hole ParseHole(Board board, JSON holeJson)
         {
-            var isCollidable = holeJson.GetBool("Collidable", true);
+            var isCollidable = holeJson.GetBool("IsCollidable", true);
             var area = ParseArea(holeJson["Area"]);
             var effectLayer = ParseEffectLayer(holeJson["EffectLayer"]);
 
@@ -259,7 +259,7 @@ namespace ActionPoolPhysics
         }
         private ActionPoolPhysics.Components.Band ParseBand(Board board, JSON bandJson)
         {
-            var isCollidable = bandJson.GetBool("Collidable", true);
+            var isCollidable = bandJson.GetBool("IsCollidable", true);
             var area = ParseArea(bandJson["Area"]);
             var coeff = Math.Round(bandJson.GetDouble("RestitutionCoefficient", 0.6), roundPlaces);
             var id = (uint)bandJson.GetDouble("Id");

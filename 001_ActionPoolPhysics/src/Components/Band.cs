@@ -57,7 +57,7 @@ namespace ActionPoolPhysics.Components
             // the other way would not change the velocity.
             ApplyForces(new Vector3d(collisionPoint.x, collisionPoint.y, 0), ball.body, ref normal);
             CollisionCorrection(ball, collisionPoint);
-            ball.ballLogic.hitHistory.Add(new PoolPhysics.Components.Balls.BallHistoryHit(HitTargetTypes.SURFACE, 0, simulationStep));
+            ball.ballLogic.hitHistory.Add(new PoolPhysics.Components.Balls.BallHistoryHit(HitTargetTypes.BAND, 0, simulationStep));
             if (OnCollisionStay != null) OnCollisionStay(ball);
         }
         private void ApplyForces(Vector3d collisionPoint, RigidBody body, ref Vector2d normal)

@@ -52,7 +52,7 @@ namespace ActionPoolPhysics.Components {
             // The ball is flagged rather than removed. The hit history records this hole's Id and
             // the step at which it happened.
             ball.IsEliminated = true;
-            ball.ballLogic.hitHistory.Add(new BallHistoryHit(HitTargetTypes.Hole, Id, simulationStep));
+            ball.ballLogic.hitHistory.Add(new BallHistoryHit(HitTargetTypes.HOLE, Id, simulationStep));
 
             OnCollisionStay?.Invoke(ball);
         }
