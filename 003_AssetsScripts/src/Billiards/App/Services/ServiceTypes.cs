@@ -1,5 +1,5 @@
 using System;
-using Garvotia.SGS.Applogic;
+using Gamedesire.SGS.Applogic;
 using strange.extensions.signal.impl;
 using UnityEngine;
 
