@@ -1,7 +1,10 @@
 // The start: does the host's part that the engine does for the scripts (creates their objects, runs
-// frames through the stand-in's EngineLoop) and prints what they changed.
+// frames through the stand-in's EngineLoop) and prints what they changed, or the game's log.
 using System;
+using System.Diagnostics;
 using System.Globalization;
+using System.IO;
+using Assets.Scripts.Billiards.App;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -9,18 +12,44 @@ static class Program
 {
 	static int Main(string[] args)
 	{
-		var mode = args.Length > 0 ? args[0] : "";
-		var frames = args.Length > 1 ? int.Parse(args[1], CultureInfo.InvariantCulture) : 120;
+		var mode = args.Length > 0 ? args[0] : "game";
+		var frames = args.Length > 1 ? int.Parse(args[1], CultureInfo.InvariantCulture) : mode == "part" ? 120 : 600;
 		switch (mode)
 		{
 			case "part":
 				RunPart(frames);
 				return 0;
-			// The game's mode (a GameObject with the game's RootContextView, run for N frames) goes here.
+			case "game":
+				return RunGame(frames);
 			default:
-				Console.WriteLine("usage: dotnet run --project start -- part [frames]");
+				Console.WriteLine("usage: dotnet run --project start -- [game|part] [frames]");
 				return 2;
 		}
+	}
+
+	// The engine's part for the game: the game server stand-in running, the scene's GameObject with the
+	// game's RootContextView, frames at the game's pace until the count or a quit.
+	static int RunGame(int frames)
+	{
+		using var server = Process.Start(new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "GameServer.dll") + "\" --stdin")
+		{
+			RedirectStandardInput = true,
+			RedirectStandardOutput = true
+		});
+		Console.WriteLine(server.StandardOutput.ReadLine());
+		if (Environment.GetEnvironmentVariable("UNITY_STANDIN_HOSTS") == null)
+			Environment.SetEnvironmentVariable("UNITY_STANDIN_HOSTS", "*=8085");
+		EngineLoop.Paced = true;
+		new GameObject("RootContext").AddComponent<RootContextView>();
+		var run = EngineLoop.RunFrames(frames);
+		if (!EngineLoop.HasQuit)
+			Application.Quit();
+		EngineLoop.RunFrame();
+		Console.WriteLine(FormattableString.Invariant($"{run} frames, {Time.time:F2} s"));
+		server.StandardInput.Close();
+		Console.WriteLine(server.StandardOutput.ReadToEnd().Trim());
+		server.WaitForExit();
+		return 0;
 	}
 
 	// The three scripts of 002_part, each on an object with what it uses.

@@ -7,7 +7,6 @@ using Assets.Scripts.ActionPool.Currency.CurrencyWindow;
 using Assets.Scripts.ActionPool.PreMatching.Signals;
 using Assets.Scripts.Billiards.App.Analytics.Services;
 using Assets.Scripts.Billiards.App.Analytics.Signals;
-using Assets.Scripts.Billiards.App.AppStates.MainState.Signals;
 using Assets.Scripts.Billiards.App.Services;
 using Assets.Scripts.Billiards.App.WindowManager;
 using Assets.Scripts.Billiards.App.Models.PlayerModels;

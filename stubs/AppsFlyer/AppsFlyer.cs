@@ -3,4 +3,7 @@
 public static class AppsFlyer
 {
 	public static string getAppsFlyerId() => string.Empty;
+	public static void init(string devKey) { }
+	public static void setCustomerUserID(string id) { }
+	public static void trackRichEvent(string eventName, System.Collections.Generic.Dictionary<string, string> eventValues) { }
 }

@@ -106,6 +106,27 @@ namespace UnityEngine.Purchasing
 		public void ConfirmPendingPurchase(Product product) => pending.Remove(product);
 	}
 
+	// The package's JSON helpers: an object as a dictionary of strings, numbers (double), bools, nulls, lists and dictionaries.
+	public static class MiniJsonExtensions
+	{
+		public static Dictionary<string, object> HashtableFromJson(this string json) =>
+			(Dictionary<string, object>)Convert(System.Text.Json.JsonDocument.Parse(json).RootElement);
+
+		public static string GetString(this Dictionary<string, object> dict, string key, string defaultValue = "") =>
+			dict.TryGetValue(key, out var value) && value != null ? value.ToString() : defaultValue;
+
+		static object Convert(System.Text.Json.JsonElement e) => e.ValueKind switch
+		{
+			System.Text.Json.JsonValueKind.Object => e.EnumerateObject().ToDictionary(p => p.Name, p => Convert(p.Value)),
+			System.Text.Json.JsonValueKind.Array => e.EnumerateArray().Select(Convert).ToList(),
+			System.Text.Json.JsonValueKind.String => e.GetString(),
+			System.Text.Json.JsonValueKind.Number => e.GetDouble(),
+			System.Text.Json.JsonValueKind.True => true,
+			System.Text.Json.JsonValueKind.False => false,
+			_ => null
+		};
+	}
+
 	// For tests only; nothing in the game or the start calls it.
 	public static class PurchasingTestHook
 	{

@@ -21,6 +21,7 @@ namespace UnityEngine
 		// The frame loop ends after the current frame, with OnApplicationQuit.
 		public static void Quit() => EngineLoop.RequestQuit();
 		public static void OpenURL(string url) => Debug.Log("OpenURL: " + url);
+		public static string version => "1.0";
 	}
 
 	public enum RuntimePlatform { OSXWebPlayer = 3, WindowsWebPlayer = 5, IPhonePlayer = 8, Android = 11 }
@@ -81,6 +82,7 @@ namespace UnityEngine
 		}
 
 		public static ResourceRequest LoadAsync<T>(string path) where T : Object => new ResourceRequest(Load<T>(path));
+		public static ResourceRequest LoadAsync(string path) => new ResourceRequest(Load(path));
 	}
 
 	public class AsyncOperation : YieldInstruction

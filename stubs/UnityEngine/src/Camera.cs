@@ -8,7 +8,9 @@ namespace UnityEngine
 		public CameraClearFlags clearFlags { get; set; }
 		public int cullingMask { get; set; } = -1;
 		public float depth { get; set; }
-		public float aspect => (float)Screen.width / Screen.height;
+		float? aspectSet;
+		/// The screen's aspect until one is set.
+		public float aspect { get => aspectSet ?? (float)Screen.width / Screen.height; set => aspectSet = value; }
 		public RenderTexture targetTexture { get; set; }
 		public void Render() { }
 		public Ray ScreenPointToRay(Vector3 p) => new Ray();

@@ -91,6 +91,7 @@ namespace UnityEngine
 		public static int GetInt(string key, int defaultValue = 0) => Get(key, 'i') is string s ? int.Parse(s, System.Globalization.CultureInfo.InvariantCulture) : defaultValue;
 		public static string GetString(string key, string defaultValue = "") => Get(key, 's') ?? defaultValue;
 		public static bool HasKey(string key) => Entries.ContainsKey(key);
+		public static void DeleteKey(string key) { if (Entries.Remove(key)) Save(); }
 
 		public static void Save()
 		{

@@ -15,7 +15,7 @@ namespace strange.extensions.mediation.impl
 	/// Its context is that of the nearest ContextView among it and its parents, else the root context.
 	public class View : MonoBehaviour, IView
 	{
-		public bool registeredWithContext { get; private set; }
+		public bool registeredWithContext { get; set; }
 
 		protected virtual void Awake() => Register();
 

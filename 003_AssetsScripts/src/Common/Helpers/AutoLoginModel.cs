@@ -1,5 +1,5 @@
 using System;
-using Assets.Scripts.Billiards.App.Services.LoginService;
+using LoginService = Assets.Scripts.Billiards.App.Services.LoginService;
 using UnityEngine;
 
 namespace Assets.Scripts.Common.Helpers

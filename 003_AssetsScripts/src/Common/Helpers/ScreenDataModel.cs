@@ -56,7 +56,7 @@ namespace Assets.Scripts.Common.Helpers {
         {
             get
             {
-                // Portrait resolutions give a ratio below 1 and so classify as VERTICAL.
+                // Portrait resolutions give a ratio below 1 and so classify as NARROW.
                 return Resolution.width / (float)Resolution.height;
             }
         }
@@ -64,8 +64,8 @@ namespace Assets.Scripts.Common.Helpers {
         public ScreenWidthClassification ScreenWidthClassification {
             get {
                 return Ratio > SCREEN_RATIO_BORDER
-                    ? ScreenWidthClassification.HORIZONTAL
-                    : ScreenWidthClassification.VERTICAL;
+                    ? ScreenWidthClassification.WIDE
+                    : ScreenWidthClassification.NARROW;
             }
         }
 

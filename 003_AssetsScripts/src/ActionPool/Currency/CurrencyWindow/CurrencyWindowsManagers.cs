@@ -1,4 +1,3 @@
-using Assets.Scripts.ActionPool.Analytics.Helper;
 using Assets.Scripts.ActionPool.ChooseCollectible;
 using Assets.Scripts.ActionPool.Currency.CurrencyWindow;
 using Assets.Scripts.ActionPool.Currency.Signals;

@@ -18,7 +18,7 @@ namespace Assets.Scripts.ActionPool.PowerUp.Controllers
         private UpdatePowerUpIcon Icon;
         [Inject]
         public PlayButtonClickSoundSignal PlayButtonClickSoundSignal { get; set; }
-        public NotifiableValue<PowerUpModel> PowerUpModel = new NotifiableValue<PowerUpModel>(null);
+        public NotifiableValue<PowerUpModel> PowerUpModel = new NotifiableValue<PowerUpModel>(default(PowerUpModel));
 
         /// <summary>
         /// Reads the category from the current model, so it must not be read before the model is

@@ -120,7 +120,7 @@ namespace Assets.Scripts.Billiards.App.Commands
             var title = new TitleTextDialogWindowElement("IDS_QUESTION_EXIT_GAME");
             var buttonContainer = new AnswerButtonsDialogWindowElement(new[] { buttonCancel, buttonExitApp });
 
-            ModalWindowConstructor.CreateModalWindow(Window.MODAL, title: title, text: null, buttonContainer: buttonContainer, callback: null);
+            ModalWindowConstructor.CreateModalWindow(Window.MODAL, title, null, buttonContainer, null);
         }
 
         void OnQuitApplcation()

@@ -81,7 +81,7 @@ namespace Assets.Scripts.Billiards.App.Commands
             var title = new TitleTextDialogWindowElement("IDS_QUESTION_BUY_ITEM");
             var buttonContainer = new AnswerButtonsDialogWindowElement(new [] { buttonClose, buttonBuy });
 
-            ModalWindowConstructor.CreateModalWindow(Window.MODAL, title: title, text: null, buttonContainer: buttonContainer, callback: null);
+            ModalWindowConstructor.CreateModalWindow(Window.MODAL, title, null, buttonContainer, null);
         }
 
         void BuyItemAction()

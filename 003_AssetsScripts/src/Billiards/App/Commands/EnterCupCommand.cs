@@ -24,11 +24,11 @@ namespace Assets.Scripts.Billiards.App.Commands
         public override void Execute()
         {
             PlayerService.SubscribeToTournament(
-                    nickname: PlayerGamestateModel.PlayerSocialModel.Nickname, 
-                    avatar: PlayerGamestateModel.PlayerSocialModel.AvatarURL,
-                    country: PlayerGamestateModel.PlayerSocialModel.Country, 
-                    maxStake: AppStateModel.CurrentStake, 
-                    subscribeStake: AppStateModel.CurrentStake);
+                    PlayerGamestateModel.PlayerSocialModel.Nickname, 
+                    PlayerGamestateModel.PlayerSocialModel.AvatarURL,
+                    PlayerGamestateModel.PlayerSocialModel.Country, 
+                    AppStateModel.CurrentStake, 
+                    AppStateModel.CurrentStake);
         }
     }
 }

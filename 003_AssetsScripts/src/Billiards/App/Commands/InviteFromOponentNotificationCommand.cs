@@ -94,7 +94,7 @@ namespace Assets.Scripts.Billiards.App.Commands
             var title = new TitleTextDialogWindowElement(textWithName);
             var buttonContainer = new AnswerButtonsDialogWindowElement(new[] { buttonClose, buttonRaceUp });
 
-            ModalWindowConstructor.CreateModalWindow(Window.MODAL, title: title, text: null, buttonContainer: buttonContainer, callback: null);
+            ModalWindowConstructor.CreateModalWindow(Window.MODAL, title, null, buttonContainer, null);
             // Keeps the command alive until one of the buttons releases it.
             Retain();
         }

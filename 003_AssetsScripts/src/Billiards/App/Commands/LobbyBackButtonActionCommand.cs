@@ -80,7 +80,7 @@ namespace Assets.Scripts.Billiards.App.Commands
             var title = new TitleTextDialogWindowElement("IDS_QUESTION_EXIT_TRAINING");
             var buttonContainer = new AnswerButtonsDialogWindowElement(new[] { buttonClose, buttonConfirm });
 
-            ModalWindowConstructor.CreateModalWindow(Window.MODAL, title: title, text: null, buttonContainer: buttonContainer, callback: null);
+            ModalWindowConstructor.CreateModalWindow(Window.MODAL, title, null, buttonContainer, null);
         }
 
         internal void CreateLeaveTutorialWindow()
@@ -91,7 +91,7 @@ namespace Assets.Scripts.Billiards.App.Commands
             var title = new TitleTextDialogWindowElement("IDS_QUESTION_SKIP_TUTORIAL");
             var buttonContainer = new AnswerButtonsDialogWindowElement(new[] { buttonClose, buttonConfirm });
 
-            ModalWindowConstructor.CreateModalWindow(Window.MODAL, title: title, text: null, buttonContainer: buttonContainer, callback: null);
+            ModalWindowConstructor.CreateModalWindow(Window.MODAL, title, null, buttonContainer, null);
         }
 
         internal void CreateLeaveCupWindow()
@@ -102,7 +102,7 @@ namespace Assets.Scripts.Billiards.App.Commands
             var title = new TitleTextDialogWindowElement("IDS_CONFIRM_LEAVE_CUP");
             var buttonContainer = new AnswerButtonsDialogWindowElement(new[] { buttonClose, buttonConfirm });
 
-            ModalWindowConstructor.CreateModalWindow(Window.MODAL, title: title, text: null, buttonContainer: buttonContainer, callback: null);
+            ModalWindowConstructor.CreateModalWindow(Window.MODAL, title, null, buttonContainer, null);
         }
 
         void OnClosePracticeMode()

@@ -1,5 +1,7 @@
 using Assets.Scripts.ActionPool.Analytics.Helper;
 using Assets.Scripts.Billiards.App.Analytics.Helper;
+using MatchTypes = Assets.Scripts.ActionPool.Analytics.Helper.MatchTypes;
+using PurchasePlaces = Assets.Scripts.Billiards.App.Analytics.Helper.PurchasePlaces;
 using Assets.Scripts.Billiards.App.Models;
 using Assets.Scripts.Billiards.App.Services;
 using Assets.Scripts.Billiards.Modules.Lobby.ErrorWindow;

@@ -12,8 +12,8 @@ namespace Assets.Scripts.Billiards.Modules.DailyBonus
     using UnityEngine;
 
     /// <summary>
-    /// Runs the collect flow for the active day. Non-progressive days open the suitcase screen.
-    /// Progressive days request collection, centre the camera on that day's ticket, play the
+    /// Runs the collect flow for the active day. Special and mega days open the suitcase screen.
+    /// Normal days request collection, centre the camera on that day's ticket, play the
     /// reward, then close the window.
     /// </summary>
     public class DailyBonusCollectController : StrangeBehaviour
@@ -94,7 +94,7 @@ namespace Assets.Scripts.Billiards.Modules.DailyBonus
 
             // ActiveDay indexes DailyBonusDays and ticketsList directly, so both must hold at
             // least ActiveDay + 1 entries.
-            if (DailyBonusModel.DailyBonusDays [DailyBonusModel.ActiveDay].Type != DailyBonusType.PROGRESSIVE) {
+            if (DailyBonusModel.DailyBonusDays [DailyBonusModel.ActiveDay].Type != DailyBonusDayType.NORMAL) {
                 // Input stays off from here; the suitcase screen follows after 0.3 seconds.
                 DisableInput ();
 

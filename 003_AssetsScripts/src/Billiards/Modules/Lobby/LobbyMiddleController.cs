@@ -62,11 +62,11 @@ namespace Assets.Scripts.Billiards.Modules.Lobby
 
         private void setProperContent(AppStates previousState, AppStates currentState, bool initial = false)
         {
-            if (currentState == AppStates.FB_SIGN_IN_REQUIRED)
+            if (currentState == AppStates.LOGIN)
             {
                 // Outside the first setup, the login content is not rebuilt if the state was
-                // already FB_SIGN_IN_REQUIRED before.
-                if (initial || AppStateModel.FSM.PreviousState != AppStates.FB_SIGN_IN_REQUIRED)
+                // already LOGIN before.
+                if (initial || AppStateModel.FSM.PreviousState != AppStates.LOGIN)
                 {
                     ReplaceContent(fbLoginState);
                 }

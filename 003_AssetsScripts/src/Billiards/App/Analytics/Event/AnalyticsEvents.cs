@@ -209,13 +209,13 @@ namespace Assets.Scripts.Billiards.App.Analytics.Event
         {
             var eventData = prepareBaseEvent(AnalyticsEventHelper.NAME_TUTORIAL_STATUS, AnalyticsEventHelper.CATEGORY_GAMEPLAY);
             eventData.AddField("Tutorial_progress", tutorialStatus.ToString().ToLowerInvariant());
-            // The step number is sent only for Progress and the start type only for Start; other
+            // The step number is sent only for Progress and the start type only for Started; other
             // statuses carry neither field.
             if (tutorialStatus == TutorialStatus.Progress)
             {
                 eventData.AddField("Tutorial_step", tutorialStep);
             }
-            else if (tutorialStatus == TutorialStatus.Start)
+            else if (tutorialStatus == TutorialStatus.Started)
             {
                 eventData.AddField("Start_type", startType.ToString().ToLowerInvariant());
             }
@@ -380,7 +380,7 @@ namespace Assets.Scripts.Billiards.App.Analytics.Event
                     coins += reward.Quantity;
                 }
                 
-                if (reward.Item == DailyBonusRewardItemType.SCRATCH)
+                if (reward.Item == DailyBonusRewardItemType.SCRATCHES)
                 {
                     goods.Add(string.Format("{0} scratch", reward.Quantity));
                 }

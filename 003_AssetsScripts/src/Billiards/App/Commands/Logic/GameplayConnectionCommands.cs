@@ -80,7 +80,7 @@ namespace Assets.Scripts.Billiards.App.Commands.Logic
     public class SGSConnectedCommand : SGSAbstractCommand
     {
         [Inject] public IPlayerService PlayerService { get; set; }
-        [Inject] public Analytics.Signals.StartSessionSignal StartSessionSignal { get; set; }
+        [Inject] public App.Analytics.Signals.StartSessionSignal StartSessionSignal { get; set; }
 
         public SGSConnectedCommand()
         {
@@ -258,7 +258,7 @@ namespace Assets.Scripts.Billiards.App.Commands.Logic
             if (AppStateModel.FSM.CurrentState == AppStates.CONNECTING_TO_TABLE &&
                 LogicConnectionStatusModel.TableServiceConnectionStatus == SimpleConnectionStatuses.Disconnected)
             {
-                if (TableConnectionModel.MatchType == MatchTypes.Cup)
+                if (TableConnectionModel.MatchType == MatchTypes.Tournament)
                 {
                     AppStateModel.FSM.ChangeState(AppTransitions.PROCEED_TO_MATCHING_CUP);
                 }

@@ -1,6 +1,7 @@
 using Assets.Scripts.Billiards.App.Helpers;
 using Assets.Scripts.Billiards.App.Models;
 using Assets.Scripts.Billiards.App.Services;
+using Assets.Scripts.Billiards.App.Signals;
 using Assets.Scripts.Billiards.App.Services.LoginService;
 using Assets.Scripts.Common.Helpers;
 using Gamedesire.SGS.Events;
@@ -93,9 +94,9 @@ namespace Assets.Scripts.Billiards.Modules.Lobby.Facebook
 
         public void OnSGSDisonnectedSignal(SgsService sgs, ConnectionStatusArgs args)
         {
-            // Only a disconnect from the AnalyticsNet service resets the login flags; other
+            // Only a disconnect from the gamestate service resets the login flags; other
             // services are ignored.
-            if (sgs.Identity == SgsIdentity.AnalyticsNet)
+            if (sgs.Identity == SgsService.SgsIdentities.GamestateService)
             {
                 LoginModel.IsDurringLogin.Value = false;
                 LoginModel.IsLoggedIn.Value = false;

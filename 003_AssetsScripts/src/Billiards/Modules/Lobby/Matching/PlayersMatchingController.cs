@@ -12,6 +12,7 @@ using Assets.Scripts.Billiards.App.Signals;
 using Assets.Scripts.Billiards.Modules.Preloader;
 using Assets.Scripts.Billiards.Modules.Lobby.Models;
 using Assets.Scripts.ActionPool.Analytics;
+using Helper = Assets.Scripts.ActionPool.Analytics.Helper;
 using Assets.Scripts.ActionPool.PowerUp;
 using Assets.Scripts.ActionPool.Player;
 

@@ -20,7 +20,7 @@ namespace Assets.Scripts.Billiards.Modules.PlayerProfile.Controllers
         protected override void Start()
         {
             // Must run before the first PrepareMyProfile, which reads MyProfile.
-            Content.MyProfile = ScreenDataModel.ScreenWidthClassification == ScreenWidthClassification.Wide ? MyProfileWide : MyProfileNarrow;
+            Content.MyProfile = ScreenDataModel.ScreenWidthClassification == ScreenWidthClassification.WIDE ? MyProfileWide : MyProfileNarrow;
         }
     }
 }

@@ -6,7 +6,7 @@ using Assets.Scripts.Billiards.Modules.Table.Controller;
 using Assets.Scripts.Common.Helpers;
 using UnityEngine;
 using UnityEngine.UI;
-using PowerModel = Assets.Scripts.Billiards.Modules.Table.Model.PowerUpModel;
+using PowerModel = Assets.Scripts.Billiards.Modules.Table.PowerUp.PowerUpModel;
 
 namespace Assets.Scripts.Billiards.Modules.Table.PowerUp
 {

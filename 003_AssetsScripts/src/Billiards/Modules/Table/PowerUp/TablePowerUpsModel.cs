@@ -135,7 +135,7 @@ namespace Assets.Scripts.Billiards.Modules.Table.PowerUp
                 slot.RoundActiveCooldown = powerUp.ActiveRounds;
             }
 
-            if (obj.PowerUpId == PowerUpType.POWER_SHOT || obj.PowerUpId == PowerUpType.MOCK2 || obj.PowerUpId == PowerUpType.MOCK4)
+            if (obj.PowerUpId == PowerUpType.POWER_SHOOT || obj.PowerUpId == PowerUpType.MOCK2 || obj.PowerUpId == PowerUpType.MOCK4)
             {
                 // The "power" parameter, defaulting to 1 when missing; it is cast to uint.
                 PowerShotBonusPower = (uint)powerUp.Parameters.GetInt("power", 1);

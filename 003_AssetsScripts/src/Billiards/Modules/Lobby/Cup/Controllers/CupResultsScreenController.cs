@@ -27,7 +27,7 @@ namespace Assets.Scripts.Billiards.Modules.Lobby.Cup.Controllers
 
         private void SendAnalyticsEvent()
         {
-            TournamentProgressSignal.Dispatch(GameResultsModel.PlayerResultsModel.IsWinner ? TournamentProgress.WIN : TournamentProgress.LOSE);
+            TournamentProgressSignal.Dispatch(GameResultsModel.PlayerResultsModel.IsWinner ? TournamentProgress.Won : TournamentProgress.Eliminated);
         }
     }
 }

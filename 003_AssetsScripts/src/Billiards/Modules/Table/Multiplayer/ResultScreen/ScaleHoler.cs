@@ -425,7 +425,7 @@ namespace Assets.Scripts.Billiards.Modules.Table.Multiplayer
         {
             // Aim is streamed only on our own turn with input on. The countdown is frozen
             // otherwise.
-            if (TableModel.TableState != TableState.PLAYER_TURN)
+            if (TableModel.TableState != TableStates.Move)
                 return;
 
             if (InputEnabledModel.IsEnabled == false)
@@ -592,7 +592,7 @@ namespace Assets.Scripts.Billiards.Modules.Table
         bool CanBackToLobby(FSMStateChangedArgs<AppStates, AppTransitions> e)
         {
             // The table is torn down only when leaving CONNECTING_TO_TABLE for a matching, lobby
-            // or boot state. Any other transition keeps the connection.
+            // or login state. Any other transition keeps the connection.
             if (e.PreviousState != AppStates.CONNECTING_TO_TABLE)
             {
                 return false;
@@ -613,7 +613,7 @@ namespace Assets.Scripts.Billiards.Modules.Table
                 return true;
             }
 
-            if (e.CurrentState == AppStates.BOOT)
+            if (e.CurrentState == AppStates.LOGIN)
             {
                 return true;
             }

@@ -1,0 +1,2 @@
+// The lobby-state tutorial namespace that OpenOfferCurrencyWindowController's using names; none of its classes is used.
+namespace Assets.Scripts.ActionPool.Tutorial.LobbyState { }

@@ -1,0 +1,9 @@
+namespace Assets.Scripts.Billiards.Modules.DeviceNotifications
+{
+    /// <summary>
+    /// The device notification the app was opened from.
+    /// </summary>
+    public class NotificationData
+    {
+    }
+}

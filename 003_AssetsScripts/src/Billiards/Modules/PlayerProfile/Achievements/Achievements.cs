@@ -1,0 +1,4 @@
+// The game's scripts name this namespace in a using and call nothing from it.
+namespace Assets.Scripts.Billiards.Modules.PlayerProfile.Achievements
+{
+}
