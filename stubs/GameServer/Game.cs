@@ -19,6 +19,8 @@ namespace GameServer
 		public Dictionary<string, int> Settings = new Dictionary<string, int> { ["sound_enabled"] = 1, ["music_enabled"] = 1, ["chat_enabled"] = 1, ["auto_reconnect_enabled"] = 1 };
 		public int[] Slots = { 0, 1, 2 };
 		public Dictionary<string, bool> Extras = new Dictionary<string, bool>();
+		public List<int> ClaimedOffers = new List<int>();
+		public HashSet<int> InvitedBy = new HashSet<int>();
 	}
 
 	class Item
@@ -59,9 +61,18 @@ namespace GameServer
 		{
 			["coins_500"] = ("coins", 500, 10), ["hearts_5"] = ("hearts", 5, 15),
 		};
+		/// <summary>The special offers (promotion id, action, its item or address, priority), one of each action.</summary>
+		static readonly (int id, string action, string data, int priority)[] Offers =
+		{
+			(1, "OPEN_SHOP", "COINS", 10), (2, "BUY_ITEM", "gem_50", 20), (3, "ADD_ITEM", "frame_1", 30),
+			(4, "OPEN_URL", "http://www.pool-app.example/news", 40), (5, "DISPLAY_MESSAGE", null, 50), (6, "SHOW_ADS", null, 60),
+		};
 		static readonly int[] TableCosts = { 0, 1, 1, 2, 3 }, BoxCosts = { -1, 20, 50 }, BoxItems = { 1, 2, 3 }, ScratchPrizes = { 10, 50, 100, 500 };
 
 		public static readonly List<Player> Players = new List<Player>();
+
+		/// <summary>Sends a logic message to another player, if online; set by the program.</summary>
+		public static Action<Player, string, JsonNode> Push = delegate { };
 
 		public static long Now { get { return DateTimeOffset.UtcNow.ToUnixTimeSeconds(); } }
 
@@ -122,9 +133,9 @@ namespace GameServer
 					reply = new JsonObject { ["highscores"] = new JsonArray(new JsonObject { ["user_id"] = p.Id, ["total_winnings"] = p.WonCoins }) };
 					break;
 				case "subscribe_to_tournament_req": reply = new JsonObject { ["status"] = "Fail", ["tournament_id"] = "" }; break;
-				case "accept_invite": reply = Error("Invitation not found"); break;
-				case "get_crm_offers": reply = new JsonObject { ["crm_offers"] = new JsonArray() }; break;
-				case "claim_crm_offer": reply = Error("No such offer"); break;
+				case "accept_invite": reply = AcceptInvite(p, Players.FirstOrDefault(x => x.Id == Int(a, "oponent_id"))); break;
+				case "get_crm_offers": reply = new JsonObject { ["crm_offers"] = Array(Offers.Where(o => !p.ClaimedOffers.Contains(o.id)).Select(Offer)) }; break;
+				case "claim_crm_offer": reply = ClaimOffer(p, Int(a, "promotion_id")); break;
 				case "get_retention_bonus": case "claim_retention_bonus": reply = Error("No retention bonus"); break;
 				case "set_social_info":
 					p.Nick = Str(a, "nick") ?? p.Nick;
@@ -147,7 +158,9 @@ namespace GameServer
 					p.Extras[Str(a, "key")] = a["value"]?.GetValue<bool>() ?? false;
 					reply = Ok(new JsonObject());
 					break;
-				case "session_started": case "invite_oponent": case "cancel_invite": case "rematch": return replies;
+				case "invite_oponent": Invite(p, Players.FirstOrDefault(x => x.Id == Int(a, "oponent_id"))); return replies;
+				case "cancel_invite": Players.FirstOrDefault(x => x.Id == Int(a, "oponent_id"))?.InvitedBy.Remove(p.Id); p.InvitedBy.Remove(Int(a, "oponent_id")); return replies;
+				case "session_started": case "rematch": return replies;
 				default: reply = Error("Unknown message " + name); break;
 			}
 			replies.Add((name, reply));
@@ -169,7 +182,7 @@ namespace GameServer
 			return new JsonObject
 			{
 				["features"] = new JsonObject { ["progressive_bonus"] = 1, ["scratch_cards"] = 1, ["guest_convert_proposal"] = 1, ["instant_concede"] = 1, ["special_offers"] = 1, ["shop_tooltip"] = 1 },
-				["power_ups"] = new JsonObject { ["elements"] = Array(Enumerable.Range(0, 4).Select(id => new JsonObject { ["id"] = id, ["category"] = 0, ["cost"] = 10 * (id + 1), ["time_cooldown"] = 30, ["active_round"] = 1 })) },
+				["power_ups"] = new JsonObject { ["elements"] = Array(Enumerable.Range(0, 4).Select(id => new JsonObject { ["id"] = id, ["category"] = Math.Min(id, 2), ["cost"] = 10 * (id + 1), ["time_cooldown"] = 30, ["active_round"] = 1 })) },
 				["pool_tables"] = new JsonArray(new JsonObject { ["pool8"] = tables }),
 				["scratch_cards"] = new JsonObject { ["version"] = 1, ["items"] = Array(ScratchPrizes.Select(q => new JsonObject { ["quantity"] = q })) },
 				["gacha"] = new JsonObject { ["boxes"] = Array(BoxCosts.Select((cost, i) => new JsonObject { ["cost"] = cost, ["items_number"] = BoxItems[i] })) },
@@ -346,6 +359,32 @@ namespace GameServer
 			return reply;
 		}
 
+		static JsonObject Offer((int id, string action, string data, int priority) o)
+		{
+			var payload = new JsonObject { ["places"] = new JsonArray("MAIN_LOBBY", "GAME_RESULTS") };
+			if (o.data != null)
+				payload[o.action == "OPEN_URL" ? "url" : "item"] = o.data;
+			return new JsonObject
+			{
+				["promotion_id"] = o.id, ["action_type"] = o.action, ["priority"] = o.priority, ["payload"] = payload,
+				["banner_urls"] = new JsonObject { ["en"] = "http://cdn.example/crm/banner_" + o.id + ".json" },
+			};
+		}
+
+		/// <summary>An offer is claimed once; an add-item offer gives its item.</summary>
+		static JsonObject ClaimOffer(Player p, int id)
+		{
+			var offer = Offers.FirstOrDefault(o => o.id == id);
+			if (offer.id == 0 || p.ClaimedOffers.Contains(id))
+				return Error("No such offer");
+			return Pay(p, "claim", 0, () =>
+			{
+				p.ClaimedOffers.Add(id);
+				if (offer.action == "ADD_ITEM" && !p.Items.Contains(offer.data))
+					p.Items.Add(offer.data);
+			});
+		}
+
 		static JsonObject ChargeScratchCard(Player p)
 		{
 			if (p.ScratchCards <= 0)
@@ -363,8 +402,47 @@ namespace GameServer
 				return new JsonObject { ["status"] = "fail", ["error"] = "Unknown table" };
 			if (p.Money["hearts"] < TableCosts[table])
 				return new JsonObject { ["status"] = "fail", ["error"] = NotEnoughMoney };
-			p.SearchingTable = table;
-			return new JsonObject { ["status"] = "searching" };
+			var q = Players.FirstOrDefault(x => x != p && x.SearchingTable == table);
+			if (q == null)
+			{
+				p.SearchingTable = table;
+				return new JsonObject { ["status"] = "searching" };
+			}
+			q.SearchingTable = p.SearchingTable = -1;
+			string location = "pool8-" + q.Id + "-" + p.Id;
+			Push(q, "find_game", Opponent(p, location));
+			return Opponent(q, location);
+		}
+
+		/// <summary>What a matched player learns of the opponent o, with the table location both join.</summary>
+		static JsonObject Opponent(Player o, string location)
+		{
+			return new JsonObject
+			{
+				["status"] = "success", ["opponent_id"] = o.Id, ["location_id"] = location, ["opponent_name"] = o.Nick, ["opponent_img_url"] = o.ImgUrl,
+				["opponent_country"] = o.Country, ["opponent_active_avatar_border"] = o.Active["active_avatar_border"], ["opponent_active_avatar_view"] = o.Active["active_avatar_view"],
+				["opponent_active_cue"] = o.Active["active_cue"], ["opponent_games_played"] = o.GamesPlayed, ["opponent_games_won"] = o.GamesWon,
+			};
+		}
+
+		/// <summary>The invited player q gets the invite from p, to accept or cancel.</summary>
+		static void Invite(Player p, Player q)
+		{
+			if (q == null)
+				return;
+			q.InvitedBy.Add(p.Id);
+			Push(q, "invite_oponent", new JsonObject { ["oponent_id"] = p.Id, ["opponent_uid"] = p.Uid, ["opponent_name"] = p.Nick, ["opponent_img_url"] = p.ImgUrl, ["invitation_id"] = p.Id + "-" + q.Id });
+		}
+
+		/// <summary>p accepts the invite of o: both are told of the challenge table.</summary>
+		static JsonObject AcceptInvite(Player p, Player o)
+		{
+			if (o == null || !p.InvitedBy.Remove(o.Id))
+				return Error("Invitation not found");
+			string location = "pool8-" + o.Id + "-" + p.Id;
+			Push(o, "challenge", new JsonObject { ["opponent_id"] = p.Id, ["location_id"] = location, ["table_id"] = 1 });
+			Push(p, "challenge", new JsonObject { ["opponent_id"] = o.Id, ["location_id"] = location, ["table_id"] = 1 });
+			return Ok(new JsonObject());
 		}
 
 		/// <summary>

@@ -51,6 +51,15 @@ namespace GameServer
 				return 1;
 			}
 			Console.WriteLine("GameServer: http://127.0.0.1:{0}/  sgs 127.0.0.1:{1}", httpPort, sgsPort);
+			// Sent off the caller's thread, which holds the players' lock.
+			Game.Push = (to, name, payload) => Task.Run(() =>
+			{
+				StreamWriter w;
+				lock (online)
+					online.TryGetValue(to.Id, out w);
+				if (w != null)
+					Send(w, new JsonObject { ["t"] = "logic", ["name"] = name, ["params"] = payload.ToJsonString() });
+			});
 			var serving = Task.WhenAll(ServeHttp(http), ServeSgs(sgs));
 			stop.Token.WaitHandle.WaitOne();
 			http.Stop();
@@ -118,6 +127,15 @@ namespace GameServer
 				body = new JsonObject { ["status"] = "FAIL" };
 			else if (path == "/actionpool-assets/versions.json" || path == "/")
 				body = new JsonObject();
+			else if (path.StartsWith("/crm/") && path.EndsWith(".json"))
+				body = new JsonObject { ["hdpi_normal"] = "http://cdn.example" + path.Replace(".json", ".png") };
+			else if (path.StartsWith("/crm/") && path.EndsWith(".png"))
+			{
+				// An offer's banner image: the game reads only its type.
+				context.Response.ContentType = "image/png";
+				context.Response.Close();
+				return;
+			}
 			else
 			{
 				context.Response.StatusCode = 404;

@@ -61,10 +61,11 @@ namespace UnityEngine
 				.Select(c => (Vector2)transform.TransformPoint(c)).ToArray();
 	}
 
-	// Its points come with a scene; here it has none, so nothing touches it.
+	// Its points come with a scene; here it has none unless set, so nothing touches it.
 	public class PolygonCollider2D : Collider2D
 	{
-		internal override Vector2[] Outline() => new Vector2[0];
+		public Vector2[] points { get; set; } = new Vector2[0];
+		internal override Vector2[] Outline() => points.Select(c => (Vector2)transform.TransformPoint(c)).ToArray();
 	}
 
 	public struct RaycastHit2D

@@ -1,5 +1,6 @@
 using Assets.Scripts.ActionPool.Collectible.Models;
 using Assets.Scripts.Billiards.App.Context;
+using Assets.Scripts.Billiards.App.Signals;
 using strange.extensions.command.api;
 using strange.extensions.context.impl;
 using strange.extensions.injector.api;
@@ -8,7 +9,7 @@ namespace Assets.Scripts.ActionPool.Collectible
 {
     /// <summary>
     /// Binds UsedCollectibles once, shared across contexts, so every tab and the saver work with
-    /// the same seen-item list.
+    /// the same seen-item list; the config reply also fills the collectible lists.
     /// </summary>
     public class CollectibleContextConfig : AbstractContextConfigurator
     {
@@ -18,6 +19,7 @@ namespace Assets.Scripts.ActionPool.Collectible
             BindSignals(context.injectionBinder);
             InjectModels(context.injectionBinder);
             MapCommands(context.commandBinder);
+            AddComandBinding<GameConfigResultSignal, ParseCollectibleCommand>(context);
         }
 
         private void BindSignals(ICrossContextInjectionBinder injectionBinder)

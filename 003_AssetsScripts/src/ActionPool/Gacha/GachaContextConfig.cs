@@ -10,14 +10,15 @@ using Assets.Scripts.Billiards.App.Signals;
 
 namespace Assets.Scripts.ActionPool.Gacha {
 	/// <summary>
-	/// Only binds GachaConfigModel as a cross-context singleton. This happens in BindSignals even
-	/// though it is a model. InjectModels and MapCommands add nothing.
+	/// Binds GachaConfigModel as a cross-context singleton. This happens in BindSignals even
+	/// though it is a model. The purchase reply runs BuyGachaResponseCommand.
 	/// </summary>
 	public class GachaContextConfig : AbstractContextConfigurator {
 		public override void MapBindings(MVCSContext context) {  
 			BindSignals(context.injectionBinder);
 			InjectModels(context.injectionBinder);
 			MapCommands(context.commandBinder);
+			AddComandBinding<OnBuyGachaBoxSignal, BuyGachaResponseCommand>(context);
 		}
 
 		private void BindSignals(ICrossContextInjectionBinder injectionBinder) {

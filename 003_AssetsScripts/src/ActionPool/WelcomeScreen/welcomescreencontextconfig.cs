@@ -30,7 +30,7 @@ namespace Assets.Scripts.ActionPool.WelcomeScreen
         {
             // Cross-context singletons, so other contexts inject the same instances and their
             // dispatches reach the commands mapped below.
-            injectionBinder.Bind<ShowWelcomeMessageCommand>().ToSingleton().CrossContext();
+            injectionBinder.Bind<OpenWelcomeMessageSignal>().ToSingleton().CrossContext();
             
             injectionBinder.Bind<OpenChooseNicknameSignal>().ToSingleton().CrossContext();
             injectionBinder.Bind<CheckForUncompletedWelcomeActionsSignal>().ToSingleton().CrossContext();

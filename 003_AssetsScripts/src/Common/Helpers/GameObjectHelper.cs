@@ -83,7 +83,8 @@ namespace Assets.Scripts.Common.Helpers
 			foreach (var behaviour in go.GetComponentsInChildren<MonoBehaviour>(true))
 			{
 				var view = behaviour as View;
-				if (view != null ? views || behaviour is IForceInject : HasInject(behaviour))
+				// A spawner's initializers act on the spawned object but never start themselves, the spawner being removed.
+				if (view != null ? views || behaviour is IForceInject || behaviour is IInitializer : HasInject(behaviour))
 				{
 					injector.Inject(behaviour);
 					if (view != null)

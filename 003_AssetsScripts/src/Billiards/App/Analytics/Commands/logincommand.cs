@@ -1,6 +1,6 @@
 using Assets.Scripts.Billiards.App.Analytics.Event;
 using Assets.Scripts.Billiards.App.Analytics.Handler;
-using Assets.Scripts.Billiards.App.Analytics.Helper;
+using Assets.Scripts.ActionPool.Analytics.Helper;
 using Assets.Scripts.Billiards.App.Analytics.Service;
 
 namespace Assets.Scripts.Billiards.App.Analytics.Commands

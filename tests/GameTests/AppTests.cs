@@ -1,0 +1,370 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Text;
+using Assets.Scripts.Billiards.App.Components;
+using Assets.Scripts.Billiards.App.Logic.Models;
+using Assets.Scripts.Billiards.App.ModalWindowsManager;
+using Assets.Scripts.Billiards.App.Models;
+using Assets.Scripts.Billiards.App.Models.PlayerModels;
+using Assets.Scripts.Billiards.App.Services;
+using Assets.Scripts.Billiards.App.Services.LoginService;
+using Assets.Scripts.Billiards.App.Services.Player;
+using Assets.Scripts.Billiards.App.Services.VirtualPayment;
+using Assets.Scripts.Billiards.App.Signals;
+using Assets.Scripts.Billiards.App.WindowManager;
+using Assets.Scripts.Billiards.App.WindowManager.Controllers;
+using Assets.Scripts.Billiards.Modules.PlayerProfile;
+using Assets.Scripts.Billiards.Modules.Shop.Models;
+using Assets.Scripts.Common.Helpers;
+using Gamedesire.SGS.Applogic;
+using strange.extensions.injector.api;
+using UnityEngine;
+using UnityEngine.Purchasing;
+using UnityEngine.UI;
+using Xunit;
+using WindowType = Assets.Scripts.Billiards.App.WindowManager.Window;
+
+namespace GameTests;
+
+/// <summary>
+/// The app's jobs through the context as the start builds it and the server stand-in. Prefabs are blank
+/// placeholders, so a test puts on them the components the engine's prefabs would hold, and takes them off after.
+/// </summary>
+public class AppTests : IDisposable
+{
+    readonly List<Component> supplied = new List<Component>();
+
+    public void Dispose()
+    {
+        foreach (var c in supplied) UnityEngine.Object.DestroyImmediate(c);
+    }
+
+    T Hold<T>(string path, params (string field, object value)[] fields) where T : Component
+    {
+        var c = Resources.Load<GameObject>(path).AddComponent<T>();
+        supplied.Add(c);
+        foreach (var (field, value) in fields)
+            typeof(T).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(c, value);
+        return c;
+    }
+
+    /// <summary>The modal window prefab and its parts, created and bound as the preloader's task does.</summary>
+    void SupplyModalWindows()
+    {
+        var dialog = Hold<ModalWindowController>("Prefabs/ModalWindow/Dialog");
+        typeof(ModalWindowController).GetField("DialogueWindow", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(dialog, dialog.transform);
+        Hold<ModalWindowConstructor>(ResourcePath.MODAL_WINDOW, ("ModalWindowPrefab", dialog.transform), ("ExpandPanelPrefab", Resources.Load<GameObject>("Prefabs/ModalWindow/ExpandPanel").transform));
+        Hold<Text>("Prefabs/ModalWindow/Elements/TitleText");
+        Hold<VocabularyTextSetter>("Prefabs/ModalWindow/Elements/TitleText");
+        foreach (var button in new[] { "BLUE", "GREEN", "RED" })
+        {
+            Hold<Button>("Prefabs/ModalWindow/Buttons/" + button);
+            Hold<VocabularyTextSetter>("Prefabs/ModalWindow/Buttons/" + button);
+            Hold<CloseWindowController>("Prefabs/ModalWindow/Buttons/" + button);
+        }
+        GameObjectHelper.BindInstances(GameObjectHelper.InstantiateWithSubPrefabs(Resources.Load<GameObject>(ResourcePath.MODAL_WINDOW), Harness.Get<IInjector>()));
+        EngineLoop.RunFrame();
+    }
+
+    /// <summary>A window of the given type whose controller the window manager drives.</summary>
+    static WindowContentVO NewWindow(WindowType type)
+    {
+        var go = new GameObject(type.ToString(), typeof(CanvasGroup), typeof(WindowController));
+        return new WindowContentVO(go, false, type, true);
+    }
+
+    static bool Interactable(WindowContentVO window) => window.GameObject.GetComponent<CanvasGroup>().interactable;
+
+    /// <summary>
+    /// Answers the requests for a host on a loopback port of its own, as that host's server would, keeping each
+    /// request's body; the host is mapped there (UNITY_STANDIN_HOSTS) until disposed.
+    /// </summary>
+    sealed class Host : IDisposable
+    {
+        readonly HttpListener listener = new HttpListener();
+        readonly string hosts = Environment.GetEnvironmentVariable("UNITY_STANDIN_HOSTS");
+        public readonly List<string> Bodies = new List<string>();
+
+        public Host(string host, string answer)
+        {
+            var free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            int port = ((IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+            listener.Start();
+            Environment.SetEnvironmentVariable("UNITY_STANDIN_HOSTS", host + "=" + port + "," + hosts);
+            Serve(answer);
+        }
+
+        async void Serve(string answer)
+        {
+            while (listener.IsListening)
+            {
+                try
+                {
+                    var context = await listener.GetContextAsync();
+                    using (var reader = new System.IO.StreamReader(context.Request.InputStream))
+                        lock (Bodies) Bodies.Add(WebUtility.UrlDecode(reader.ReadToEnd()));
+                    var bytes = Encoding.UTF8.GetBytes(answer);
+                    context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+                    context.Response.Close();
+                }
+                catch (Exception) { }
+            }
+        }
+
+        public int Count { get { lock (Bodies) return Bodies.Count; } }
+
+        public void Dispose()
+        {
+            Environment.SetEnvironmentVariable("UNITY_STANDIN_HOSTS", hosts);
+            listener.Close();
+        }
+    }
+
+    /// <summary>A store receipt as the game's verifier reads it: the signed purchase data inside its payload.</summary>
+    static string Receipt(string json) => System.Text.Json.JsonSerializer.Serialize(new { Payload = System.Text.Json.JsonSerializer.Serialize(new { json, signature = "sig" }) });
+
+    static PlayerGamestateModel Player => Harness.Get<PlayerGamestateModel>();
+
+    [Fact]
+    public void GuestLoginConnectsTheGamestateServiceAndParsesThePlayerIntoTheModels()
+    {
+        Harness.StartGame();
+        Harness.LoginAsGuest();
+
+        var connection = Harness.Get<GamestateConnectionModel>();
+        int id = Player.PlayerSocialModel.ID;
+        Assert.True(id > 0);
+        Assert.Equal(("127.0.0.1", "18086", id), (connection.host, connection.ports, connection.user_id));
+        Assert.False(string.IsNullOrEmpty(connection.sid));
+        Assert.Equal(SimpleConnectionStatuses.Ready, Harness.Get<LogicConnectionStatusModel>().PlayerServiceConnectionStatus);
+        Assert.True(Harness.Get<LoginModel>().IsLoggedIn.Value);
+        Assert.Equal(LoginTypes.GUEST, Harness.Get<LoginModel>().LoginType.Value);
+        Assert.True(Harness.Get<AutoLoginModel>().IsLoggedTo(LoginProviders.GUEST));
+        Assert.Equal("Guest" + id, Player.PlayerSocialModel.Nickname);
+        Assert.Equal(1000, Player.PlayerInventoryModel.InGameCurrency.Gamechips.Value);
+        Assert.Equal("cue_0", Player.ActiveCollectible.ActiveCue.Value);
+    }
+
+    [Fact]
+    public void ServerRepliesReachTheirCommandsAndUpdateTheModels()
+    {
+        Harness.StartGame();
+        Harness.LoginAsGuest();
+        // The server announces the warmup bonus after the game state; a profile request comes back parsed.
+        Harness.RunUntil(() => Player.ExtrasModel.ShouldShowWarmupBonus);
+        Assert.Equal(100, Player.ExtrasModel.FirstMatchPrize);
+        PlayerProfileModel profile = null;
+        Harness.Get<LoadedPlayerProfileSignal>().AddOnce(p => profile = p);
+        Harness.Get<IPlayerService>().LoadPlayerProfile(Player.PlayerSocialModel.ID);
+        Harness.RunUntil(() => profile != null);
+        Assert.Equal((Player.PlayerSocialModel.ID, "Guest" + Player.PlayerSocialModel.ID, "US"), (profile.UserID, profile.Nick, profile.Country));
+        Assert.Equal(1, profile.gamesStatistics.Level);
+    }
+
+    [Fact]
+    public void APaidVirtualPurchaseGoesToTheServerAndItsReplyUpdatesTheInventory()
+    {
+        Harness.StartGame();
+        Harness.LoginAsGuest();
+        bool updated = false;
+        Harness.Get<PlayerInfoUpdatedSignal>().AddOnce(() => updated = true);
+        Harness.Get<IVirtualPaymentService>().BuyTableItem("cue_1");
+        Harness.RunUntil(() => updated);
+        Assert.Equal(800, Player.PlayerInventoryModel.InGameCurrency.Gamechips.Value);
+        Assert.Contains(Player.PlayerInventoryModel.TableItems.Value, item => item.id == "cue_1");
+    }
+
+    [Fact]
+    public void AnErrorReplyToAPurchaseLeavesThePlayerModelsAsTheyWere()
+    {
+        Harness.StartGame();
+        Harness.LoginAsGuest();
+        bool replied = false, updated = false;
+        Harness.Get<OnBuyTableItemMessageSignal>().AddOnce(_ => replied = true);
+        Harness.Get<PlayerInfoUpdatedSignal>().AddOnce(() => updated = true);
+        // Already owned: the server refuses.
+        Harness.Get<IVirtualPaymentService>().BuyTableItem("cue_0");
+        Harness.RunUntil(() => replied);
+        EngineLoop.RunFrame();
+        Assert.False(updated);
+        Assert.Equal(1000, Player.PlayerInventoryModel.InGameCurrency.Gamechips.Value);
+    }
+
+    [Fact]
+    public void ANativePurchaseGoesToTheBillingStandInAndAPaidOneToTheVerifier()
+    {
+        Harness.StartGame();
+        Harness.LoginAsGuest();
+        // The shop's items parsed: the native payments are registered with the store.
+        Harness.Get<ShopItemsParsedSignal>().Dispatch();
+        var shop = Harness.Get<INativeShopService>();
+        shop.Buy("gem_50");
+        Assert.False(PurchasingTestHook.IsPending("gem_50"));
+
+        // A paid purchase is held pending while the verification server (the stand-in: not OK) has not confirmed it.
+        Assert.Equal(PurchaseProcessingResult.Pending, PurchasingTestHook.CompletePurchase("gem_50", Receipt("{}")));
+        for (int i = 0; i < 30; i++) EngineLoop.RunFrame();
+        Assert.True(PurchasingTestHook.IsPending("gem_50"));
+    }
+
+    [Fact]
+    public void APaidNativePurchaseIsConfirmedOnlyWhenTheVerificationServerSaysOk()
+    {
+        Harness.StartGame();
+        Harness.LoginAsGuest();
+        Harness.Get<ShopItemsParsedSignal>().Dispatch();
+        foreach (var (answer, product, confirmed) in new[] { ("FAIL", "gem_325", false), ("OK", "gem_1450", true) })
+        {
+            using var payments = new Host("payments.example", "{\"status\":\"" + answer + "\"}");
+            PurchasingTestHook.CompletePurchase(product, Receipt("{\"orderId\":\"1\"}"));
+            Harness.RunUntil(() => payments.Count == 1 && PurchasingTestHook.IsPending(product) != confirmed);
+            for (int i = 0; i < 30; i++) EngineLoop.RunFrame();
+            Assert.Equal("data={\"orderId\":\"1\"}&signature=sig", payments.Bodies.Single());
+            Assert.Equal(!confirmed, PurchasingTestHook.IsPending(product));
+        }
+    }
+
+    [Fact]
+    public void AnalyticsEventsAreBuiltWithTheirFieldsAndPostedThroughWww()
+    {
+        Harness.StartGame();
+        Harness.LoginAsGuest();
+        using var stats = new Host("stats.example", "");
+        Harness.Get<LoadingFinishedSignal>().Dispatch();
+        Harness.RunUntil(() => stats.Count > 0);
+        var body = stats.Bodies.Single();
+        Assert.StartsWith("data={", body);
+        var json = new JSON(body.Substring(5));
+        Assert.Equal(Player.PlayerSocialModel.ID, (int)json["Player_ID"].n);
+        Assert.Equal("Guest", json["Login_type"].str);
+        Assert.Equal("1", json["Affiliate_ID"].str);
+        Assert.False(string.IsNullOrEmpty(json["Event_name"].str));
+    }
+
+    [Fact]
+    public void LoggingInElsewhereLogsOutAndShowsTheLostConnectionWindow()
+    {
+        Harness.StartGame();
+        SupplyModalWindows();
+        Harness.LoginAsGuest();
+        var connection = Harness.Get<GamestateConnectionModel>();
+        bool lost = false;
+        Harness.Get<ShowLostConnectionWindowSignal>().AddOnce(() => lost = true);
+        // The same player logs in from another device: the server drops this session with an error.
+        using var other = new TcpClient(connection.host, int.Parse(connection.ports));
+        var line = Encoding.UTF8.GetBytes("{\"t\":\"login\",\"uid\":" + connection.user_id + ",\"sid\":\"" + connection.sid + "\",\"gid\":1,\"gs\":" + connection.user_id + "}\n");
+        other.GetStream().Write(line, 0, line.Length);
+        Harness.RunUntil(() => lost);
+
+        Assert.False(Harness.Get<LoginModel>().IsLoggedIn.Value);
+        Assert.Equal(AppStates.LOGIN, Harness.Get<AppStateModel>().FSM.CurrentState);
+        Assert.Equal(0, Harness.Get<PlayerGamestateModel>().PlayerSocialModel.ID);
+        var windows = Harness.Get<WindowManagerModel>();
+        Assert.Equal(WindowType.MODAL, windows.CurrentActiveWindow());
+    }
+
+    [Fact]
+    public void ADroppedConnectionShowsTheReconnectingNoticeUntilTheServiceReconnects()
+    {
+        Harness.StartGame();
+        SupplyModalWindows();
+        Harness.LoginAsGuest();
+        var status = Harness.Get<LogicConnectionStatusModel>();
+        bool reconnected = false;
+        Harness.Get<SGSReconnectionSuccessSignal>().AddOnce((_, _) => reconnected = true);
+        // The network drops under the client's connection.
+        var client = typeof(SgsService).GetField("socialClient", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Harness.Get<IMessageHandler>());
+        var session = client.GetType().GetField("current", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(client);
+        session.GetType().GetMethod("Close").Invoke(session, null);
+        Harness.RunUntil(() => status.ReconnectionNotificationActive);
+        Assert.Equal(SimpleConnectionStatuses.RECONNECTING, status.PlayerServiceConnectionStatus);
+        Assert.Equal(WindowType.MODAL, Harness.Get<WindowManagerModel>().CurrentActiveWindow());
+
+        Harness.RunUntil(() => reconnected, 3000);
+        Assert.Equal(SimpleConnectionStatuses.Ready, status.PlayerServiceConnectionStatus);
+        Assert.False(status.ReconnectionNotificationActive);
+    }
+
+    [Fact]
+    public void WindowsShowCloseTopAndCloseAllThroughTheWindowManagerAndModalDialogsComeFromTheConstructor()
+    {
+        Harness.StartGame();
+        SupplyModalWindows();
+        var windows = Harness.Get<WindowManagerModel>();
+        var shop = NewWindow(WindowType.SHOP);
+        Harness.Get<ShowWindowSignal>().Dispatch(shop);
+        WindowContentVO shown = null;
+        Harness.Get<ShowWindowSignal>().AddOnce(w => shown = w);
+        Harness.Get<ShowLostConnectionWindowSignal>().Dispatch();
+        EngineLoop.RunFrame();
+        Assert.Equal((2, WindowType.MODAL), (windows.Count, windows.CurrentActiveWindow()));
+        Assert.False(Interactable(shop));
+        var modal = shown.GameObject.GetComponent<ModalWindowController>();
+        Assert.Equal("IDS_ERROR_LOST_CONNECTION", modal.GetComponentsInChildren<Text>().First().text);
+
+        // Its OK button closes the top window.
+        modal.GetComponentInChildren<Button>().onClick.Invoke();
+        EngineLoop.RunFrame();
+        Assert.Equal(WindowType.SHOP, windows.CurrentActiveWindow());
+        Assert.True(Interactable(shop));
+        Assert.False(modal);
+
+        bool allClosed = false;
+        Harness.Get<AllWindowClosedSignal>().AddOnce(() => allClosed = true);
+        Harness.Get<CloseAllWindowsSignal>().Dispatch();
+        EngineLoop.RunFrame();
+        Assert.Equal(0, windows.Count);
+        Assert.True(allClosed);
+        Assert.False(shop.GameObject);
+    }
+
+    [Fact]
+    public void ShowingAnOpenWindowAgainBringsItToTheTopAndOnlyTheTopWindowTakesInput()
+    {
+        Harness.StartGame();
+        var windows = Harness.Get<WindowManagerModel>();
+        var show = Harness.Get<ShowWindowSignal>();
+        var a = NewWindow(WindowType.SHOP);
+        var b = NewWindow(WindowType.RANKINGS);
+        var c = NewWindow(WindowType.OTHER);
+        show.Dispatch(a);
+        show.Dispatch(b);
+        show.Dispatch(c);
+        show.Dispatch(a);
+        Assert.Equal(3, windows.Count);
+        Assert.Equal(new[] { true, false, false }, new[] { a, b, c }.Select(Interactable));
+
+        Harness.Get<CloseTopWindowSignal>().Dispatch();
+        Assert.Equal(WindowType.OTHER, windows.CurrentActiveWindow());
+        Assert.True(Interactable(c));
+        Harness.Get<CloseTopWindowSignal>().Dispatch();
+        Assert.Equal(WindowType.RANKINGS, windows.CurrentActiveWindow());
+    }
+
+    [Fact]
+    public void DuringMaintenanceTheLoginShowsItsWindowInsteadOfConnectingAndThenGoesBackToLogin()
+    {
+        Harness.StartGame();
+        Hold<MaintenanceWaitingController>("Prefabs/Preloader/CheckMaintenance");
+        using var portal = new Host("www.game-portal.example", "{\"type\":\"gamesdown\",\"data\":{\"current_time\":\"100\",\"end_time\":\"100\"}}");
+        WindowContentVO shown = null;
+        Harness.Get<ShowWindowSignal>().AddOnce(w => shown = w);
+        Harness.Get<SgsLoginViaGuestRequestedSignal>().Dispatch();
+        Harness.RunUntil(() => shown != null);
+        Assert.Equal(WindowType.NONE, shown.Type);
+        Assert.Null(Harness.Get<GamestateConnectionModel>().host);
+
+        // The wait is over: the window closes and the app is back at login, not logged in.
+        Harness.RunUntil(() => Harness.Get<WindowManagerModel>().Count == 0);
+        Assert.False(Harness.Get<LoginModel>().IsLoggedIn.Value);
+        Assert.False(Harness.Get<AutoLoginModel>().IsLogged());
+        Assert.Null(Harness.Get<GamestateConnectionModel>().host);
+    }
+}
