@@ -5,6 +5,9 @@ using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using Assets.Scripts.Billiards.App;
+using Assets.Scripts.Billiards.App.Services;
+using Assets.Scripts.Common.Helpers;
+using strange.extensions.context.impl;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -40,8 +43,14 @@ static class Program
 		if (Environment.GetEnvironmentVariable("UNITY_STANDIN_HOSTS") == null)
 			Environment.SetEnvironmentVariable("UNITY_STANDIN_HOSTS", "*=8085");
 		EngineLoop.Paced = true;
-		new GameObject("RootContext").AddComponent<RootContextView>();
+		var root = new GameObject("RootContext").AddComponent<RootContextView>();
+		var context = (MVCSContext)root.context;
+		Console.WriteLine("context: " + context.GetType().Name + " on " + root.name);
+		Console.WriteLine("vocabulary: " + context.injectionBinder.GetInstance<IVocabularyService>().CurrentLanguage);
 		var run = EngineLoop.RunFrames(frames);
+		Console.WriteLine("coroutine runner: " + (root.GetComponent<CoroutineRunnerBehaviour>() != null ? "started" : "not started"));
+		Console.WriteLine("loading screen: " + (GameObject.Find("LoadingScreen(Clone)") != null ? "loaded" : "missing"));
+		Console.WriteLine("app state: " + root.AppStateModel.FSM.CurrentState);
 		if (!EngineLoop.HasQuit)
 			Application.Quit();
 		EngineLoop.RunFrame();

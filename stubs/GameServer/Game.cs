@@ -70,6 +70,7 @@ namespace GameServer
 		static readonly int[] TableCosts = { 0, 1, 1, 2, 3 }, BoxCosts = { -1, 20, 50 }, BoxItems = { 1, 2, 3 }, ScratchPrizes = { 10, 50, 100, 500 };
 
 		public static readonly List<Player> Players = new List<Player>();
+		public static int TableCount => TableCosts.Length;
 
 		/// <summary>Sends a logic message to another player, if online; set by the program.</summary>
 		public static Action<Player, string, JsonNode> Push = delegate { };
@@ -132,7 +133,7 @@ namespace GameServer
 				case "get_friends_total_winnings":
 					reply = new JsonObject { ["highscores"] = new JsonArray(new JsonObject { ["user_id"] = p.Id, ["total_winnings"] = p.WonCoins }) };
 					break;
-				case "subscribe_to_tournament_req": reply = new JsonObject { ["status"] = "Fail", ["tournament_id"] = "" }; break;
+				case "subscribe_to_tournament_req": reply = Cup.Subscribe(p, Int(a, "table_id")); break;
 				case "accept_invite": reply = AcceptInvite(p, Players.FirstOrDefault(x => x.Id == Int(a, "oponent_id"))); break;
 				case "get_crm_offers": reply = new JsonObject { ["crm_offers"] = Array(Offers.Where(o => !p.ClaimedOffers.Contains(o.id)).Select(Offer)) }; break;
 				case "claim_crm_offer": reply = ClaimOffer(p, Int(a, "promotion_id")); break;
@@ -160,7 +161,8 @@ namespace GameServer
 					break;
 				case "invite_oponent": Invite(p, Players.FirstOrDefault(x => x.Id == Int(a, "oponent_id"))); return replies;
 				case "cancel_invite": Players.FirstOrDefault(x => x.Id == Int(a, "oponent_id"))?.InvitedBy.Remove(p.Id); p.InvitedBy.Remove(Int(a, "oponent_id")); return replies;
-				case "session_started": case "rematch": return replies;
+				case "session_started": return replies;
+				case "rematch": Table.All.Values.LastOrDefault(t => t.Side(p) >= 0)?.RequestRematch(p); return replies;
 				default: reply = Error("Unknown message " + name); break;
 			}
 			replies.Add((name, reply));
@@ -182,7 +184,7 @@ namespace GameServer
 			return new JsonObject
 			{
 				["features"] = new JsonObject { ["progressive_bonus"] = 1, ["scratch_cards"] = 1, ["guest_convert_proposal"] = 1, ["instant_concede"] = 1, ["special_offers"] = 1, ["shop_tooltip"] = 1 },
-				["power_ups"] = new JsonObject { ["elements"] = Array(Enumerable.Range(0, 4).Select(id => new JsonObject { ["id"] = id, ["category"] = Math.Min(id, 2), ["cost"] = 10 * (id + 1), ["time_cooldown"] = 30, ["active_round"] = 1 })) },
+				["power_ups"] = new JsonObject { ["elements"] = Array(Enumerable.Range(0, 4).Select(id => new JsonObject { ["id"] = id, ["category"] = Math.Min(id, 2), ["cost"] = 10 * (id + 1), ["time_cooldown"] = 30, ["active_round"] = 1, ["params"] = new JsonObject { ["power"] = id == 0 ? 3 : 1 } })) },
 				["pool_tables"] = new JsonArray(new JsonObject { ["pool8"] = tables }),
 				["scratch_cards"] = new JsonObject { ["version"] = 1, ["items"] = Array(ScratchPrizes.Select(q => new JsonObject { ["quantity"] = q })) },
 				["gacha"] = new JsonObject { ["boxes"] = Array(BoxCosts.Select((cost, i) => new JsonObject { ["cost"] = cost, ["items_number"] = BoxItems[i] })) },
@@ -410,6 +412,7 @@ namespace GameServer
 			}
 			q.SearchingTable = p.SearchingTable = -1;
 			string location = "pool8-" + q.Id + "-" + p.Id;
+			Table.All[location] = new Table { Location = location, Seats = new[] { q, p }, GameId = Table.All.Count + 1 };
 			Push(q, "find_game", Opponent(p, location));
 			return Opponent(q, location);
 		}

@@ -23,6 +23,7 @@ namespace GameServer
 	{
 		static readonly CancellationTokenSource stop = new CancellationTokenSource(), closing = new CancellationTokenSource();
 		static readonly Dictionary<int, StreamWriter> online = new Dictionary<int, StreamWriter>();
+		static readonly Dictionary<int, StreamWriter> tables = new Dictionary<int, StreamWriter>();
 		static int httpPort, sgsPort;
 
 		static int Main(string[] args)
@@ -57,6 +58,14 @@ namespace GameServer
 				StreamWriter w;
 				lock (online)
 					online.TryGetValue(to.Id, out w);
+				if (w != null)
+					Send(w, new JsonObject { ["t"] = "logic", ["name"] = name, ["params"] = payload.ToJsonString() });
+			});
+			Table.Push = (to, name, payload) => Task.Run(() =>
+			{
+				StreamWriter w;
+				lock (tables)
+					tables.TryGetValue(to.Id, out w);
 				if (w != null)
 					Send(w, new JsonObject { ["t"] = "logic", ["name"] = name, ["params"] = payload.ToJsonString() });
 			});
@@ -172,12 +181,30 @@ namespace GameServer
 					using (closing.Token.Register(client.Close))
 					{
 						var login = JsonNode.Parse(await reader.ReadLineAsync() ?? "{}") as JsonObject;
+						Table table = null;
 						lock (Game.Players)
+						{
 							p = Game.Players.FirstOrDefault(x => x.Id == (int?)login?["uid"] && x.Sid == (string)login?["sid"]);
-						string refusal = (string)login?["t"] != "login" || p == null ? "Invalid session" : login.ContainsKey("loc") ? "Unknown location" : null;
+							if (p != null && login["loc"] != null && Table.All.TryGetValue((string)login["loc"], out var t) && t.Side(p) >= 0)
+								table = t;
+						}
+						Cup cup;
+						lock (Game.Players)
+							cup = p == null ? null : Cup.Find((string)login?["loc"], p);
+						string refusal = (string)login?["t"] != "login" || p == null ? "Invalid session" : login.ContainsKey("loc") && table == null && cup == null ? "Unknown location" : null;
 						if (refusal != null)
 						{
 							Send(writer, new JsonObject { ["t"] = "error", ["reason"] = refusal });
+							return;
+						}
+						if (table != null)
+						{
+							await ServeTable(p, table, reader, writer);
+							return;
+						}
+						if (cup != null)
+						{
+							await cup.Serve(p, reader, writer);
 							return;
 						}
 						lock (online)
@@ -210,6 +237,51 @@ namespace GameServer
 							lock (Game.Players)
 								p.SearchingTable = -1;
 						}
+			}
+		}
+
+		/// <summary>A player's connection to their table's location: its logic messages go to the table, and what the table
+		/// answers to the seats' table connections.</summary>
+		static async Task ServeTable(Player p, Table table, StreamReader reader, StreamWriter writer)
+		{
+			lock (tables)
+				tables[p.Id] = writer;
+			Send(writer, new JsonObject { ["t"] = "login_ok" });
+			Console.WriteLine("sgs {0} at table {1}", p.Id, table.Location);
+			var message = new JsonObject { ["t"] = "logic", ["name"] = "join", ["params"] = "{}" };
+			try
+			{
+				do
+				{
+					if ((string)message?["t"] == "ping")
+						Send(writer, new JsonObject { ["t"] = "pong" });
+					if ((string)message?["t"] != "logic")
+						continue;
+					string name = (string)message["name"], text = (string)message["params"];
+					Console.WriteLine("table {0} <- {1} {2}", p.Id, name, text);
+					List<(Player, string, JsonNode)> sent;
+					lock (Game.Players)
+						sent = table.Handle(p, name, string.IsNullOrWhiteSpace(text) ? new JsonObject() : JsonNode.Parse(text) as JsonObject ?? new JsonObject());
+					foreach (var (to, replyName, payload) in sent)
+					{
+						StreamWriter w;
+						lock (tables)
+							tables.TryGetValue(to.Id, out w);
+						if (w != null)
+							Send(w, new JsonObject { ["t"] = "logic", ["name"] = replyName, ["params"] = payload.ToJsonString() });
+					}
+				}
+				while ((message = JsonNode.Parse(await reader.ReadLineAsync() ?? "null") as JsonObject) != null);
+			}
+			finally
+			{
+				bool left;
+				lock (tables)
+					if (left = tables.TryGetValue(p.Id, out var w) && w == writer)
+						tables.Remove(p.Id);
+				if (left)
+					lock (Game.Players)
+						table.Leave(p);
 			}
 		}
 

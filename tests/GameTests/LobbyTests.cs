@@ -16,6 +16,10 @@ using Assets.Scripts.Billiards.App.Signals;
 using Assets.Scripts.Billiards.App.Services.Player;
 using Assets.Scripts.Billiards.App;
 using Assets.Scripts.Billiards.App.Components;
+using Assets.Scripts.Billiards.App.Services.FriendChallenge;
+using Assets.Scripts.Billiards.Modules.Cup;
+using Assets.Scripts.Billiards.Modules.DailyBonus.Models;
+using Assets.Scripts.Billiards.Modules.Lobby.Cup.Data;
 using Assets.Scripts.Billiards.App.WindowManager;
 using Assets.Scripts.Billiards.Modules.Lobby;
 using Assets.Scripts.Billiards.Modules.Notifications;
@@ -40,10 +44,9 @@ public class LobbyTests : IDisposable
 {
     static readonly Assembly Game = typeof(LobbyController).Assembly;
     const string Holder = "Prefabs/AssetManager/AssetsHolder", LoginContent = ResourcePath.LOBBY + "LoginState",
-        MainList = ResourcePath.LOBBY + "MainList", Matchmaking = ResourcePath.LOBBY + "Matching/Matchmaking";
+        MainList = ResourcePath.LOBBY + "MainList", CupConnector = ResourcePath.LOBBY + "Cup/CupConnector", Matchmaking = ResourcePath.LOBBY + "Matching/Matchmaking";
     static readonly Type PlayersMatching = Game.GetType("Assets.Scripts.Billiards.Modules.Lobby.Matching.PlayersMatchingController");
     readonly List<Component> supplied = new List<Component>();
-    readonly List<string> created = new List<string>();
 
     public void Dispose()
     {
@@ -55,8 +58,8 @@ public class LobbyTests : IDisposable
     /// <summary>The component the prefab at path holds, put on its placeholder.</summary>
     Component Hold(string path, Type type, params (string field, object value)[] fields)
     {
-        // The asset holder task loads its prefab untyped, the other tasks as a GameObject.
-        var c = (path == Holder ? (GameObject)Resources.Load(path) : Resources.Load<GameObject>(path)).AddComponent(type);
+        // The asset holder task and the cup commands load their prefabs untyped, the others as a GameObject.
+        var c = (path == Holder || path == CupConnector ? (GameObject)Resources.Load(path) : Resources.Load<GameObject>(path)).AddComponent(type);
         supplied.Add(c);
         foreach (var (field, value) in fields)
             type.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(c, value);
@@ -70,11 +73,7 @@ public class LobbyTests : IDisposable
     {
         public static List<string> Woken = new List<string>();
         public static List<GameObject> Instances = new List<GameObject>();
-        void Awake()
-        {
-            Woken.Add(name.Replace("(Clone)", ""));
-            Instances.Add(gameObject);
-        }
+        void Awake() { Woken.Add(name.Replace("(Clone)", "")); Instances.Add(gameObject); }
     }
 
     /// <summary>The loading screen with its preloader and the prefabs its tasks create.</summary>
@@ -91,11 +90,8 @@ public class LobbyTests : IDisposable
         Hold<Text>("Prefabs/ModalWindow/Elements/TitleText");
         foreach (var path in new[] { "Elements/TitleText", "Buttons/GREEN", "Buttons/RED" })
             Hold<VocabularyTextSetter>("Prefabs/ModalWindow/" + path);
-        foreach (var button in new[] { "GREEN", "RED" })
-        {
-            Hold<Button>("Prefabs/ModalWindow/Buttons/" + button);
-            Hold<CloseWindowController>("Prefabs/ModalWindow/Buttons/" + button);
-        }
+        foreach (var type in new[] { typeof(Button), typeof(CloseWindowController) })
+            foreach (var button in new[] { "GREEN", "RED" }) Hold("Prefabs/ModalWindow/Buttons/" + button, type);
         Hold<Pool>(ResourcePath.APPLICATION + "Pool", ("pooledObjectsHolder", Resources.Load<GameObject>(ResourcePath.APPLICATION + "Pool")));
         Hold<PoolGlobal>(ResourcePath.APPLICATION + "GlobalServices", ("poolDefinitions", new PoolGlobalDefinition[0]),
             ("basePoolPrefab", Resources.Load<GameObject>(ResourcePath.APPLICATION + "Pool")));
@@ -114,7 +110,7 @@ public class LobbyTests : IDisposable
         foreach (var path in new[] { ResourcePath.MODAL_WINDOW, ResourcePath.APPLICATION + "GlobalServices", Holder, ResourcePath.SETTINGS_WINDOW,
                      ResourcePath.LOBBY + "TopBar", ResourcePath.LOBBY + "LobbyScene", LoginContent, MainList, Matchmaking,
                      "Prefabs/Table/Multiplayer/MultiplayerTableConnection", "Prefabs/Table/Singleplayer/SingleplayerTableScene",
-                     "Prefabs/Table/Tutorial/TutorialTableScene", "Prefabs/ModalWindow/Dialog" })
+                     "Prefabs/Table/Tutorial/TutorialTableScene", "Prefabs/ModalWindow/Dialog", CupConnector })
             Hold<Marker>(path);
     }
 
@@ -232,26 +228,30 @@ public class LobbyTests : IDisposable
         Assert.Equal(lacking == null, preMatching);
     }
 
-    /// <summary>A second player on a plain connection to the server stand-in.</summary>
+    /// <summary>A second player on a plain connection to the server stand-in; At gives its connection to a location.</summary>
     sealed class Rival : IDisposable
     {
         readonly TcpClient tcp;
         readonly StreamReader reader;
         readonly StreamWriter writer;
+        readonly JsonNode login;
         public readonly int Id;
 
-        public Rival()
+        public Rival(JsonNode login = null, string location = null)
         {
-            using var http = new HttpClient();
-            var form = new FormUrlEncodedContent(new Dictionary<string, string> { ["guest_id"] = "rival-" + Guid.NewGuid() });
-            var login = JsonNode.Parse(http.PostAsync("http://127.0.0.1:18085/mobile/android-guest/", form).Result.Content.ReadAsStringAsync().Result);
+            this.login = login ??= JsonNode.Parse(new HttpClient().PostAsync("http://127.0.0.1:18085/mobile/android-guest/",
+                new FormUrlEncodedContent(new Dictionary<string, string> { ["guest_id"] = "rival-" + Guid.NewGuid() })).Result.Content.ReadAsStringAsync().Result);
             Id = (int)login["user_id"];
             tcp = new TcpClient("127.0.0.1", int.Parse((string)login["port"])) { ReceiveTimeout = 5000 };
             reader = new StreamReader(tcp.GetStream());
             writer = new StreamWriter(tcp.GetStream()) { AutoFlush = true, NewLine = "\n" };
-            writer.WriteLine(new JsonObject { ["t"] = "login", ["uid"] = Id, ["sid"] = (string)login["sid"] }.ToJsonString());
+            var hello = new JsonObject { ["t"] = "login", ["uid"] = Id, ["sid"] = (string)login["sid"] };
+            if (location != null) hello["loc"] = location;
+            writer.WriteLine(hello.ToJsonString());
             Assert.Contains("login_ok", reader.ReadLine());
         }
+
+        public Rival At(string location) => new Rival(login, location);
 
         public void Send(string name, JsonObject args) =>
             writer.WriteLine(new JsonObject { ["t"] = "logic", ["name"] = name, ["params"] = args.ToJsonString() }.ToJsonString());
@@ -293,6 +293,10 @@ public class LobbyTests : IDisposable
         var match = rival.Read("find_game");
         Assert.Equal("success", (string)match["status"]);
         Assert.Equal(MyId, (int)match["opponent_id"]);
+        // The matching screen shows the opponent the server found.
+        var opponent = Harness.Get<Assets.Scripts.ActionPool.Player.PlayerInfoModel>("OpponentPlayerInfoModel");
+        Harness.RunUntil(() => opponent.UserID.Value == rival.Id, 100);
+        Assert.Equal("Guest" + rival.Id, opponent.Nickname.Value);
 
         // The opponent is shown for 3 s, then the table connection starts.
         Harness.RunUntil(() => App.FSM.CurrentState == AppStates.CONNECTING_TO_TABLE, 400);
@@ -310,7 +314,7 @@ public class LobbyTests : IDisposable
 
         Harness.Get<LobbyBackButtonActionSignal>().Dispatch();
         Assert.Equal(AppStates.MAIN_LOBBY, App.FSM.CurrentState);
-        for (int i = 0; i < 30; i++) { EngineLoop.RunFrame(); System.Threading.Thread.Sleep(2); }
+        for (int i = 0; i < 30; i++) { EngineLoop.RunFrame(); System.Threading.Thread.Sleep(2); } // the exit on its way
 
         using var rival = new Rival();
         rival.Send("find_game", new JsonObject { ["table_id"] = 2 });
@@ -334,10 +338,14 @@ public class LobbyTests : IDisposable
         InviteFromOponentNotification shown = null;
         Harness.Get<NewNotificationSignal<InviteFromOponentNotification>>().AddListener(n => shown = n);
 
+        // A new player's lobby opens with the daily bonus once the server has told of it; with that closed the lobby is idle.
+        Harness.RunUntil(() => Harness.Get<DailyBonusModel>().HasBonusToCollect, 300);
+        for (int i = 0; i < 60; i++) EngineLoop.RunFrame();
+        Harness.Get<CloseAllWindowsSignal>().Dispatch();
         rival.Send("invite_oponent", new JsonObject { ["oponent_id"] = MyId });
         Harness.RunUntil(() => queue.Count == 1, 200);
         Assert.Null(shown);
-        // Shown 5 s after it came, the lobby being idle.
+        // Shown 5 s after it came.
         Harness.RunUntil(() => shown != null, 400);
         Assert.Equal(rival.Id, shown.OponentId);
         Assert.Equal(0, queue.Count);
@@ -354,7 +362,7 @@ public class LobbyTests : IDisposable
         OpenLobby();
         using var rival = new Rival();
         Harness.Get<PlayerFriendsModel>().PlayingFriends[rival.Id] = new FriendSocialModel { ID = rival.Id, Nickname = "Rival", UID = "", AvatarURL = "" };
-        var challenge = new GameObject("Challenge").AddComponent<Assets.Scripts.Billiards.App.Services.FriendChallenge.FriendChallengeButton>();
+        var challenge = new GameObject("Challenge").AddComponent<FriendChallengeButton>();
         challenge.friendID = rival.Id;
         EngineLoop.RunFrame();
 
@@ -378,5 +386,44 @@ public class LobbyTests : IDisposable
         Harness.RunUntil(() => parsed, 200);
 
         Assert.Equal(new[] { 42 }, rankings.FriendRankingList);
+    }
+
+    [Fact]
+    public void EnteringACupSubscribesAtTheServerAndShowsItsPlayersAndBracket()
+    {
+        OpenLobby();
+        Hold<CupConnectionController>(CupConnector);
+        using var rival = new Rival();
+        rival.Send("subscribe_to_tournament_req", new JsonObject { ["table_id"] = 3 });
+        var sub = (string)rival.Read("subscribe_to_tournament_req")["tournament_id"];
+        bool updated = false;
+        Harness.Get<PlayersStatusUpdateSignal>().AddListener(() => updated = true);
+
+        // As the lobby does on leaving the cup table selection for the cup of the stake chosen there.
+        App.CurrentStake = 3;
+        Harness.Get<EnterTournamentSignal>().Dispatch();
+        Harness.RunUntil(() => updated, 300);
+
+        var cup = Harness.Get<CupModel>();
+        Assert.Equal(new[] { rival.Id, MyId }.OrderBy(x => x), cup.PlayersStatus.Players.Keys.OrderBy(x => x));
+        Assert.True(cup.PlayersStatus.Players[MyId].Connected);
+        // Eight places: four first-round matches, two semi-finals, the final; the two who came meet first.
+        Assert.Equal(7, cup.PlayersStatus.Cups.Count);
+        var first = cup.PlayersStatus.GetSlotWithPlayerID(MyId, 0);
+        Assert.Equal((0, rival.Id), (first.Row, first.LeftPlayerId));
+        Assert.Null(cup.PlayersStatus.GetSlotWithPlayerID(MyId, 1));
+        Assert.True(cup.mainPlayerStillInPlay);
+
+        // A member's match report reaches everyone at the cup, with the round it is of.
+        GameplayInCup report = null;
+        Harness.Get<CupGameplayUpdateSignal>().AddListener(r => report = r);
+        using var atCup = rival.At(sub);
+        atCup.Send("gameplay_status_update", new JsonObject { ["location"] = "pool8-x", ["current_id"] = rival.Id, ["balls"] = new JsonArray(1, 8),
+            ["players"] = new JsonArray(new JsonObject { ["player_id"] = rival.Id, ["player_side"] = 1 }, new JsonObject { ["player_id"] = MyId, ["player_side"] = 2 }) });
+        Harness.RunUntil(() => report != null, 300);
+        Assert.Equal((rival.Id, 0), (report.CurrentId, report.Round));
+        Assert.Equal(new[] { 1, 8 }, report.Balls);
+        Assert.True(first.IsGameStarted);
+        Assert.Same(report, first.lastStatus);
     }
 }

@@ -244,6 +244,7 @@ namespace Assets.Scripts.Billiards.App
             commandBinder.Bind<NewNotificationSignal<Modules.Notifications.InviteFromOponentNotification>>().To<InviteFromOponentNotificationCommand>();
             commandBinder.Bind<Modules.Lobby.Cup.Data.ParsePlayersStatusUpdateSignal>().To<Modules.Lobby.Cup.Commands.ParsePlayersStatusUpdateCommand>();
             commandBinder.Bind<Modules.Lobby.Cup.ReconnectToTournamentSignal>().To<Modules.Lobby.Cup.Commands.TryReconnectToTournamentCommand>();
+            commandBinder.Bind<Modules.Lobby.EnterTournamentSignal>().To<EnterCupCommand>();
             // Signals other sections also map commands to: added to, not replaced.
             AddComandBinding<GameConfigResultSignal, Modules.Lobby.Commands.ParseGameConfigCommand>(context);
             AddComandBinding<GameConfigResultSignal, Modules.Lobby.Commands.ParseFeaturesConfigCommand>(context);

@@ -48,7 +48,7 @@ namespace Assets.Scripts.Common.Helpers
 
 		/// <summary>
 		/// Binds each IBindable of the tree as a value of its own type, in the context of its nearest ContextView
-		/// (the root context if none).
+		/// (the root context, across contexts, if none).
 		/// </summary>
 		public static void BindInstances(this GameObject go)
 		{
@@ -61,7 +61,10 @@ namespace Assets.Scripts.Common.Helpers
 					if (contextView != null)
 						context = contextView.context as MVCSContext;
 				}
-				(context ?? MVCSContext.firstContext).injectionBinder.Bind(bindable.GetType()).ToValue(bindable);
+				var binding = (context ?? MVCSContext.firstContext).injectionBinder.Bind(bindable.GetType()).ToValue(bindable);
+				// The app's own instances (global services, asset holder) serve the table contexts too.
+				if (context == null)
+					binding.CrossContext();
 			}
 		}
 
