@@ -40,6 +40,8 @@ static class Program
 			RedirectStandardOutput = true
 		});
 		Console.WriteLine(server.StandardOutput.ReadLine());
+		var serverLog = new System.Threading.Thread(() => { for (string line; (line = server.StandardOutput.ReadLine()) != null;) Console.WriteLine(line); });
+		serverLog.Start();
 		if (Environment.GetEnvironmentVariable("UNITY_STANDIN_HOSTS") == null)
 			Environment.SetEnvironmentVariable("UNITY_STANDIN_HOSTS", "*=8085");
 		EngineLoop.Paced = true;
@@ -56,8 +58,8 @@ static class Program
 		EngineLoop.RunFrame();
 		Console.WriteLine(FormattableString.Invariant($"{run} frames, {Time.time:F2} s"));
 		server.StandardInput.Close();
-		Console.WriteLine(server.StandardOutput.ReadToEnd().Trim());
 		server.WaitForExit();
+		serverLog.Join();
 		return 0;
 	}
 

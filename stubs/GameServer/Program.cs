@@ -258,7 +258,7 @@ namespace GameServer
 					if ((string)message?["t"] != "logic")
 						continue;
 					string name = (string)message["name"], text = (string)message["params"];
-					Console.WriteLine("table {0} <- {1} {2}", p.Id, name, text);
+					Console.WriteLine("table {0} <- {1} {2}", p.Id, name, text?.Length > 300 ? text.Substring(0, 300) + "…" : text);
 					List<(Player, string, JsonNode)> sent;
 					lock (Game.Players)
 						sent = table.Handle(p, name, string.IsNullOrWhiteSpace(text) ? new JsonObject() : JsonNode.Parse(text) as JsonObject ?? new JsonObject());

@@ -159,6 +159,7 @@ public class FeaturesTests : IDisposable
     [Fact]
     public void Collectibles_ParsedFromServer_CueBoughtAndEquippedInChooseCollectibleWindow()
     {
+        PlayerPrefs.SetString("SaveUsedCollectibles", "");
         var shown = Start();
         Prefab(Resources.Load("Prefabs/ActionPool/ChooseCollectible/ChooseCollectibleWindow"), p =>
         {

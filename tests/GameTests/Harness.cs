@@ -67,6 +67,8 @@ public static class Harness
             RedirectStandardOutput = true
         });
         server.StandardOutput.ReadLine();
+        // The server logs each request: drained, so a full pipe never blocks it.
+        new System.Threading.Thread(() => server.StandardOutput.ReadToEnd()) { IsBackground = true }.Start();
         AppDomain.CurrentDomain.ProcessExit += (_, _) => { server.StandardInput.Close(); server.WaitForExit(3000); };
     }
 }
