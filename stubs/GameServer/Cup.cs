@@ -33,6 +33,21 @@ namespace GameServer
 			return new JsonObject { ["status"] = "Ok", ["tournament_id"] = cup.Location };
 		}
 
+		/// <summary>A table game of two players who meet in a slot of the round they play: the winner goes on, and everyone at
+		/// the cup is told.</summary>
+		public static void GameOver(Player winner, Player loser)
+		{
+			var pair = new[] { winner.Id, loser.Id };
+			foreach (var cup in All.Where(c => c.Players.Contains(winner)).ToList())
+			{
+				int round = cup.Round(winner.Id);
+				if (!Enumerable.Range(0, Size >> (round + 1)).Any(row => pair.Contains(cup.Seat(round, 2 * row)) && pair.Contains(cup.Seat(round, 2 * row + 1))))
+					continue;
+				cup.Winners.Add((winner.Id, round));
+				cup.Cast("new_winner", () => new JsonObject { ["winner_id"] = winner.Id, ["round_id"] = round });
+			}
+		}
+
 		public static Cup Find(string location, Player p) => All.FirstOrDefault(c => c.Location == location && c.Players.Contains(p));
 
 		/// <summary>The round a player plays now: one more for each match won.</summary>

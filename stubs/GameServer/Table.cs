@@ -150,6 +150,7 @@ namespace GameServer
 		{
 			Over = true;
 			Winner = winner;
+			Cup.GameOver(Seats[winner], Seats[1 - winner]);
 			return Seats.SelectMany(s => new (Player, string, JsonNode)[]
 			{
 				(s, "status", StatusOf()),

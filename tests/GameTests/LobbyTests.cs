@@ -18,6 +18,7 @@ using Assets.Scripts.Billiards.App;
 using Assets.Scripts.Billiards.App.Components;
 using Assets.Scripts.Billiards.App.Services.FriendChallenge;
 using Assets.Scripts.Billiards.Modules.Cup;
+using Assets.Scripts.Billiards.Modules.CueBoughtWindow;
 using Assets.Scripts.Billiards.Modules.DailyBonus.Models;
 using Assets.Scripts.Billiards.Modules.Lobby.Cup.Data;
 using Assets.Scripts.Billiards.App.WindowManager;
@@ -425,5 +426,54 @@ public class LobbyTests : IDisposable
         Assert.Equal(new[] { 1, 8 }, report.Balls);
         Assert.True(first.IsGameStarted);
         Assert.Same(report, first.lastStatus);
+    }
+
+    [Fact]
+    public void AMatchOfTwoPlayersOfACupSlotEndsWithAWinnerThatTheCupLearns()
+    {
+        OpenLobby();
+        Hold<CupConnectionController>(CupConnector);
+        using Rival first = new Rival(), second = new Rival();
+        foreach (var rival in new[] { first, second })
+        {
+            rival.Send("subscribe_to_tournament_req", new JsonObject { ["table_id"] = 4 });
+            rival.Read("subscribe_to_tournament_req");
+        }
+        bool updated = false;
+        Harness.Get<PlayersStatusUpdateSignal>().AddListener(() => updated = true);
+        App.CurrentStake = 4;
+        Harness.Get<EnterTournamentSignal>().Dispatch();
+        Harness.RunUntil(() => updated, 300);
+        WinnersInCup winner = null;
+        Harness.Get<NewWinnerInCupSignal>().AddListener(w => winner = w);
+
+        // The two who came first meet in the first round; the one who gives up their table game loses it.
+        first.Send("find_game", new JsonObject { ["table_id"] = 4 });
+        Assert.Equal("searching", (string)first.Read("find_game")["status"]);
+        second.Send("find_game", new JsonObject { ["table_id"] = 4 });
+        using var atTable = first.At((string)second.Read("find_game")["location_id"]);
+        atTable.Send("surrender", new JsonObject());
+        Harness.RunUntil(() => winner != null, 300);
+
+        Assert.Equal((second.Id, 0), (winner.Winner, winner.Round));
+        var cup = Harness.Get<CupModel>();
+        Assert.Contains(winner, cup.PlayersStatus.Winners);
+        Assert.True(cup.PlayersStatus.GetSlotWithPlayerID(second.Id, 0).HasPlayer(first.Id));
+        Assert.True(cup.mainPlayerStillInPlay);
+    }
+
+    [Fact]
+    public void TheCueBoughtWindowShowsTheBoughtCue()
+    {
+        OpenLobby();
+        var id = Harness.Get<ConfigModel>().CueView.Last().id;
+        Hold<CueSpawner>(ResourcePath.CUE_BOUGHT_WINDOW, ("cue_ID", id));
+        var window = GameObjectHelper.InstantiateWithSubPrefabs(Resources.Load<GameObject>(ResourcePath.CUE_BOUGHT_WINDOW), Harness.Get<strange.extensions.injector.api.IInjector>());
+        EngineLoop.RunFrame();
+
+        var cue = window.GetComponent<CueSpawner>().Cue;
+        Assert.Same(window.transform, cue.transform.parent);
+        Assert.Equal(new Vector3(250f, 250f, 250f), cue.transform.localScale);
+        UnityEngine.Object.DestroyImmediate(window);
     }
 }

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Reflection;
 using System;
 using Assets.Scripts.Billiards.App.Analytics.Helper;
+using Assets.Scripts.Billiards.App.Components;
 using Assets.Scripts.Billiards.App.ModalWindowsManager;
 using Assets.Scripts.Billiards.App.Models.PlayerModels;
 using Assets.Scripts.Billiards.App.Models;
@@ -209,25 +210,59 @@ public class ShopTests : IDisposable
         Assert.Empty(active);
     }
 
+    /// <summary>The modal windows' constructor and a dialog's parts, bound as the preloader's task binds them.</summary>
+    void SupplyModalWindows()
+    {
+        GameObject Prefab(string name) => Resources.Load<GameObject>("Prefabs/ModalWindow/" + name);
+        var dialog = Hold<ModalWindowController>(Prefab("Dialog"), ("DialogueWindow", Prefab("Dialog").transform));
+        var constructor = Resources.Load<GameObject>(ResourcePath.MODAL_WINDOW);
+        Hold<ModalWindowConstructor>(constructor, ("ModalWindowPrefab", dialog.transform), ("ExpandPanelPrefab", Prefab("ExpandPanel").transform));
+        Hold<Text>(Prefab("Elements/TitleText"));
+        Hold<VocabularyTextSetter>(Prefab("Elements/TitleText"));
+        foreach (var button in new[] { "GREEN", "RED" })
+        {
+            Hold<Button>(Prefab("Buttons/" + button));
+            Hold<VocabularyTextSetter>(Prefab("Buttons/" + button));
+            Hold<CloseWindowController>(Prefab("Buttons/" + button));
+        }
+        GameObjectHelper.BindInstances(GameObjectHelper.InstantiateWithSubPrefabs(constructor, Harness.Get<IInjector>()));
+        EngineLoop.RunFrame();
+    }
+
     [Fact]
-    public void AnItemDearerThanTheBalanceGetsTheMissingCurrencyWarningAndIsNotBought()
+    public void TheServersGoldPacksAreListedAndOneIsBoughtWithGamechipsOnceConfirmed()
     {
         Harness.LoginAsGuest();
-        // The modal windows' constructor, bound as the preloader's task binds it.
-        var constructor = Resources.Load<GameObject>(ResourcePath.MODAL_WINDOW);
-        Hold<ModalWindowConstructor>(constructor);
-        GameObjectHelper.BindInstances(GameObjectHelper.InstantiateWithSubPrefabs(constructor, Harness.Get<IInjector>()));
-        // Nothing in the game fills the shop's tabs: the test puts in a gold item priced one above the balance.
-        long gold = Inventory.InGameCurrency.Gold.Value;
-        Harness.Get<ShopModel>().goldShopItemsModel.ShopItems.Add(new ShopItemVO { Id = "frame_2", Currency = CurrencyType.GOLD, Price = (int)gold + 1 });
+        SupplyModalWindows();
+        var shop = Harness.Get<ShopModel>();
+        Assert.Equal(new[] { "1", "2", "3" }, shop.goldShopItemsModel.ShopItems.Select(i => i.Id));
+        Assert.Empty(shop.gamechipsShopItemsModel.ShopItems);
+        long chips = Inventory.InGameCurrency.Gamechips.Value, gold = Inventory.InGameCurrency.Gold.Value;
+
+        // The confirmation dialog's second button is its Yes.
+        Harness.Get<ConfirmBuyInGameItemSignal>().Dispatch("1", PurchasePlaces.Shop);
+        EngineLoop.RunFrame();
+        shown.Last(w => w.Type == Window.MODAL).GameObject.GetComponentsInChildren<Button>().Last().onClick.Invoke();
+        Harness.RunUntil(() => Inventory.InGameCurrency.Gold.Value == gold + 50);
+        Assert.Equal(chips - shop.GetShopItemByPurchaseId("1").Price, Inventory.InGameCurrency.Gamechips.Value);
+    }
+
+    [Fact]
+    public void APackDearerThanTheBalanceGetsTheMissingCurrencyWarningAndIsNotBought()
+    {
+        Harness.LoginAsGuest();
+        SupplyModalWindows();
+        long chips = Inventory.InGameCurrency.Gamechips.Value;
+        Assert.True(Harness.Get<ShopModel>().GetShopItemByPurchaseId("3").Price > chips);
         bool warned = false, bought = false;
-        Harness.Get<NoGoldWarningSignal>().AddOnce(() => warned = true);
+        Harness.Get<NoGamechipsWarningSignal>().AddOnce(() => warned = true);
         Harness.Get<PerformInGamePurchaseSignal>().AddOnce((item, place) => bought = true);
 
-        Harness.Get<ConfirmBuyInGameItemSignal>().Dispatch("frame_2", PurchasePlaces.Shop);
+        Harness.Get<ConfirmBuyInGameItemSignal>().Dispatch("3", PurchasePlaces.Shop);
         Assert.True(warned);
         Assert.False(bought);
-        Assert.Equal(gold, Inventory.InGameCurrency.Gold.Value);
+        Assert.DoesNotContain(shown, w => w.Type == Window.MODAL);
+        Assert.Equal(chips, Inventory.InGameCurrency.Gamechips.Value);
     }
 
     /// <summary>The offer window and the object that shows it, as their prefabs hold them.</summary>
@@ -253,7 +288,6 @@ public class ShopTests : IDisposable
     {
         Harness.LoginAsGuest();
         SupplyOfferWindows();
-        Harness.Get<ShopItemsParsedSignal>().Dispatch(); // the native payments registered with the store
         Assert.Equal(AppStates.MAIN_LOBBY, Harness.Get<AppStateModel>().FSM.CurrentState);
         var showed = Harness.Get<ShowedSpecialOffersModel>().Promotions;
 
@@ -344,9 +378,11 @@ public class ShopTests : IDisposable
         Child(prefab.transform, "DragArea");
         var parts = Child(null, "TutorialParts");
         var indicators = Enumerable.Range(0, 5).Select(i => Child(parts.transform, "Step" + i, typeof(SpriteHierarchyTinter))).ToList();
-        Child(indicators[2].transform, "Tap", typeof(TapIndicator));
+        Child(indicators[2].transform, "Tap", typeof(TapIndicator), typeof(Collider));
+        Child(parts.transform, "TapHere").transform.localPosition = TapHere;
+        Child(null, "Camera", typeof(Camera)).transform.position = new Vector3(0, 0, -10);
         var factory = Hold<TutorialFactory>(prefab, ("TutorialEngine", Hold<TutorialEngine>(prefab)), ("fadeOverlay", new GameObject("Fade").AddComponent<Image>()),
-            ("tutorialStepIndicators", indicators), ("thirdStepTappingPosition", parts.transform));
+            ("tutorialStepIndicators", indicators), ("thirdStepTappingPosition", GameObject.Find("TapHere").transform));
         Harness.Get<OpenTutorialSignal>().Dispatch();
 
         var table = (MVCSContext)UnityEngine.Object.FindObjectOfType<TableContextView>().context;
@@ -365,6 +401,16 @@ public class ShopTests : IDisposable
 
     static T In<T>(MVCSContext table) => table.injectionBinder.GetInstance<T>();
 
+    static readonly Vector3 TapHere = new Vector3(3, 2, 0);
+
+    /// <summary>A finger put down on (or lifted from) the world point as the scene's camera sees it, for a frame.</summary>
+    static void Touch(bool down, Vector3 at)
+    {
+        float unit = Screen.height / (2f * Camera.main.orthographicSize);
+        Input.SetMouse(down, new Vector3(Screen.width / 2f + at.x * unit, Screen.height / 2f + at.y * unit));
+        EngineLoop.RunFrame();
+    }
+
     /// <summary>The ghost ball touching the ball, as the aiming's ghost ball reports it.</summary>
     static void AimAt(MVCSContext table, int ball)
     {
@@ -379,9 +425,11 @@ public class ShopTests : IDisposable
         Harness.LoginAsGuest();
         var started = new List<int>();
         var ended = new List<int>();
-        var (table, factory) = OpenTutorial();
+        bool over = false;
+        var (table, _) = OpenTutorial();
         In<TutorialStartedSignal>(table).AddListener(started.Add);
         In<TutorialStepEndedSignal>(table).AddListener(ended.Add);
+        In<TutorialEndedSignal>(table).AddListener(() => over = true);
         var tutorial = In<ITableTutorialModel>(table);
         Harness.RunUntil(() => tutorial.TutorialStep.Value == 0, 30);
         Assert.Equal(8, tutorial.CurrentBallToPot);
@@ -389,9 +437,10 @@ public class ShopTests : IDisposable
         Assert.NotNull(GameObject.Find("Step0"));
 
         // Step one: aim at the ball and let go; the overlay fades out and the next step sets its table up.
+        Touch(true, Vector3.zero);
         AimAt(table, 8);
         for (int i = 0; i < 10; i++) EngineLoop.RunFrame();
-        ((Signal)typeof(TutorialFactory).GetField("TouchUp", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(factory)).Dispatch();
+        Touch(false, Vector3.zero);
         Harness.RunUntil(() => tutorial.TutorialStep.Value == 1, 120);
         Assert.Equal(new[] { 0 }, ended);
         Assert.Equal(0, Harness.Get<AppTutorialModel>().LastFinishedStep);
@@ -409,6 +458,31 @@ public class ShopTests : IDisposable
         Assert.Equal(1f, fade.color.a);
         Harness.RunUntil(() => !fade.gameObject.activeSelf, 60);
         Assert.Equal(0f, fade.color.a);
+
+        // Step three: a tap on the hand moves it to the tapping spot, where only a tap begun on it counts.
+        var hand = GameObject.Find("Tap").transform;
+        Touch(true, hand.position);
+        Touch(false, hand.position);
+        Harness.RunUntil(() => Vector3.Distance(hand.position, TapHere) < 1e-3f, 120);
+        Touch(true, Vector3.zero);
+        Touch(false, TapHere);
+        Assert.NotNull(GameObject.Find("Step2"));
+        Touch(true, TapHere);
+        Touch(false, TapHere);
+        Assert.Null(GameObject.Find("Step2"));
+        Harness.RunUntil(() => ended.Count == 3, 60);
+        Assert.Equal(new[] { 0, 1, 2 }, ended);
+
+        // Step four: aim at the other ball, then pot it; the tutorial ends.
+        Harness.RunUntil(() => tutorial.CurrentBallToPot == 13, 120);
+        Touch(true, Vector3.zero);
+        AimAt(table, 13);
+        for (int i = 0; i < 10; i++) EngineLoop.RunFrame();
+        Touch(false, Vector3.zero);
+        Shoot(table, 13, 0.6);
+        Harness.RunUntil(() => over, 2000);
+        Assert.Equal(new[] { 0, 1, 2, 3 }, ended);
+        Assert.Equal(3, Harness.Get<AppTutorialModel>().LastFinishedStep);
     }
 
     /// <summary>A shot at the ball (or straight away from it), as the cue makes it.</summary>

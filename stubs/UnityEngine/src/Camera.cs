@@ -13,7 +13,7 @@ namespace UnityEngine
 		public float aspect { get => aspectSet ?? (float)Screen.width / Screen.height; set => aspectSet = value; }
 		public RenderTexture targetTexture { get; set; }
 		public void Render() { }
-		public Ray ScreenPointToRay(Vector3 p) => new Ray();
+		public Ray ScreenPointToRay(Vector3 p) => new Ray { origin = ScreenToWorldPoint(p), direction = transform.forward };
 
 		public Vector3 ScreenToWorldPoint(Vector3 p)
 		{

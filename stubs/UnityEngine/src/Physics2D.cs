@@ -1,5 +1,5 @@
 // Stand-in for the engine's 2D colliders and queries: plain geometry over the circle, box and
-// polygon colliders of active objects (no simulation). There is no 3D physics: a 3D raycast hits nothing.
+// polygon colliders of active objects (no simulation). In 3D, a raycast hits the nearest 3D collider, a unit box.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -163,23 +163,46 @@ namespace UnityEngine
 		}
 	}
 
-	public class Collider : Component { }
+	// A unit cube in the object's space.
+	public class Collider : Component
+	{
+		// Distance along the ray to the cube, or infinity.
+		internal float Cast(Ray ray)
+		{
+			Vector3 o = transform.InverseTransformPoint(ray.origin), d = transform.InverseTransformPoint(ray.origin + ray.direction) - o;
+			float[] os = { o.x, o.y, o.z }, ds = { d.x, d.y, d.z };
+			float near = 0f, far = float.PositiveInfinity;
+			for (int i = 0; i < 3; i++)
+			{
+				if (Mathf.Abs(ds[i]) < 1E-9f) { if (Mathf.Abs(os[i]) > 0.5f) return float.PositiveInfinity; continue; }
+				float a = (-0.5f - os[i]) / ds[i], b = (0.5f - os[i]) / ds[i];
+				near = Mathf.Max(near, Mathf.Min(a, b));
+				far = Mathf.Min(far, Mathf.Max(a, b));
+			}
+			return near <= far ? near : float.PositiveInfinity;
+		}
+	}
 
 	public class Collision { }
 
-	public struct Ray { }
+	public struct Ray
+	{
+		internal Vector3 origin, direction;
+	}
 
 	public struct RaycastHit
 	{
-		public Collider collider => null;
+		public Collider collider { get; internal set; }
 	}
 
 	public static class Physics
 	{
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo)
 		{
-			hitInfo = default;
-			return false;
+			var hit = GameObject.all.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Collider>())
+				.Select(c => (c, t: c.Cast(ray))).Where(h => h.t < float.PositiveInfinity).OrderBy(h => h.t).FirstOrDefault();
+			hitInfo = new RaycastHit { collider = hit.c };
+			return hit.c != null;
 		}
 	}
 }

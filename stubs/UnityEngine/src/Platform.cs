@@ -1,4 +1,4 @@
-// Stand-in for the engine's device and input services: a desktop with no input device, a fixed screen.
+// Stand-in for the engine's device and input services: a desktop whose mouse (a single touch) the host works, a fixed screen.
 using System;
 
 namespace UnityEngine
@@ -9,10 +9,19 @@ namespace UnityEngine
 
 	public static class Input
 	{
-		public static Vector3 mousePosition => Vector3.zero;
+		static bool pressed;
+		static int changedFrame = -1;
+		public static Vector3 mousePosition { get; private set; }
 		public static bool multiTouchEnabled { get; set; } = true;
-		public static bool GetMouseButtonDown(int button) => false;
-		public static bool GetMouseButtonUp(int button) => false;
+		// The host presses or lifts the button (the finger) at a screen point; the next frame reports the change.
+		public static void SetMouse(bool down, Vector3 screenPoint)
+		{
+			pressed = down;
+			mousePosition = screenPoint;
+			changedFrame = Time.frameCount + 1;
+		}
+		public static bool GetMouseButtonDown(int button) => button == 0 && pressed && changedFrame == Time.frameCount;
+		public static bool GetMouseButtonUp(int button) => button == 0 && !pressed && changedFrame == Time.frameCount;
 		public static bool GetKeyUp(KeyCode key) => false;
 	}
 

@@ -229,6 +229,8 @@ namespace Assets.Scripts.Billiards.App
             injectionBinder.Bind<Modules.Lobby.Models.ConnectToInternetModel>().ToSingleton().CrossContext();
             injectionBinder.Bind<Modules.Lobby.Models.ConvertGuestWindowModel>().ToSingleton().CrossContext();
             injectionBinder.Bind<Modules.Preloader.BilliardsAssetManager>().ToSingleton().CrossContext();
+            // The cue-bought window's cue spawner builds its cue here; the tables bind their own.
+            injectionBinder.Bind<Modules.Table.Cue.CueFactory>().ToSingleton();
 
             var commandBinder = context.commandBinder;
             commandBinder.Bind<Modules.Lobby.CreateTableSignal>().To<Modules.Lobby.Commands.CreateTableCommand>();
@@ -286,6 +288,10 @@ namespace Assets.Scripts.Billiards.App
             commandBinder.Bind<Modules.Shop.FilterClickedSignal>().To<Modules.Shop.SortNFiltr.FilterClickedCommand>();
             commandBinder.Bind<Modules.Shop.FiltersClearSignal>().To<Modules.Shop.SortNFiltr.FiltersClearCommand>();
             commandBinder.Bind<Modules.Shop.SortingSelectedSignal>().To<Modules.Shop.SortNFiltr.SortingSelectedCommand>();
+            AddComandBinding<GameConfigResultSignal, Modules.Shop.Commands.ParseShopItemsCommand>(context);
+            commandBinder.Bind<PerformInGamePurchaseSignal>().To<PerformInGamePurchaseCommand>();
+            // The buy reply carries the player's new balances and items too.
+            AddComandBinding<OnBuyItemMessageSignal, Commands.MessageHandlingCommands.OnLoadPlayerInfoCommand>(context);
 
             AddComandBinding<GameConfigResultSignal, Modules.DailyBonus.Commands.ParseDailyBonusCommand>(context);
             commandBinder.Bind<LoadDailyBonusSignal>().To<Modules.DailyBonus.Commands.LoadDailyBonusCommand>();
