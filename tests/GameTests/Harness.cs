@@ -66,7 +66,7 @@ public static class Harness
             RedirectStandardInput = true,
             RedirectStandardOutput = true
         });
-        server.StandardOutput.ReadLine();
+        if (server.StandardOutput.ReadLine() == null) throw new InvalidOperationException("the game server stand-in did not start");
         // The server logs each request: drained, so a full pipe never blocks it.
         new System.Threading.Thread(() => server.StandardOutput.ReadToEnd()) { IsBackground = true }.Start();
         AppDomain.CurrentDomain.ProcessExit += (_, _) => { server.StandardInput.Close(); server.WaitForExit(3000); };
