@@ -52,24 +52,6 @@ public class AppTests : IDisposable
         return c;
     }
 
-    /// <summary>The modal window prefab and its parts, created and bound as the preloader's task does.</summary>
-    void SupplyModalWindows()
-    {
-        var dialog = Hold<ModalWindowController>("Prefabs/ModalWindow/Dialog");
-        typeof(ModalWindowController).GetField("DialogueWindow", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(dialog, dialog.transform);
-        Hold<ModalWindowConstructor>(ResourcePath.MODAL_WINDOW, ("ModalWindowPrefab", dialog.transform), ("ExpandPanelPrefab", Resources.Load<GameObject>("Prefabs/ModalWindow/ExpandPanel").transform));
-        Hold<Text>("Prefabs/ModalWindow/Elements/TitleText");
-        Hold<VocabularyTextSetter>("Prefabs/ModalWindow/Elements/TitleText");
-        foreach (var button in new[] { "BLUE", "GREEN", "RED" })
-        {
-            Hold<Button>("Prefabs/ModalWindow/Buttons/" + button);
-            Hold<VocabularyTextSetter>("Prefabs/ModalWindow/Buttons/" + button);
-            Hold<CloseWindowController>("Prefabs/ModalWindow/Buttons/" + button);
-        }
-        GameObjectHelper.BindInstances(GameObjectHelper.InstantiateWithSubPrefabs(Resources.Load<GameObject>(ResourcePath.MODAL_WINDOW), Harness.Get<IInjector>()));
-        EngineLoop.RunFrame();
-    }
-
     /// <summary>A window of the given type whose controller the window manager drives.</summary>
     static WindowContentVO NewWindow(WindowType type)
     {
@@ -252,7 +234,7 @@ public class AppTests : IDisposable
     public void LoggingInElsewhereLogsOutAndShowsTheLostConnectionWindow()
     {
         Harness.StartGame();
-        SupplyModalWindows();
+        Harness.SupplyModalWindows();
         Harness.LoginAsGuest();
         var connection = Harness.Get<GamestateConnectionModel>();
         bool lost = false;
@@ -274,7 +256,7 @@ public class AppTests : IDisposable
     public void ADroppedConnectionShowsTheReconnectingNoticeUntilTheServiceReconnects()
     {
         Harness.StartGame();
-        SupplyModalWindows();
+        Harness.SupplyModalWindows();
         Harness.LoginAsGuest();
         var status = Harness.Get<LogicConnectionStatusModel>();
         bool reconnected = false;
@@ -296,7 +278,7 @@ public class AppTests : IDisposable
     public void WindowsShowCloseTopAndCloseAllThroughTheWindowManagerAndModalDialogsComeFromTheConstructor()
     {
         Harness.StartGame();
-        SupplyModalWindows();
+        Harness.SupplyModalWindows();
         var windows = Harness.Get<WindowManagerModel>();
         var shop = NewWindow(WindowType.SHOP);
         Harness.Get<ShowWindowSignal>().Dispatch(shop);

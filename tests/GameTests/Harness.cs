@@ -1,9 +1,17 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Reflection;
 using Assets.Scripts.Billiards.App;
+using Assets.Scripts.Billiards.App.Components;
+using Assets.Scripts.Billiards.App.ModalWindowsManager;
+using Assets.Scripts.Billiards.App.WindowManager;
+using Assets.Scripts.Common.Helpers;
+using strange.extensions.injector.api;
 using strange.extensions.context.impl;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -17,12 +25,15 @@ namespace GameTests;
 public static class Harness
 {
     static Process server;
+    static readonly List<Component> supplied = new List<Component>();
 
     public static MVCSContext Context => MVCSContext.firstContext;
 
     public static RootContextView StartGame()
     {
         StartServer();
+        foreach (var c in supplied) UnityEngine.Object.DestroyImmediate(c);
+        supplied.Clear();
         var old = GameObject.Find("RootContext");
         if (old != null) UnityEngine.Object.DestroyImmediate(old);
         var view = new GameObject("RootContext").AddComponent<RootContextView>();
@@ -31,6 +42,35 @@ public static class Harness
     }
 
     public static T Get<T>(string name = null) => name == null ? Context.injectionBinder.GetInstance<T>() : Context.injectionBinder.GetInstance<T>(name);
+
+    /// <summary>Puts a component on a prefab placeholder, as the engine's prefab holds it, until the next StartGame.</summary>
+    public static T Supply<T>(GameObject prefab, params (string field, object value)[] fields) where T : Component
+    {
+        var c = prefab.AddComponent<T>();
+        supplied.Add(c);
+        foreach (var (field, value) in fields)
+            typeof(T).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(c, value);
+        return c;
+    }
+
+    /// <summary>The modal windows' constructor and a dialog's parts, created and bound as the preloader's task does.</summary>
+    public static void SupplyModalWindows()
+    {
+        GameObject Prefab(string name) => Resources.Load<GameObject>("Prefabs/ModalWindow/" + name);
+        var dialog = Supply<ModalWindowController>(Prefab("Dialog"), ("DialogueWindow", Prefab("Dialog").transform));
+        var constructor = Resources.Load<GameObject>(ResourcePath.MODAL_WINDOW);
+        Supply<ModalWindowConstructor>(constructor, ("ModalWindowPrefab", dialog.transform), ("ExpandPanelPrefab", Prefab("ExpandPanel").transform));
+        Supply<Text>(Prefab("Elements/TitleText"));
+        Supply<VocabularyTextSetter>(Prefab("Elements/TitleText"));
+        foreach (var button in new[] { "BLUE", "GREEN", "RED" })
+        {
+            Supply<Button>(Prefab("Buttons/" + button));
+            Supply<VocabularyTextSetter>(Prefab("Buttons/" + button));
+            Supply<CloseWindowController>(Prefab("Buttons/" + button));
+        }
+        GameObjectHelper.BindInstances(GameObjectHelper.InstantiateWithSubPrefabs(constructor, Get<IInjector>()));
+        EngineLoop.RunFrame();
+    }
 
     /// <summary>Runs frames until the condition holds; fails after maxFrames.</summary>
     public static void RunUntil(Func<bool> done, int maxFrames = 600)

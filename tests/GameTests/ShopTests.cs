@@ -210,30 +210,11 @@ public class ShopTests : IDisposable
         Assert.Empty(active);
     }
 
-    /// <summary>The modal windows' constructor and a dialog's parts, bound as the preloader's task binds them.</summary>
-    void SupplyModalWindows()
-    {
-        GameObject Prefab(string name) => Resources.Load<GameObject>("Prefabs/ModalWindow/" + name);
-        var dialog = Hold<ModalWindowController>(Prefab("Dialog"), ("DialogueWindow", Prefab("Dialog").transform));
-        var constructor = Resources.Load<GameObject>(ResourcePath.MODAL_WINDOW);
-        Hold<ModalWindowConstructor>(constructor, ("ModalWindowPrefab", dialog.transform), ("ExpandPanelPrefab", Prefab("ExpandPanel").transform));
-        Hold<Text>(Prefab("Elements/TitleText"));
-        Hold<VocabularyTextSetter>(Prefab("Elements/TitleText"));
-        foreach (var button in new[] { "GREEN", "RED" })
-        {
-            Hold<Button>(Prefab("Buttons/" + button));
-            Hold<VocabularyTextSetter>(Prefab("Buttons/" + button));
-            Hold<CloseWindowController>(Prefab("Buttons/" + button));
-        }
-        GameObjectHelper.BindInstances(GameObjectHelper.InstantiateWithSubPrefabs(constructor, Harness.Get<IInjector>()));
-        EngineLoop.RunFrame();
-    }
-
     [Fact]
     public void TheServersGoldPacksAreListedAndOneIsBoughtWithGamechipsOnceConfirmed()
     {
         Harness.LoginAsGuest();
-        SupplyModalWindows();
+        Harness.SupplyModalWindows();
         var shop = Harness.Get<ShopModel>();
         Assert.Equal(new[] { "1", "2", "3" }, shop.goldShopItemsModel.ShopItems.Select(i => i.Id));
         Assert.Empty(shop.gamechipsShopItemsModel.ShopItems);
@@ -251,7 +232,7 @@ public class ShopTests : IDisposable
     public void APackDearerThanTheBalanceGetsTheMissingCurrencyWarningAndIsNotBought()
     {
         Harness.LoginAsGuest();
-        SupplyModalWindows();
+        Harness.SupplyModalWindows();
         long chips = Inventory.InGameCurrency.Gamechips.Value;
         Assert.True(Harness.Get<ShopModel>().GetShopItemByPurchaseId("3").Price > chips);
         bool warned = false, bought = false;
