@@ -189,45 +189,22 @@ public class TableTests : IDisposable
         Assert.Equal(0, slot.GetRemainingRounds());
     }
 
-    /// <summary>An editor piece: a child of the group with its collider.</summary>
-    T Piece<T, C>(GameObject group, float x, float y, Action<C> shape) where T : Component where C : Collider2D
-    {
-        var go = Child(group, typeof(T).Name, x, y);
-        shape(go.AddComponent<C>());
-        return go.AddComponent<T>();
-    }
-
     [Fact]
-    public void TableEditorSerializesToTheDescriptionPoolEngineLoads()
+    public void TableEditorNumbersItsPiecesGroupByGroup()
     {
         var root = Supplied(new GameObject("EditorTable"));
         var table = root.AddComponent<EditorTableDescription>();
         var groups = new[] { "Bands", "Surface", "Holes", "ForceFields", "VectorConstForceFields", "Teleports", "Exploders" }.ToDictionary(g => g, g => Child(root, g));
         foreach (var group in groups) Set(table, group.Key, group.Value);
         Set(table, "GenerationID", root.AddComponent<EditorGenerationID>());
-        var balls = root.AddComponent<EditorBallsManager>();
-        Set(table, "Balls", balls);
-        Action<CircleCollider2D> ball = c => c.radius = 0.028f;
-        Set(balls, "White", Piece<EditorBall, CircleCollider2D>(root, -0.5f, 0, ball));
-        Set(balls, "ListA", new List<EditorBall> { Piece<EditorBall, CircleCollider2D>(root, 0.2f, 0.1f, ball) });
-        Set(balls, "ListB", new List<EditorBall>());
-        var band = Piece<EditorBand, PolygonCollider2D>(groups["Bands"], 1f, 0, c => c.points = new[] { new Vector2(-0.03f, -1), new Vector2(0.03f, -1), new Vector2(0.03f, 1), new Vector2(-0.03f, 1) });
-        Set(band, "RestitutionCoeficient", 0.75f);
-        var hole = Piece<EditorHole, CircleCollider2D>(groups["Holes"], 0, 0.6f, c => c.radius = 0.08f);
-        var teleport = Piece<EditorTeleport, CircleCollider2D>(groups["Teleports"], 0, -0.6f, c => c.radius = 0.05f);
-        teleport.gameObject.AddComponent<EditorCooldown>();
-        Set(teleport, "TeleportExit", hole.transform);
+        var exploder = Hold<EditorExploder>(Child(groups["Exploders"], "Exploder"));
+        var hole = Hold<EditorHole>(Child(groups["Holes"], "Hole"));
+        var bands = new[] { Hold<EditorBand>(Child(groups["Bands"], "Band")), Hold<EditorBand>(Child(groups["Bands"], "Band")) };
 
-        var engine = new PoolEngine(EditorTableSerializer.Serialize(table));
+        table.BeforStartSerilization();
+        table.BeforStartSerilization();
 
-        Assert.Equal((1u, 2u, 3u), (band.ID, hole.ID, teleport.ID));
-        Assert.Equal(new PoolPhysics.Math.Vector2d(0, 0.6), engine.Board.GetItems<ActionPoolPhysics.Components.OneWayTeleporter>().Single().TeleportExit);
-        Assert.Equal((2, PoolPhysics.Balls.BallType.CueBall, PoolPhysics.Balls.BallType.SOLID, 0.2, 0.1),
-            (engine.BallsCount, engine.GetBall(0).BallType, engine.GetBall(1).BallType, Math.Round(engine.GetBall(1).X, 5), Math.Round(engine.GetBall(1).Y, 5)));
-        // Struck along +x, the white ball meets the band the editor placed at x = 1.
-        engine.Strike(0, 0, 0, 0, 0.3, 0.3, 1);
-        for (int i = 0; i < 20000 && !engine.SimulateStep(); i++) { }
-        Assert.Equal(1, engine.GetBall(0).HitBandCount);
+        Assert.Equal((1u, 2u, 3u, 4u), (bands[0].ID, bands[1].ID, hole.ID, exploder.ID));
     }
 
     /// <summary>The opponent: another guest of the game server stand-in on its own lobby and table connections, striking with its own

@@ -38,7 +38,6 @@ namespace Assets.Scripts.Billiards.App
             MapCommands(context.commandBinder);
             MapLobby(context);
             MapShop(context);
-            MapTable(context);
         }
 
         /// <summary>
@@ -314,13 +313,6 @@ namespace Assets.Scripts.Billiards.App
             commandBinder.Bind<PrepareDisplayMessageSpecialOfferSignal>().To<Modules.SpecialOffer.Commands.PrepareDisplayMessageSpecialOfferCommand>();
             commandBinder.Bind<PrepareShowAdsSpecialOfferSignal>().To<Modules.SpecialOffer.Commands.PrepareShowAdsSpecialOfferCommand>();
             commandBinder.Bind<ShowSpecialOfferWindowSignal>().To<Modules.SpecialOffer.Commands.ShowSpecialOfferWindowCommand>();
-        }
-
-        /// <summary>
-        /// What the tables' contexts take from the app.
-        /// </summary>
-        private void MapTable(MVCSContext context)
-        {
         }
     }
 }
