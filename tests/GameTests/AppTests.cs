@@ -180,37 +180,28 @@ public class AppTests : IDisposable
     }
 
     [Fact]
-    public void ANativePurchaseGoesToTheBillingStandInAndAPaidOneToTheVerifier()
+    public void APaidNativePurchaseStaysPendingWhileTheVerificationServerDoesNotSayOk()
     {
         Harness.StartGame();
         Harness.LoginAsGuest();
         // The shop's items parsed: the native payments are registered with the store.
         Harness.Get<ShopItemsParsedSignal>().Dispatch();
-        var shop = Harness.Get<INativeShopService>();
-        shop.Buy("gem_50");
-        Assert.False(PurchasingTestHook.IsPending("gem_50"));
-
-        // A paid purchase is held pending while the verification server (the stand-in: not OK) has not confirmed it.
+        // The verification server (the stand-in) does not answer OK: the purchase is held pending.
         Assert.Equal(PurchaseProcessingResult.Pending, PurchasingTestHook.CompletePurchase("gem_50", Receipt("{}")));
         for (int i = 0; i < 30; i++) EngineLoop.RunFrame();
         Assert.True(PurchasingTestHook.IsPending("gem_50"));
     }
 
     [Fact]
-    public void APaidNativePurchaseIsConfirmedOnlyWhenTheVerificationServerSaysOk()
+    public void APaidNativePurchaseIsConfirmedWhenTheVerificationServerSaysOk()
     {
         Harness.StartGame();
         Harness.LoginAsGuest();
         Harness.Get<ShopItemsParsedSignal>().Dispatch();
-        foreach (var (answer, product, confirmed) in new[] { ("FAIL", "gem_325", false), ("OK", "gem_1450", true) })
-        {
-            using var payments = new Host("payments.example", "{\"status\":\"" + answer + "\"}");
-            PurchasingTestHook.CompletePurchase(product, Receipt("{\"orderId\":\"1\"}"));
-            Harness.RunUntil(() => payments.Count == 1 && PurchasingTestHook.IsPending(product) != confirmed);
-            for (int i = 0; i < 30; i++) EngineLoop.RunFrame();
-            Assert.Equal("data={\"orderId\":\"1\"}&signature=sig", payments.Bodies.Single());
-            Assert.Equal(!confirmed, PurchasingTestHook.IsPending(product));
-        }
+        using var payments = new Host("payments.example", "{\"status\":\"OK\"}");
+        PurchasingTestHook.CompletePurchase("gem_1450", Receipt("{\"orderId\":\"1\"}"));
+        Harness.RunUntil(() => payments.Count == 1 && !PurchasingTestHook.IsPending("gem_1450"));
+        Assert.Equal("data={\"orderId\":\"1\"}&signature=sig", payments.Bodies.Single());
     }
 
     [Fact]

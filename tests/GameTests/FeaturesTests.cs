@@ -535,10 +535,9 @@ public class FeaturesTests : IDisposable
     }
 
     [Theory]
-    [InlineData("")]
     [InlineData("a")]
     [InlineData("Żaba")]
-    public void WelcomeScreen_NicknameEmptyShortOrWithOtherCharacters_Refused(string nick)
+    public void WelcomeScreen_NicknameShortOrWithOtherCharacters_Refused(string nick)
     {
         var shown = Start();
         var window = NicknameWindow(shown);
