@@ -211,39 +211,25 @@ public class ShopTests : IDisposable
     }
 
     [Fact]
-    public void TheServersGoldPacksAreListedAndOneIsBoughtWithGamechipsOnceConfirmed()
+    public void AStoreProductBoughtWithInGameCurrencyIsRefusedAndChangesNothing()
     {
         Harness.LoginAsGuest();
         Harness.SupplyModalWindows();
-        var shop = Harness.Get<ShopModel>();
-        Assert.Equal(new[] { "1", "2", "3" }, shop.goldShopItemsModel.ShopItems.Select(i => i.Id));
-        Assert.Empty(shop.gamechipsShopItemsModel.ShopItems);
+        // No server shop tab lists a store product; one is put in as a listing of it would be.
+        Harness.Get<ShopModel>().goldShopItemsModel.ShopItems.Add(new ShopItemVO { Id = "gem_50", ShopSku = "gem_50", Currency = CurrencyType.GOLD });
         long chips = Inventory.InGameCurrency.Gamechips.Value, gold = Inventory.InGameCurrency.Gold.Value;
+        bool replied = false, updated = false;
+        Harness.Get<OnBuyItemMessageSignal>().AddOnce(_ => replied = true);
+        Harness.Get<PlayerInfoUpdatedSignal>().AddOnce(() => updated = true);
 
         // The confirmation dialog's second button is its Yes.
-        Harness.Get<ConfirmBuyInGameItemSignal>().Dispatch("1", PurchasePlaces.Shop);
+        Harness.Get<ConfirmBuyInGameItemSignal>().Dispatch("gem_50", PurchasePlaces.Shop);
         EngineLoop.RunFrame();
         shown.Last(w => w.Type == Window.MODAL).GameObject.GetComponentsInChildren<Button>().Last().onClick.Invoke();
-        Harness.RunUntil(() => Inventory.InGameCurrency.Gold.Value == gold + 50);
-        Assert.Equal(chips - shop.GetShopItemByPurchaseId("1").Price, Inventory.InGameCurrency.Gamechips.Value);
-    }
-
-    [Fact]
-    public void APackDearerThanTheBalanceGetsTheMissingCurrencyWarningAndIsNotBought()
-    {
-        Harness.LoginAsGuest();
-        Harness.SupplyModalWindows();
-        long chips = Inventory.InGameCurrency.Gamechips.Value;
-        Assert.True(Harness.Get<ShopModel>().GetShopItemByPurchaseId("3").Price > chips);
-        bool warned = false, bought = false;
-        Harness.Get<NoGamechipsWarningSignal>().AddOnce(() => warned = true);
-        Harness.Get<PerformInGamePurchaseSignal>().AddOnce((item, place) => bought = true);
-
-        Harness.Get<ConfirmBuyInGameItemSignal>().Dispatch("3", PurchasePlaces.Shop);
-        Assert.True(warned);
-        Assert.False(bought);
-        Assert.DoesNotContain(shown, w => w.Type == Window.MODAL);
-        Assert.Equal(chips, Inventory.InGameCurrency.Gamechips.Value);
+        Harness.RunUntil(() => replied);
+        EngineLoop.RunFrame();
+        Assert.False(updated);
+        Assert.Equal((chips, gold), (Inventory.InGameCurrency.Gamechips.Value, Inventory.InGameCurrency.Gold.Value));
     }
 
     /// <summary>The offer window and the object that shows it, as their prefabs hold them.</summary>
