@@ -48,6 +48,7 @@ namespace GameServer
 	{
 		public const string NotEnoughMoney = "Not enough money";
 		const int CoinsBonusAmount = 50, CoinsBonusInterval = 1800, DailyInterval = 86400, RewardPointsForBox = 100;
+		public const int RewardPointWin = 15, RewardPointLost = 5;
 
 		public static readonly Category[] Categories =
 		{
@@ -176,7 +177,7 @@ namespace GameServer
 				tables[i.ToString()] = new JsonObject
 				{
 					["subtype"] = 0, ["prize"] = 100 * i, ["rank"] = i, ["turn"] = 30, ["cost"] = TableCosts[i], ["time"] = 600,
-					["tricks_allowed"] = 1, ["pocket_declaration"] = i > 2 ? 1 : 0, ["rewardPointWin"] = 15, ["rewardPointLost"] = 5, ["show_ruler"] = i < 2 ? 1 : 0,
+					["tricks_allowed"] = 1, ["pocket_declaration"] = i > 2 ? 1 : 0, ["rewardPointWin"] = RewardPointWin, ["rewardPointLost"] = RewardPointLost, ["show_ruler"] = i < 2 ? 1 : 0,
 				};
 			var items = new JsonObject();
 			foreach (var c in Categories)
@@ -412,6 +413,8 @@ namespace GameServer
 				return new JsonObject { ["status"] = "searching" };
 			}
 			q.SearchingTable = p.SearchingTable = -1;
+			q.Money["hearts"] -= TableCosts[table];
+			p.Money["hearts"] -= TableCosts[table];
 			string location = "pool8-" + q.Id + "-" + p.Id;
 			Table.All[location] = new Table { Location = location, Seats = new[] { q, p }, GameId = Table.All.Count + 1 };
 			Push(q, "find_game", Opponent(p, location));

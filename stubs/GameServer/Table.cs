@@ -151,6 +151,14 @@ namespace GameServer
 			Over = true;
 			Winner = winner;
 			Cup.GameOver(Seats[winner], Seats[1 - winner]);
+			// Each side's reward points of the table config, and its games counted; the total goes to the player's game state.
+			foreach (var s in Seats)
+			{
+				s.Money["rewardPoints"] += s == Seats[winner] ? Game.RewardPointWin : Game.RewardPointLost;
+				s.GamesPlayed++;
+				s.GamesWon += s == Seats[winner] ? 1 : 0;
+				Game.Push(s, "gs_game_results", new JsonObject { ["rewardPoints"] = s.Money["rewardPoints"] });
+			}
 			return Seats.SelectMany(s => new (Player, string, JsonNode)[]
 			{
 				(s, "status", StatusOf()),

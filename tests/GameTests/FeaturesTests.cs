@@ -33,6 +33,7 @@ using Assets.Scripts.Billiards.Modules.Lobby;
 using Assets.Scripts.Billiards.Modules.Lobby.GameConfig;
 using Assets.Scripts.Billiards.Modules.Lobby.Models;
 using Assets.Scripts.Billiards.Modules.Preloader;
+using Assets.Scripts.Billiards.Modules.Table;
 using Assets.Scripts.Billiards.Modules.Table.Context;
 using Assets.Scripts.Billiards.Modules.Table.Model;
 using Assets.Scripts.Billiards.Modules.Table.Signals;
@@ -415,22 +416,42 @@ public class FeaturesTests : IDisposable
     public void ResultsScreen_BothPlayersResultsLevelBarHeartAndButtons()
     {
         var shown = Start();
-        Prefab(Resources.Load<GameObject>("Prefabs/Table/Multiplayer/MultiplayerTableConnection"), p => p.AddComponent<TableContextView>().TypeOfGame = TypeOfGame.MULTIPLAYER);
+        Prefab(Resources.Load<GameObject>(ResourcePath.MULTIPLAYER_TABLE_CONNECTION), p =>
+        {
+            p.AddComponent<TableContextView>().TypeOfGame = TypeOfGame.MULTIPLAYER;
+            p.AddComponent<MultiplayerTableController>();
+        });
+        Prefab(Resources.Load<GameObject>(ResourcePath.MULTIPLAYER_TABLE), p =>
+        {
+            p.AddComponent<SimulationUpdater>();
+            foreach (var name in new[] { "Cue", "DragArea", "DragBaseArea" }) Child(p, name);
+        });
         Prefab(Resources.Load<GameObject>("Prefabs/Table/Multiplayer/ResultsScreen/ResultsScreen"), p =>
         {
             ResultsSide(p, "Player", typeof(PlayerResultsModelLoad));
             ResultsSide(p, "Opponent", typeof(OpponentResultsModelLoad));
             Child(p, "PlayAgain", typeof(Button), typeof(DisableButtonIfNotEnoughHearts));
         });
-        Harness.Get<ChooseLevelModel>().ActualLevel = LevelType.Level4;
+        // A game at the first stake's table against another guest, matched through the server as TableTests plays one.
+        Harness.Get<ChooseLevelModel>().ActualLevel = LevelType.Level1;
+        var opponent = new TableTests.Opponent();
+        opponent.NextLobby();
+        Harness.Get<Assets.Scripts.Billiards.App.Services.FindGame.IFindGameService>().FindGame();
+        var match = Harness.Get<TableConnectionModel>();
+        match.Location = (string)opponent.NextLobby()["location_id"];
+        match.OpponentUserID = opponent.Id;
+        match.TableConfig = Harness.Get<ConfigModel>().TableConfigs.TableConfigs[1];
         Harness.Get<CreateTableSignal>().Dispatch();
+        opponent.JoinTable(match.Location);
         var table = (MVCSContext)GameObject.Find("MultiplayerTableConnection(Clone)").GetComponent<TableContextView>().context;
-        // The game's end as the table has it: the player won, the opponent conceded; the points came with it.
-        var results = table.injectionBinder.GetInstance<GameResultsModel>();
-        results.PlayerResultsModel.IsWinner = true;
-        results.OpponentResultsModel.PlayerConceded = true;
+        // The table's start loads the game state: the table's cost in hearts has been taken.
+        Harness.RunUntil(() => Hearts == 4);
         Harness.Get<Assets.Scripts.ActionPool.Player.PlayerInfoModel>("OpponentPlayerInfoModel").Nickname.Value = "Rival";
-        Player.PlayerInventoryModel.InGameCurrency.RewardPoints.Value = 90;
+        // The opponent concedes: this player wins, and the win's reward points come with the game's end.
+        var parsed = false;
+        table.injectionBinder.GetInstance<ParseGameResultsSignal>().AddListener(_ => parsed = true);
+        opponent.Surrender();
+        Harness.RunUntil(() => parsed && Player.PlayerInventoryModel.InGameCurrency.RewardPoints.Value == 15);
         table.injectionBinder.GetInstance<ShowResultsScreenSignal>().Dispatch();
         EngineLoop.RunFrames(2);
         var screen = shown.Last();
@@ -446,15 +467,18 @@ public class FeaturesTests : IDisposable
         // Won and played: the guest's from the server; the opponent's as counted here, its loss added.
         Assert.Equal(("0", "0", "-"), (Text("Player/Stat1"), Text("Player/Stat2"), Text("Player/Stat3")));
         Assert.Equal(("0", "1"), (Text("Opponent/Stat1"), Text("Opponent/Stat2")));
-        // The winner's heart comes back; only the player's level bar shows the win's 15 of its 90 points.
+        // The winner's heart comes back; only the player's level bar shows the win's 15 points.
         Assert.True(Find(screen, "Player/Heart").activeSelf && !Find(screen, "Opponent/Heart").activeSelf);
         Assert.False(Find(screen, "Opponent/LevelBar").activeSelf);
-        Assert.Equal(("+ 15", "90/100"), (Text("Player/RewardAdded"), Text("Player/Reward")));
-        Assert.Equal(0.9f, Find<Slider>(screen, "Player/LevelBar/After").value, 3);
-        // A box is due at 100 points: its button waits for the box; the hearts suffice to play again.
-        Assert.False(Find<Button>(screen, "Player/Gacha").interactable);
-        Assert.True(Find<Button>(screen, "Opponent/Gacha").interactable);
+        Assert.Equal(("+ 15", "15/100"), (Text("Player/RewardAdded"), Text("Player/Reward")));
+        Assert.Equal(0.15f, Find<Slider>(screen, "Player/LevelBar/After").value, 3);
+        // No box is due below 100 points; the hearts left suffice to play again.
+        Assert.True(Find<Button>(screen, "Player/Gacha").interactable);
         Assert.True(Find<Button>(screen, "PlayAgain").enabled);
+        // The game is counted: the next game state brings it as won and played.
+        Harness.Get<IPlayerService>().LoadGamestate();
+        Harness.RunUntil(() => Player.GameStatisticsModel.GamesPlayed == 1);
+        Assert.Equal(1, Player.GameStatisticsModel.GamesWon);
     }
 
     static GameObject WelcomePrefab(string name, Action<GameObject> fill) => Prefab(Resources.Load("Prefabs/ActionPool/WelcomeScreen/" + name), fill);

@@ -232,7 +232,7 @@ public class TableTests : IDisposable
 
     /// <summary>The opponent: another guest of the game server stand-in on its own lobby and table connections, striking with its own
     /// physics as another game would.</summary>
-    sealed class Opponent
+    internal sealed class Opponent
     {
         public readonly int Id;
         readonly string sid;
@@ -272,6 +272,7 @@ public class TableTests : IDisposable
 
         public void JoinTable(string location) => table = Connect("loc", location, tableInbox);
         public void LeaveTable() => table.Close();
+        public void Surrender() => Send(table, "surrender", "");
         public void Rematch() => Send(lobby, "rematch", "");
 
         /// <summary>Joins the open cup of the first stake, and connects to its location.</summary>
