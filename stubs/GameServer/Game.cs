@@ -85,7 +85,7 @@ namespace GameServer
 			{
 				p = new Player { Id = Players.Count + 1 };
 				p.GuestId = string.IsNullOrEmpty(guestId) ? "guest-" + p.Id : guestId;
-				p.Nick = "Guest" + p.Id;
+				p.Nick = "";
 				Players.Add(p);
 			}
 			p.UseCount++;

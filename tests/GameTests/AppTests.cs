@@ -129,7 +129,7 @@ public class AppTests : IDisposable
         Assert.True(Harness.Get<LoginModel>().IsLoggedIn.Value);
         Assert.Equal(LoginTypes.GUEST, Harness.Get<LoginModel>().LoginType.Value);
         Assert.True(Harness.Get<AutoLoginModel>().IsLoggedTo(LoginProviders.GUEST));
-        Assert.Equal("Guest" + id, Player.PlayerSocialModel.Nickname);
+        Assert.Equal("", Player.PlayerSocialModel.Nickname);
         Assert.Equal(1000, Player.PlayerInventoryModel.InGameCurrency.Gamechips.Value);
         Assert.Equal("cue_0", Player.ActiveCollectible.ActiveCue.Value);
     }
@@ -144,9 +144,10 @@ public class AppTests : IDisposable
         Assert.Equal(100, Player.ExtrasModel.FirstMatchPrize);
         PlayerProfileModel profile = null;
         Harness.Get<LoadedPlayerProfileSignal>().AddOnce(p => profile = p);
+        Harness.Get<IPlayerService>().SetSocialInfo("Shark7");
         Harness.Get<IPlayerService>().LoadPlayerProfile(Player.PlayerSocialModel.ID);
         Harness.RunUntil(() => profile != null);
-        Assert.Equal((Player.PlayerSocialModel.ID, "Guest" + Player.PlayerSocialModel.ID, "US"), (profile.UserID, profile.Nick, profile.Country));
+        Assert.Equal((Player.PlayerSocialModel.ID, "Shark7", "US"), (profile.UserID, profile.Nick, profile.Country));
         Assert.Equal(1, profile.gamesStatistics.Level);
     }
 

@@ -501,13 +501,18 @@ public class FeaturesTests : IDisposable
             Add<ClaimWelcomeGiftWindow>(p, ("giftBlast", blast.GetComponent<ParticleSystem>()));
             Child(p, "Claim", typeof(Button));
         });
+        NicknamePrefab();
         // The lobby's checker opens the first step not done.
         new GameObject("WelcomeCheck").AddComponent<CheckForUncompletedWelcomeActionsController>();
         EngineLoop.RunFrames(2);
         Assert.Equal("WelcomeMessageWindow(Clone)", shown.Last().name);
         Click(shown.Last());
         Assert.True(extras.DidShowWelcomeMessage);
-        // The guest has a nickname, so the first avatar comes next: only an owned one can be chosen.
+        // A new guest has no nickname: its step comes next, then the first avatar, of which only an owned one can be chosen.
+        EngineLoop.RunFrames(3);
+        Assert.Equal("ChooseNicknameWindow(Clone)", shown.Last().name);
+        shown.Last().GetComponent<InputField>().text = "Shark7";
+        shown.Last().GetComponent<ChooseNicknameWindow>().SubmitNickname();
         EngineLoop.RunFrames(3);
         Assert.Equal("ChooseFirstAvatarWindow(Clone)", shown.Last().name);
         var items = shown.Last().GetComponentsInChildren<CollectibleItemModelController>();
@@ -536,9 +541,12 @@ public class FeaturesTests : IDisposable
         Assert.Equal(count, shown.Count);
     }
 
+    static void NicknamePrefab() =>
+        WelcomePrefab("ChooseNicknameWindow", p => Add<ChooseNicknameWindow>(p, ("NickNameInputField", p.AddComponent<InputField>()), ("WrongNickInfo", Child(p, "WrongNick"))));
+
     static ChooseNicknameWindow NicknameWindow(List<GameObject> shown)
     {
-        WelcomePrefab("ChooseNicknameWindow", p => Add<ChooseNicknameWindow>(p, ("NickNameInputField", p.AddComponent<InputField>()), ("WrongNickInfo", Child(p, "WrongNick"))));
+        NicknamePrefab();
         Harness.Get<OpenChooseNicknameSignal>().Dispatch();
         EngineLoop.RunFrame();
         return shown.Last().GetComponent<ChooseNicknameWindow>();

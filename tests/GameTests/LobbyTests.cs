@@ -290,6 +290,7 @@ public class LobbyTests : IDisposable
         SearchFor(LevelType.Level1);
         Assert.True(Loaded("Matchmaking"));
 
+        rival.Send("set_social_info", new JsonObject { ["nick"] = "Rival" });
         rival.Send("find_game", new JsonObject { ["table_id"] = 1 });
         var match = rival.Read("find_game");
         Assert.Equal("success", (string)match["status"]);
@@ -297,7 +298,7 @@ public class LobbyTests : IDisposable
         // The matching screen shows the opponent the server found.
         var opponent = Harness.Get<Assets.Scripts.ActionPool.Player.PlayerInfoModel>("OpponentPlayerInfoModel");
         Harness.RunUntil(() => opponent.UserID.Value == rival.Id, 100);
-        Assert.Equal("Guest" + rival.Id, opponent.Nickname.Value);
+        Assert.Equal("Rival", opponent.Nickname.Value);
 
         // The opponent is shown for 3 s, then the table connection starts.
         Harness.RunUntil(() => App.FSM.CurrentState == AppStates.CONNECTING_TO_TABLE, 400);
