@@ -185,7 +185,7 @@ namespace GameServer
 			return new JsonObject
 			{
 				["features"] = new JsonObject { ["progressive_bonus"] = 1, ["scratch_cards"] = 1, ["guest_convert_proposal"] = 1, ["instant_concede"] = 1, ["special_offers"] = 1, ["shop_tooltip"] = 1 },
-				["power_ups"] = new JsonObject { ["elements"] = Array(Enumerable.Range(0, 4).Select(id => new JsonObject { ["id"] = id, ["category"] = Math.Min(id, 2), ["cost"] = 10 * (id + 1), ["time_cooldown"] = 30, ["active_round"] = 1, ["params"] = new JsonObject { ["power"] = id == 0 ? 3 : 1 } })) },
+				["power_ups"] = new JsonObject { ["elements"] = Array(Enumerable.Range(0, 4).Select(id => new JsonObject { ["id"] = id, ["category"] = Math.Min(id, 2), ["cost"] = 10 * (id + 1), ["time_cooldown"] = 30000, ["active_round"] = 1, ["params"] = new JsonObject { ["power"] = id == 0 ? 3 : 1 } })) },
 				["pool_tables"] = new JsonArray(new JsonObject { ["pool8"] = tables }),
 				["scratch_cards"] = new JsonObject { ["version"] = 1, ["items"] = Array(ScratchPrizes.Select(q => new JsonObject { ["quantity"] = q })) },
 				["gacha"] = new JsonObject { ["boxes"] = Array(BoxCosts.Select((cost, i) => new JsonObject { ["cost"] = cost, ["items_number"] = BoxItems[i] })) },

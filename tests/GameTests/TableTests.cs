@@ -180,7 +180,8 @@ public class TableTests : IDisposable
         Assert.True(powerUps.PowerShotActive.Value);
         Assert.Equal(3u, white.Power);
         var slot = powerUps.GetPowerUpSlot(0);
-        Assert.Equal(1, slot.GetRemainingRounds());
+        // The config's cooldown in milliseconds, counted by the slot in seconds.
+        Assert.Equal((1f, 30f), (slot.GetRemainingRounds(), slot.GetRemainingTime()));
 
         Strike(table, 0.5, 0, 0.5);
         Assert.False(powerUps.PowerShotActive.Value);
