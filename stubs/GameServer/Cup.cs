@@ -6,6 +6,7 @@ using System.IO;
 using System.Linq;
 using System.Text.Json.Nodes;
 using System.Threading.Tasks;
+using static GameServer.Program;
 
 namespace GameServer
 {
@@ -125,21 +126,6 @@ namespace GameServer
 			}
 			foreach (var w in to)
 				Send(w, new JsonObject { ["t"] = "logic", ["name"] = name, ["params"] = json });
-		}
-
-		static void Send(StreamWriter writer, JsonObject message)
-		{
-			lock (writer)
-			{
-				try
-				{
-					writer.WriteLine(message.ToJsonString());
-					writer.Flush();
-				}
-				catch (Exception e) when (e is IOException || e is ObjectDisposedException)
-				{
-				}
-			}
 		}
 	}
 }

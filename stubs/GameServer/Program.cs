@@ -1,15 +1,13 @@
 // Stand-in for the game's server, for running the game on this machine: the web paths that the game requests
 // (HTTP) and the SGS logic messages (TCP, the wire protocol of stubs/SGS), both on 127.0.0.1 only.
-// Usage: GameServer [--http-port N] [--sgs-port N] [--seconds N] [--stdin]
-//   ports default to $GAMESERVER_HTTP_PORT / $GAMESERVER_SGS_PORT, else 8085 / 8086; it stops on Ctrl-C or
-//   SIGTERM, after --seconds N, or with --stdin when its standard input closes.
+// Usage: GameServer [--http-port N] [--sgs-port N] [--stdin]
+//   ports default to 8085 / 8086; with --stdin it stops when its standard input closes.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Runtime.InteropServices;
 using System.Text;
 using System.Text.Json;
 using System.Text.Json.Nodes;
@@ -28,13 +26,8 @@ namespace GameServer
 
 		static int Main(string[] args)
 		{
-			httpPort = Option(args, "--http-port", "GAMESERVER_HTTP_PORT", 8085);
-			sgsPort = Option(args, "--sgs-port", "GAMESERVER_SGS_PORT", 8086);
-			int seconds = Option(args, "--seconds", null, 0);
-			using var sigint = PosixSignalRegistration.Create(PosixSignal.SIGINT, Quit);
-			using var sigterm = PosixSignalRegistration.Create(PosixSignal.SIGTERM, Quit);
-			if (seconds > 0)
-				stop.CancelAfter(seconds * 1000);
+			httpPort = Option(args, "--http-port", 8085);
+			sgsPort = Option(args, "--sgs-port", 8086);
 			if (args.Contains("--stdin"))
 				new Thread(() => { while (Console.In.ReadLine() != null) { } stop.Cancel(); }) { IsBackground = true }.Start();
 
@@ -83,17 +76,10 @@ namespace GameServer
 			return 0;
 		}
 
-		static void Quit(PosixSignalContext context)
-		{
-			context.Cancel = true;
-			stop.Cancel();
-		}
-
-		static int Option(string[] args, string name, string env, int fallback)
+		static int Option(string[] args, string name, int fallback)
 		{
 			int i = Array.IndexOf(args, name);
-			string value = i >= 0 && i + 1 < args.Length ? args[i + 1] : env == null ? null : Environment.GetEnvironmentVariable(env);
-			return int.TryParse(value, out int n) ? n : fallback;
+			return i >= 0 && i + 1 < args.Length && int.TryParse(args[i + 1], out int n) ? n : fallback;
 		}
 
 		static async Task ServeHttp(HttpListener http)
@@ -313,7 +299,7 @@ namespace GameServer
 			}
 		}
 
-		static void Send(StreamWriter writer, JsonObject message)
+		public static void Send(StreamWriter writer, JsonObject message)
 		{
 			lock (writer)
 			{
