@@ -48,6 +48,7 @@ namespace GameServer
 	{
 		public const string NotEnoughMoney = "Not enough money";
 		const int CoinsBonusAmount = 50, CoinsBonusInterval = 1800, DailyInterval = 86400, RewardPointsForBox = 100;
+		public const int RewardPointWin = 15, RewardPointLost = 5;
 
 		public static readonly Category[] Categories =
 		{
@@ -61,8 +62,6 @@ namespace GameServer
 		{
 			["coins_500"] = ("coins", 500, 10), ["hearts_5"] = ("hearts", 5, 15),
 		};
-		/// <summary>The shop's gold packs: the store's products, sold in the game for coins too.</summary>
-		static readonly (string id, string sku, int gold, int price)[] ShopPacks = { ("1", "gem_50", 50, 500), ("2", "gem_325", 325, 3000), ("3", "gem_1450", 1450, 12000) };
 		/// <summary>The special offers (promotion id, action, its item or address, priority), one of each action.</summary>
 		static readonly (int id, string action, string data, int priority)[] Offers =
 		{
@@ -86,7 +85,7 @@ namespace GameServer
 			{
 				p = new Player { Id = Players.Count + 1 };
 				p.GuestId = string.IsNullOrEmpty(guestId) ? "guest-" + p.Id : guestId;
-				p.Nick = "Guest" + p.Id;
+				p.Nick = "";
 				Players.Add(p);
 			}
 			p.UseCount++;
@@ -113,7 +112,7 @@ namespace GameServer
 				case "get_player_profile": reply = Profile(Players.FirstOrDefault(x => x.Id == Int(a, "user_id")) ?? new Player { Id = Int(a, "user_id"), Nick = "Player" + Int(a, "user_id") }); break;
 				case "get_current_games_info": reply = GamesInfo(); break;
 				case "buy_table_item": reply = BuyItem(p, Str(a, "item_id")); break;
-				case "buy_item": reply = BuyPack(p, Str(a, "item")) ?? BuyItem(p, Str(a, "item")); break;
+				case "buy_item": reply = BuyItem(p, Str(a, "item")); break;
 				case "buy_currency": reply = BuyCurrency(p, Str(a, "item_id")); break;
 				case "buy_gatcha_box": reply = BuyBox(p, Int(a, "box_id"), false); break;
 				case "claim_reward_points": reply = BuyBox(p, 0, true); break;
@@ -178,7 +177,7 @@ namespace GameServer
 				tables[i.ToString()] = new JsonObject
 				{
 					["subtype"] = 0, ["prize"] = 100 * i, ["rank"] = i, ["turn"] = 30, ["cost"] = TableCosts[i], ["time"] = 600,
-					["tricks_allowed"] = 1, ["pocket_declaration"] = i > 2 ? 1 : 0, ["rewardPointWin"] = 15, ["rewardPointLost"] = 5, ["show_ruler"] = i < 2 ? 1 : 0,
+					["tricks_allowed"] = 1, ["pocket_declaration"] = i > 2 ? 1 : 0, ["rewardPointWin"] = RewardPointWin, ["rewardPointLost"] = RewardPointLost, ["show_ruler"] = i < 2 ? 1 : 0,
 				};
 			var items = new JsonObject();
 			foreach (var c in Categories)
@@ -186,12 +185,12 @@ namespace GameServer
 			return new JsonObject
 			{
 				["features"] = new JsonObject { ["progressive_bonus"] = 1, ["scratch_cards"] = 1, ["guest_convert_proposal"] = 1, ["instant_concede"] = 1, ["special_offers"] = 1, ["shop_tooltip"] = 1 },
-				["power_ups"] = new JsonObject { ["elements"] = Array(Enumerable.Range(0, 4).Select(id => new JsonObject { ["id"] = id, ["category"] = Math.Min(id, 2), ["cost"] = 10 * (id + 1), ["time_cooldown"] = 30, ["active_round"] = 1, ["params"] = new JsonObject { ["power"] = id == 0 ? 3 : 1 } })) },
+				["power_ups"] = new JsonObject { ["elements"] = Array(Enumerable.Range(0, 4).Select(id => new JsonObject { ["id"] = id, ["category"] = Math.Min(id, 2), ["cost"] = 10 * (id + 1), ["time_cooldown"] = 30000, ["active_round"] = 1, ["params"] = new JsonObject { ["power"] = id == 0 ? 3 : 1 } })) },
 				["pool_tables"] = new JsonArray(new JsonObject { ["pool8"] = tables }),
 				["scratch_cards"] = new JsonObject { ["version"] = 1, ["items"] = Array(ScratchPrizes.Select(q => new JsonObject { ["quantity"] = q })) },
 				["gacha"] = new JsonObject { ["boxes"] = Array(BoxCosts.Select((cost, i) => new JsonObject { ["cost"] = cost, ["items_number"] = BoxItems[i] })) },
 				["table_items"] = items,
-				["shop"] = new JsonObject { ["gold"] = Array(ShopPacks.Select(s => new JsonObject { ["id"] = s.id, ["sku"] = s.sku, ["currency"] = "coins", ["price"] = s.price })), ["gamechips"] = new JsonArray() },
+				["shop"] = new JsonObject { ["gold"] = new JsonArray(), ["gamechips"] = new JsonArray() },
 				["achievements_data"] = new JsonArray(new JsonObject { ["raw_name"] = "games_won", ["levels"] = new JsonArray(1, 10, 100), ["show_in_profile"] = 1 }),
 				["progressive_bonus"] = new JsonObject { ["bonus_interval_duration"] = DailyInterval },
 			};
@@ -263,17 +262,6 @@ namespace GameServer
 			var itemJson = new JsonObject { ["id"] = item.Id, ["price"] = item.Price, ["currency"] = item.Currency, ["type"] = item.Category.Key };
 			var reply = p.Items.Contains(id) ? Error("Item already owned") : Pay(p, item.Currency, item.Price, () => p.Items.Add(id));
 			reply["item"] = itemJson;
-			return reply;
-		}
-
-		/// <summary>A gold pack bought for coins; null when the id is no pack.</summary>
-		static JsonObject BuyPack(Player p, string id)
-		{
-			var pack = ShopPacks.FirstOrDefault(s => s.id == id);
-			if (pack.id == null)
-				return null;
-			var reply = Pay(p, "coins", pack.price, () => p.Money["gift_points"] += pack.gold);
-			reply["item"] = new JsonObject { ["id"] = id, ["price"] = pack.price };
 			return reply;
 		}
 
@@ -425,6 +413,8 @@ namespace GameServer
 				return new JsonObject { ["status"] = "searching" };
 			}
 			q.SearchingTable = p.SearchingTable = -1;
+			q.Money["hearts"] -= TableCosts[table];
+			p.Money["hearts"] -= TableCosts[table];
 			string location = "pool8-" + q.Id + "-" + p.Id;
 			Table.All[location] = new Table { Location = location, Seats = new[] { q, p }, GameId = Table.All.Count + 1 };
 			Push(q, "find_game", Opponent(p, location));

@@ -180,7 +180,8 @@ public class TableTests : IDisposable
         Assert.True(powerUps.PowerShotActive.Value);
         Assert.Equal(3u, white.Power);
         var slot = powerUps.GetPowerUpSlot(0);
-        Assert.Equal(1, slot.GetRemainingRounds());
+        // The config's cooldown in milliseconds, counted by the slot in seconds.
+        Assert.Equal((1f, 30f), (slot.GetRemainingRounds(), slot.GetRemainingTime()));
 
         Strike(table, 0.5, 0, 0.5);
         Assert.False(powerUps.PowerShotActive.Value);
@@ -209,7 +210,7 @@ public class TableTests : IDisposable
 
     /// <summary>The opponent: another guest of the game server stand-in on its own lobby and table connections, striking with its own
     /// physics as another game would.</summary>
-    sealed class Opponent
+    internal sealed class Opponent
     {
         public readonly int Id;
         readonly string sid;
@@ -249,6 +250,7 @@ public class TableTests : IDisposable
 
         public void JoinTable(string location) => table = Connect("loc", location, tableInbox);
         public void LeaveTable() => table.Close();
+        public void Surrender() => Send(table, "surrender", "");
         public void Rematch() => Send(lobby, "rematch", "");
 
         /// <summary>Joins the open cup of the first stake, and connects to its location.</summary>
