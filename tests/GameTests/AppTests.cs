@@ -231,14 +231,19 @@ public class AppTests : IDisposable
     }
 
     [Fact]
-    public void LoggingInElsewhereLogsOutAndShowsTheLostConnectionWindow()
+    public void LoggingOutIsNoLostConnectionButLoggingInElsewhereLogsOutAndShowsItsWindow()
     {
         Harness.StartGame();
         Harness.SupplyModalWindows();
-        Harness.LoginAsGuest();
-        var connection = Harness.Get<GamestateConnectionModel>();
         bool lost = false;
         Harness.Get<ShowLostConnectionWindowSignal>().AddOnce(() => lost = true);
+        // The player's own logout is no lost connection.
+        Harness.LoginAsGuest();
+        Harness.Get<LogoutRequestedSignal>().Dispatch();
+        EngineLoop.RunFrame();
+        Assert.False(lost);
+        Harness.LoginAsGuest();
+        var connection = Harness.Get<GamestateConnectionModel>();
         // The same player logs in from another device: the server drops this session with an error.
         using var other = new TcpClient(connection.host, int.Parse(connection.ports));
         var line = Encoding.UTF8.GetBytes("{\"t\":\"login\",\"uid\":" + connection.user_id + ",\"sid\":\"" + connection.sid + "\",\"gid\":1,\"gs\":" + connection.user_id + "}\n");

@@ -80,13 +80,13 @@ namespace Gamedesire.SGS
 
 		public void ResumeInactivityDetector() { inactivity.Resume(); }
 
-		/// <summary>Closes the connection; the disconnect event waits in the queue like any other.</summary>
+		/// <summary>Closes the connection; a disconnect the client asked for raises no event.</summary>
 		public void Disconnect()
 		{
 			var s = current;
 			if (s == null)
 				return;
-			Set(s, ConnectionStatuses.DISCONNECTED, a => OnDisconnect?.Invoke(this, a), "Disconnected by client", true);
+			Set(s, ConnectionStatuses.DISCONNECTED, a => { }, "Disconnected by client", true);
 			s.Close();
 		}
 
