@@ -218,16 +218,19 @@ public class AppTests : IDisposable
     {
         Harness.StartGame();
         Harness.LoginAsGuest();
+        int first = Player.PlayerSocialModel.ID;
+        Harness.Get<LogoutRequestedSignal>().Dispatch();
         using var stats = new Host("stats.example", "");
+        // After a logout, a new guest's login, loading and paid store purchase name the player now logged in.
+        Harness.LoginAsGuest();
         Harness.Get<LoadingFinishedSignal>().Dispatch();
-        Harness.RunUntil(() => stats.Count > 0);
-        var body = stats.Bodies.Single();
-        Assert.StartsWith("data={", body);
-        var json = new JSON(body.Substring(5));
-        Assert.Equal(Player.PlayerSocialModel.ID, (int)json["Player_ID"].n);
-        Assert.Equal("Guest", json["Login_type"].str);
-        Assert.Equal("1", json["Affiliate_ID"].str);
-        Assert.False(string.IsNullOrEmpty(json["Event_name"].str));
+        PurchasingTestHook.CompletePurchase("gem_50", Receipt("{}"));
+        Harness.RunUntil(() => stats.Count >= 3);
+        var events = stats.Bodies.Select(body => new JSON(body.Substring(5))).ToList();
+        Assert.NotEqual(first, Player.PlayerSocialModel.ID);
+        Assert.All(events, json => Assert.Equal(Player.PlayerSocialModel.ID, (int)json["Player_ID"].n));
+        Assert.Equal("Guest", events[0]["Login_type"].str);
+        Assert.Equal("1", events[0]["Affiliate_ID"].str);
     }
 
     [Fact]

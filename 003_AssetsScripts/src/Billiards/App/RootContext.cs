@@ -42,13 +42,16 @@ namespace Assets.Scripts.Billiards.App
         }
 
         /// <summary>
-        /// Binds fresh player models, so a logout leaves nothing of the last session.
+        /// Binds fresh player models and the services holding them, so a logout leaves nothing of the last session.
         /// </summary>
         public void ResetSessionModelsBindings(ICrossContextInjectionBinder injectionBinder)
         {
             injectionBinder.Bind<Models.PlayerModels.PlayerGamestateModel>().ToSingleton().CrossContext();
             injectionBinder.Bind<Models.PlayerModels.PlayerFriendsModel>().ToSingleton().CrossContext();
             injectionBinder.Bind<Models.PlayerModels.PendingAchievementsModel>().ToSingleton().CrossContext();
+            injectionBinder.Bind<Modules.Shop.Models.INativeShopService>().To<Payments.NativeShopService>().ToSingleton().CrossContext();
+            injectionBinder.Bind<Analytics.Event.AnalyticsEvents>().ToSingleton().CrossContext();
+            injectionBinder.Bind<ActionPool.Analytics.AnalyticsEvents>().ToSingleton().CrossContext();
         }
 
         /// <summary>
@@ -85,13 +88,10 @@ namespace Assets.Scripts.Billiards.App
             injectionBinder.Bind<Services.Assets.AssetBundlesRepository>().ToSingleton().CrossContext();
             injectionBinder.Bind<Services.Assets.ResourcesRepository>().ToSingleton().CrossContext();
             injectionBinder.Bind<Services.Assets.RequiredBundlesService>().ToSingleton().CrossContext();
-            injectionBinder.Bind<Modules.Shop.Models.INativeShopService>().To<Payments.NativeShopService>().ToSingleton().CrossContext();
             injectionBinder.Bind<Payments.IPaymentVerifier>().To<Payments.AndroidPaymentsVerifier>().ToSingleton().CrossContext();
             injectionBinder.Bind<Analytics.Service.AnalyticsService>().ToSingleton().CrossContext();
-            injectionBinder.Bind<Analytics.Event.AnalyticsEvents>().ToSingleton().CrossContext();
             injectionBinder.Bind<Analytics.Helpers.PaymentService>().ToSingleton().CrossContext();
             injectionBinder.Bind<ActionPool.Analytics.AnalyticsService>().ToSingleton().CrossContext();
-            injectionBinder.Bind<ActionPool.Analytics.AnalyticsEvents>().ToSingleton().CrossContext();
             injectionBinder.Bind<Tooltip.TooltipFactory>().ToSingleton().CrossContext();
             injectionBinder.Bind<DynamicSprite>().ToSingleton().CrossContext();
         }
