@@ -229,8 +229,14 @@ public class AppTests : IDisposable
         var events = stats.Bodies.Select(body => new JSON(body.Substring(5))).ToList();
         Assert.NotEqual(first, Player.PlayerSocialModel.ID);
         Assert.All(events, json => Assert.Equal(Player.PlayerSocialModel.ID, (int)json["Player_ID"].n));
-        Assert.Equal("Guest", events[0]["Login_type"].str);
-        Assert.Equal("1", events[0]["Affiliate_ID"].str);
+        Assert.Equal(("Guest", "1", "log_in", true), (events[0]["Login_type"].str, events[0]["Affiliate_ID"].str, events[0]["Event_name"].str, events[0]["Succcess"].b));
+
+        // The same guest once more: a login, but not the first.
+        Harness.Get<LogoutRequestedSignal>().Dispatch();
+        Harness.Get<SgsLoginViaGuestRequestedSignal>().Dispatch();
+        Harness.RunUntil(() => stats.Count == 4);
+        var again = new JSON(stats.Bodies.Last().Substring(5));
+        Assert.Equal(("log_in", false), (again["Event_name"].str, again["Succcess"].b));
     }
 
     [Fact]

@@ -49,8 +49,7 @@ namespace Assets.Scripts.Billiards.Modules.Lobby.Commands
 		private void SendLogInStatusEvent()
 		{
 			var loginProvider = LoginTypesExtensions.ToPrettyString(LoginModel.LoginType.Value);
-			// Always sent as true, whatever the use count.
-			bool firstLogin = true;
+			bool firstLogin = PlayerGamestateModel.PlayerGameplayModel.UseCount == 1;
 			AnalyticsEvents.SendLogInEvent(loginProvider, firstLogin);
 		}
 
