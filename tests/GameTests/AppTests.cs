@@ -286,6 +286,7 @@ public class AppTests : IDisposable
         Harness.RunUntil(() => reconnected, 3000);
         Assert.Equal(SimpleConnectionStatuses.Ready, status.PlayerServiceConnectionStatus);
         Assert.False(status.ReconnectionNotificationActive);
+        Assert.Equal(0, Harness.Get<WindowManagerModel>().Count);
     }
 
     [Fact]

@@ -204,6 +204,8 @@ namespace Assets.Scripts.Billiards.App.Commands.Logic
         [Inject] public IPlayerService PlayerService { get; set; }
         
         [Inject] public ScratchModel ScratchModel { get; set; }
+
+        [Inject] public WindowManager.CloseTopWindowSignal CloseTopWindowSignal { get; set; }
         
         public SGSReconnectionSuccessCommand()
         {
@@ -235,11 +237,12 @@ namespace Assets.Scripts.Billiards.App.Commands.Logic
 
         private void TryToCloseNotification()
         {
-            // The notice flag is only cleared once no service is still reconnecting, so one
+            // The notice is only closed once no service is still reconnecting, so one
             // service recovering does not hide the notice while another is still down.
             if (!LogicConnectionStatusModel.IsReconnecting && LogicConnectionStatusModel.ReconnectionNotificationActive)
             {
                 LogicConnectionStatusModel.ReconnectionNotificationActive = false;
+                CloseTopWindowSignal.Dispatch();
             }
         }
 
