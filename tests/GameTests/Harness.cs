@@ -36,6 +36,8 @@ public static class Harness
         supplied.Clear();
         var old = GameObject.Find("RootContext");
         if (old != null) UnityEngine.Object.DestroyImmediate(old);
+        // The device has been through the tutorial, so a login goes to the lobby.
+        PlayerPrefs.SetInt("TutorialFinished", 1);
         var view = new GameObject("RootContext").AddComponent<RootContextView>();
         EngineLoop.RunFrame();
         return view;

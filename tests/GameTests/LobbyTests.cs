@@ -196,8 +196,12 @@ public class LobbyTests : IDisposable
         Harness.Get<LobbyBackButtonActionSignal>().Dispatch();
         Assert.Equal(AppStates.MAIN_LOBBY, App.FSM.CurrentState);
 
-        App.FSM.ChangeState(AppTransitions.START_TUTORIAL);
+        // A player whose tutorial is not finished goes into it from the login.
+        Harness.Get<LogoutRequestedSignal>().Dispatch();
+        PlayerPrefs.DeleteKey("TutorialFinished");
+        Harness.LoginAsGuest();
         Harness.RunUntil(() => Table("TutorialTableScene")?.context != null, 120);
+        Assert.Equal(AppStates.TUTORIAL, App.FSM.CurrentState);
         App.FSM.ChangeState(AppTransitions.GO_BACK);
 
         App.FSM.ChangeState(AppTransitions.CONNECT_TO_TABLE);

@@ -415,6 +415,7 @@ public class ShopTests : IDisposable
         Harness.RunUntil(() => tutorial.TutorialStep.Value == 0, 30);
         Assert.Equal(8, tutorial.CurrentBallToPot);
         Assert.Equal(new[] { 0 }, started);
+        Assert.True(Harness.Get<AppTutorialModel>().TutorialReady);
         Assert.NotNull(GameObject.Find("Step0"));
 
         // Step one: aim at the ball and let go; the overlay fades out and the next step sets its table up.

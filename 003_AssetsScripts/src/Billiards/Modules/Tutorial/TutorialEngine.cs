@@ -32,6 +32,7 @@ namespace Assets.Scripts.Billiards.Modules.Tutorial
         public void Setup(int startStep)
         {
             TutorialStartedSignal.Dispatch(startStep);
+            AppTutorialModel.TutorialReady = true;
             StartStep(startStep);
         }
 

@@ -42,8 +42,8 @@ namespace Assets.Scripts.Billiards.Modules.Lobby.Commands
 
 			SendLogInStatusEvent();
 
-			// Analytics events go out before the lobby transition.
-			AppStateModel.FSM.ChangeState(AppTransitions.GO_TO_LOBBY);
+			// Analytics events go out before the transition to the tutorial or the lobby.
+			AppStateModel.FSM.ChangeState(AppTutorialModel.TutorialFinished ? AppTransitions.GO_TO_LOBBY : AppTransitions.START_TUTORIAL);
 		}
 
 		private void SendLogInStatusEvent()
