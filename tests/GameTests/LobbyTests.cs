@@ -387,9 +387,11 @@ public class LobbyTests : IDisposable
         bool parsed = false;
         Harness.Get<FinishedParsingTotalWinningsSignal>().AddListener(() => parsed = true);
 
-        Harness.Get<IPlayerService>().GetFriendRankings();
+        // The lobby's rankings button: the rankings window shows and the server is asked.
+        Harness.Get<ShowFriendsRankingsSignal>().Dispatch();
         Harness.RunUntil(() => parsed, 200);
 
+        Assert.Equal(Window.RANKINGS, Harness.Get<WindowManagerModel>().CurrentActiveWindow());
         Assert.Equal(new[] { 42 }, rankings.FriendRankingList);
     }
 

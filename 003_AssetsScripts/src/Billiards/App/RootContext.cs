@@ -242,6 +242,7 @@ namespace Assets.Scripts.Billiards.App
             commandBinder.Bind<ReconnectingToTableSignal>().To<Modules.Lobby.Commands.ReconnectingToTableCommand>();
             commandBinder.Bind<FailReconnectingToTableSignal>().To<Modules.Lobby.Commands.FailReconnectingToTableCommand>();
             commandBinder.Bind<ShowReconnectWindowSignal>().To<Modules.Lobby.Commands.TryReconnectWindowCommand>();
+            commandBinder.Bind<ShowFriendsRankingsSignal>().To<Modules.Lobby.Commands.ShowFriendsRankingsCommand>();
             commandBinder.Bind<FinishedParsingTotalWinningsSignal>().To<Modules.Lobby.Commands.CreateTotalWinningsListCommand>();
             commandBinder.Bind<NewNotificationSignal<Modules.Notifications.InviteFromOponentNotification>>().To<InviteFromOponentNotificationCommand>();
             commandBinder.Bind<Modules.Lobby.Cup.Data.ParsePlayersStatusUpdateSignal>().To<Modules.Lobby.Cup.Commands.ParsePlayersStatusUpdateCommand>();
