@@ -209,17 +209,20 @@ public class FeaturesTests : IDisposable
         Assert.Contains("cue_1", PlayerPrefs.GetString("SaveUsedCollectibles").Split(';'));
     }
 
+    /// <summary>The currency window with its view and panel prefabs.</summary>
+    static void CurrencyWindow() => Prefab(Resources.Load("Prefabs/ActionPool/Currency/CurrencyWindow"), p =>
+    {
+        var panel = Asset("CurrencyPanel", a => Child(a, "Button", typeof(Image), typeof(Button), typeof(CurrencyButton)).transform.parent.gameObject.AddComponent<CurrencyPanel>());
+        var graphic = Asset("CurrencyGraphicPanel", a => a.AddComponent<CurrencyPanel>());
+        var view = Child(p, "View");
+        Add<CurrencyWindowController>(p, ("panelPrefab", panel), ("graphicPanelPrefab", graphic), ("view", view.transform), ("panelsContainter", Child(view, "Panels").transform));
+    });
+
     [Fact]
     public void Currency_WindowForHearts_ConversionThroughServerUpdatesBalancesAndResetsCache()
     {
         var shown = Start();
-        Prefab(Resources.Load("Prefabs/ActionPool/Currency/CurrencyWindow"), p =>
-        {
-            var panel = Asset("CurrencyPanel", a => Child(a, "Button", typeof(Image), typeof(Button), typeof(CurrencyButton)).transform.parent.gameObject.AddComponent<CurrencyPanel>());
-            var graphic = Asset("CurrencyGraphicPanel", a => a.AddComponent<CurrencyPanel>());
-            var view = Child(p, "View");
-            Add<CurrencyWindowController>(p, ("panelPrefab", panel), ("graphicPanelPrefab", graphic), ("view", view.transform), ("panelsContainter", Child(view, "Panels").transform));
-        });
+        CurrencyWindow();
         var (crystals, hearts) = (Crystals, Hearts);
         var manager = Harness.Get<OfferCurrencyWindowManager>();
         Harness.Get<OpenCurrencyWindowSignal>().Dispatch(CurrencyType.HEARTS, manager);
@@ -253,6 +256,28 @@ public class FeaturesTests : IDisposable
         Assert.Contains("error", results[0]);
         Assert.Equal((crystals, hearts), (Crystals, Hearts));
         Assert.NotSame(info, manager.GetWindowInfoToDisplay(CurrencyType.HEARTS));
+    }
+
+    [Fact]
+    public void Currency_NotEnoughHeartsWindow_GoesToPreMatchingOnlyWhenTheHeartsCoverTheTable()
+    {
+        Start();
+        CurrencyWindow();
+        Harness.Get<ChooseLevelModel>().ActualLevel = LevelType.Level1;
+        bool preMatching = false;
+        Harness.Get<OpenPreMatchingWindowSignal>().AddListener(() => preMatching = true);
+        Harness.Get<OpenCurrencyWindowSignal>().Dispatch(CurrencyType.HEARTS, Harness.Get<NotEnoughCurrencyWindowManager>());
+        EngineLoop.RunFrame();
+        // The hearts go for crystals: the player info reloads without the table's heart.
+        var currency = Harness.Get<CurrencyService>();
+        currency.ConvertCurrency(CurrencyType.HEARTS, (int)Hearts, CurrencyType.CRYSTALS, 1);
+        Harness.RunUntil(() => Hearts == 0);
+        EngineLoop.RunFrame();
+        Assert.False(preMatching);
+        // A heart bought for crystals covers it.
+        currency.ConvertCurrency(CurrencyType.CRYSTALS, 10, CurrencyType.HEARTS, 1);
+        Harness.RunUntil(() => preMatching);
+        Assert.Equal(1, Hearts);
     }
 
     /// <summary>The shop's button that buys the given gacha box, with its price.</summary>

@@ -249,7 +249,7 @@ namespace Assets.Scripts.ActionPool.Currency.CurrencyWindow
     public override void InitWindow(GameObject obj)
     {
       base.InitWindow(obj);
-      // The not-enough window also proceeds to matching whenever player info reloads.
+      // The not-enough window also proceeds to matching once player info reloads with the hearts the table costs.
       activeWindow.AddComponent<TryMatchingOnCurrencyConvertResult>();
       activeWindow.GetComponent<CurrencyWindowController>().purchasePlace = PurchasePlaces.Table_Enter;
     }
@@ -318,7 +318,7 @@ namespace Assets.Scripts.ActionPool.Currency.CurrencyWindow
 }
 
 /// <summary>
-/// Once added to the window, dispatches the pre-matching window every time player info loads.
+/// Once added to the window, dispatches the pre-matching window when player info loads and the hearts cover the table's cost.
 /// </summary>
 public class TryMatchingOnCurrencyConvertResult : StrangeBehaviour
 {
@@ -358,10 +358,8 @@ public class TryMatchingOnCurrencyConvertResult : StrangeBehaviour
   {
     if (PlayerGamestateModel.PlayerInventoryModel.InGameCurrency.Hearts.Value >= ConfigModel.TableConfigs.TableConfigs[(int)ChooseLevelModel.ActualLevel].Cost)
     {
+      OpenPreMatchingWindowSignal.Dispatch();
     }
-
-    // This dispatch runs whatever the result of the hearts check above.
-    OpenPreMatchingWindowSignal.Dispatch();
   }
 
   /// <summary>
