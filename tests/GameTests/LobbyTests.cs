@@ -59,8 +59,7 @@ public class LobbyTests : IDisposable
     /// <summary>The component the prefab at path holds, put on its placeholder.</summary>
     Component Hold(string path, Type type, params (string field, object value)[] fields)
     {
-        // The asset holder task and the cup commands load their prefabs untyped, the others as a GameObject.
-        var c = (path == Holder || path == CupConnector ? (GameObject)Resources.Load(path) : Resources.Load<GameObject>(path)).AddComponent(type);
+        var c = Resources.Load<GameObject>(path).AddComponent(type);
         supplied.Add(c);
         foreach (var (field, value) in fields)
             type.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(c, value);

@@ -91,7 +91,7 @@ public class ShopTests : IDisposable
         Assert.Equal(86400, bonus.BonusIntervalDuration);
 
         // The ticket screen, with the parts its prefab holds; a tap on it begins the collect.
-        var screen = (GameObject)Resources.Load("Prefabs/DailyBonus/DailyBonusTicketScreen");
+        var screen = Resources.Load<GameObject>("Prefabs/DailyBonus/DailyBonusTicketScreen");
         Hold<DailyBonusTicketsList>(screen);
         Hold<BoxCollider2D>(screen);
         Hold<DailyBonusInputController>(screen);

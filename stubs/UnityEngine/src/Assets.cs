@@ -55,12 +55,13 @@ namespace UnityEngine
 		public static Object Load(string path) => Load(path, typeof(Object));
 		public static T Load<T>(string path) where T : Object => (T)Load(path, typeof(T));
 
-		// The same object for the same path and type; a text asset only if its data file is there.
+		// One object per path for every load whose type it fits; a text asset only if its data file is there.
 		static Object Load(string path, Type type)
 		{
 			lock (loaded)
 			{
-				if (loaded.TryGetValue((path, type), out var o) && o) return o;
+				var o = loaded.Where(e => e.Key.Item1 == path && e.Value && type.IsInstanceOfType(e.Value)).Select(e => e.Value).FirstOrDefault();
+				if (o) return o;
 				var file = DataFile(path);
 				if (type.IsAssignableFrom(typeof(TextAsset)) && file != null) o = new TextAsset(File.ReadAllBytes(file));
 				else if (type == typeof(TextAsset)) return null;
