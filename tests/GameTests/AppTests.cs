@@ -210,27 +210,41 @@ public class AppTests : IDisposable
     {
         Harness.StartGame();
         Harness.LoginAsGuest();
+        int first = Player.PlayerSocialModel.ID;
+        Harness.Get<LogoutRequestedSignal>().Dispatch();
         using var stats = new Host("stats.example", "");
+        // After a logout, a new guest's login, loading and paid store purchase name the player now logged in.
+        Harness.LoginAsGuest();
         Harness.Get<LoadingFinishedSignal>().Dispatch();
-        Harness.RunUntil(() => stats.Count > 0);
-        var body = stats.Bodies.Single();
-        Assert.StartsWith("data={", body);
-        var json = new JSON(body.Substring(5));
-        Assert.Equal(Player.PlayerSocialModel.ID, (int)json["Player_ID"].n);
-        Assert.Equal("Guest", json["Login_type"].str);
-        Assert.Equal("1", json["Affiliate_ID"].str);
-        Assert.False(string.IsNullOrEmpty(json["Event_name"].str));
+        PurchasingTestHook.CompletePurchase("gem_50", Receipt("{}"));
+        Harness.RunUntil(() => stats.Count >= 3);
+        var events = stats.Bodies.Select(body => new JSON(body.Substring(5))).ToList();
+        Assert.NotEqual(first, Player.PlayerSocialModel.ID);
+        Assert.All(events, json => Assert.Equal(Player.PlayerSocialModel.ID, (int)json["Player_ID"].n));
+        Assert.Equal(("Guest", "1", "log_in", true), (events[0]["Login_type"].str, events[0]["Affiliate_ID"].str, events[0]["Event_name"].str, events[0]["Succcess"].b));
+
+        // The same guest once more: a login, but not the first.
+        Harness.Get<LogoutRequestedSignal>().Dispatch();
+        Harness.Get<SgsLoginViaGuestRequestedSignal>().Dispatch();
+        Harness.RunUntil(() => stats.Count == 4);
+        var again = new JSON(stats.Bodies.Last().Substring(5));
+        Assert.Equal(("log_in", false), (again["Event_name"].str, again["Succcess"].b));
     }
 
     [Fact]
-    public void LoggingInElsewhereLogsOutAndShowsTheLostConnectionWindow()
+    public void LoggingOutIsNoLostConnectionButLoggingInElsewhereLogsOutAndShowsItsWindow()
     {
         Harness.StartGame();
         Harness.SupplyModalWindows();
-        Harness.LoginAsGuest();
-        var connection = Harness.Get<GamestateConnectionModel>();
         bool lost = false;
         Harness.Get<ShowLostConnectionWindowSignal>().AddOnce(() => lost = true);
+        // The player's own logout is no lost connection.
+        Harness.LoginAsGuest();
+        Harness.Get<LogoutRequestedSignal>().Dispatch();
+        EngineLoop.RunFrame();
+        Assert.False(lost);
+        Harness.LoginAsGuest();
+        var connection = Harness.Get<GamestateConnectionModel>();
         // The same player logs in from another device: the server drops this session with an error.
         using var other = new TcpClient(connection.host, int.Parse(connection.ports));
         var line = Encoding.UTF8.GetBytes("{\"t\":\"login\",\"uid\":" + connection.user_id + ",\"sid\":\"" + connection.sid + "\",\"gid\":1,\"gs\":" + connection.user_id + "}\n");
@@ -264,6 +278,7 @@ public class AppTests : IDisposable
         Harness.RunUntil(() => reconnected, 3000);
         Assert.Equal(SimpleConnectionStatuses.Ready, status.PlayerServiceConnectionStatus);
         Assert.False(status.ReconnectionNotificationActive);
+        Assert.Equal(0, Harness.Get<WindowManagerModel>().Count);
     }
 
     [Fact]

@@ -59,8 +59,7 @@ public class LobbyTests : IDisposable
     /// <summary>The component the prefab at path holds, put on its placeholder.</summary>
     Component Hold(string path, Type type, params (string field, object value)[] fields)
     {
-        // The asset holder task and the cup commands load their prefabs untyped, the others as a GameObject.
-        var c = (path == Holder || path == CupConnector ? (GameObject)Resources.Load(path) : Resources.Load<GameObject>(path)).AddComponent(type);
+        var c = Resources.Load<GameObject>(path).AddComponent(type);
         supplied.Add(c);
         foreach (var (field, value) in fields)
             type.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(c, value);
@@ -196,8 +195,12 @@ public class LobbyTests : IDisposable
         Harness.Get<LobbyBackButtonActionSignal>().Dispatch();
         Assert.Equal(AppStates.MAIN_LOBBY, App.FSM.CurrentState);
 
-        App.FSM.ChangeState(AppTransitions.START_TUTORIAL);
+        // A player whose tutorial is not finished goes into it from the login.
+        Harness.Get<LogoutRequestedSignal>().Dispatch();
+        PlayerPrefs.DeleteKey("TutorialFinished");
+        Harness.LoginAsGuest();
         Harness.RunUntil(() => Table("TutorialTableScene")?.context != null, 120);
+        Assert.Equal(AppStates.TUTORIAL, App.FSM.CurrentState);
         App.FSM.ChangeState(AppTransitions.GO_BACK);
 
         App.FSM.ChangeState(AppTransitions.CONNECT_TO_TABLE);
@@ -384,9 +387,11 @@ public class LobbyTests : IDisposable
         bool parsed = false;
         Harness.Get<FinishedParsingTotalWinningsSignal>().AddListener(() => parsed = true);
 
-        Harness.Get<IPlayerService>().GetFriendRankings();
+        // The lobby's rankings button: the rankings window shows and the server is asked.
+        Harness.Get<ShowFriendsRankingsSignal>().Dispatch();
         Harness.RunUntil(() => parsed, 200);
 
+        Assert.Equal(Window.RANKINGS, Harness.Get<WindowManagerModel>().CurrentActiveWindow());
         Assert.Equal(new[] { 42 }, rankings.FriendRankingList);
     }
 

@@ -91,7 +91,7 @@ public class ShopTests : IDisposable
         Assert.Equal(86400, bonus.BonusIntervalDuration);
 
         // The ticket screen, with the parts its prefab holds; a tap on it begins the collect.
-        var screen = (GameObject)Resources.Load("Prefabs/DailyBonus/DailyBonusTicketScreen");
+        var screen = Resources.Load<GameObject>("Prefabs/DailyBonus/DailyBonusTicketScreen");
         Hold<DailyBonusTicketsList>(screen);
         Hold<BoxCollider2D>(screen);
         Hold<DailyBonusInputController>(screen);
@@ -401,6 +401,7 @@ public class ShopTests : IDisposable
         Harness.RunUntil(() => tutorial.TutorialStep.Value == 0, 30);
         Assert.Equal(8, tutorial.CurrentBallToPot);
         Assert.Equal(new[] { 0 }, started);
+        Assert.True(Harness.Get<AppTutorialModel>().TutorialReady);
         Assert.NotNull(GameObject.Find("Step0"));
 
         // Step one: aim at the ball and let go; the overlay fades out and the next step sets its table up.

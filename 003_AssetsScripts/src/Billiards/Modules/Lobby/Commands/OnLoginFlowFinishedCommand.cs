@@ -42,15 +42,14 @@ namespace Assets.Scripts.Billiards.Modules.Lobby.Commands
 
 			SendLogInStatusEvent();
 
-			// Analytics events go out before the lobby transition.
-			AppStateModel.FSM.ChangeState(AppTransitions.GO_TO_LOBBY);
+			// Analytics events go out before the transition to the tutorial or the lobby.
+			AppStateModel.FSM.ChangeState(AppTutorialModel.TutorialFinished ? AppTransitions.GO_TO_LOBBY : AppTransitions.START_TUTORIAL);
 		}
 
 		private void SendLogInStatusEvent()
 		{
 			var loginProvider = LoginTypesExtensions.ToPrettyString(LoginModel.LoginType.Value);
-			// Always sent as true, whatever the use count.
-			bool firstLogin = true;
+			bool firstLogin = PlayerGamestateModel.PlayerGameplayModel.UseCount == 1;
 			AnalyticsEvents.SendLogInEvent(loginProvider, firstLogin);
 		}
 
