@@ -391,15 +391,16 @@ public class FeaturesTests : IDisposable
         Assert.Equal(AppStates.MATCHING_PLAYERS, Harness.Get<AppStateModel>().FSM.CurrentState);
     }
 
-    /// <summary>One side of the results screen: its loader and what shows that player's results.</summary>
+    /// <summary>One side of the results screen: its loader, started first, and what shows that player's results; the heart, which its
+    /// own start hides before the loader shows it, comes before the side.</summary>
     static void ResultsSide(GameObject screen, string name, Type loader)
     {
-        var side = Child(screen, name);
+        var heart = Child(screen, name + "Heart", typeof(Image), typeof(AnimateResultsPlayerHeart));
+        var side = Child(screen, name, loader);
         Text T(string n) => Child(side, n, typeof(Text)).GetComponent<Text>();
         Image I(string n) => Child(side, n, typeof(Image)).GetComponent<Image>();
         var ribbon = Child(side, "Ribbon", typeof(Image));
         Child(ribbon, "Text", typeof(Text), typeof(VocabularyTextSetter));
-        var heart = Child(side, "Heart", typeof(Image), typeof(AnimateResultsPlayerHeart));
         Add<PlayerResultsView>(side, ("Ribbon", ribbon), ("Heart", heart), ("Stat1", T("Stat1")), ("Stat2", T("Stat2")), ("Stat3", T("Stat3")));
         Add<ResultsPlayerInfo>(side, ("PlayerName", Child(side, "Name", typeof(Text), typeof(VocabularyTextSetter)).GetComponent<VocabularyTextSetter>()),
             ("PlayerNameBackground", I("PlayerBackground")), ("OpponentNameBackground", I("OpponentBackground")), ("ConcedeImage", I("Conceded")), ("WinImage", I("Won")));
@@ -407,8 +408,6 @@ public class FeaturesTests : IDisposable
         Add<LevelBarController>(bar, ("RewardPointAddedText", T("RewardAdded")), ("RewardPointText", T("Reward")),
             ("SliderBefore", Child(bar, "Before", typeof(Slider)).GetComponent<Slider>()), ("SliderAfter", Child(bar, "After", typeof(Slider)).GetComponent<Slider>()));
         Child(side, "Gacha", typeof(Button), typeof(DisableButtonIfGachaAvailableController));
-        // The loader fills what the views show, so it starts after them (the project's script order).
-        ((Behaviour)side.AddComponent(loader)).enabled = false;
     }
 
     [Fact]
@@ -435,7 +434,6 @@ public class FeaturesTests : IDisposable
         EngineLoop.RunFrames(2);
         var screen = shown.Last();
         Assert.Equal("ResultsScreen(Clone)", screen.name);
-        foreach (var loader in screen.GetComponentsInChildren<Behaviour>().Where(b => b is PlayerResultsModelLoad || b is OpponentResultsModelLoad)) loader.enabled = true;
         EngineLoop.RunFrames(90);
         string Text(string path) => Find<Text>(screen, path).text;
         string Ids(string path) => Find<VocabularyTextSetter>(screen, path).IDS;
@@ -447,7 +445,7 @@ public class FeaturesTests : IDisposable
         Assert.Equal(("0", "0", "-"), (Text("Player/Stat1"), Text("Player/Stat2"), Text("Player/Stat3")));
         Assert.Equal(("0", "1"), (Text("Opponent/Stat1"), Text("Opponent/Stat2")));
         // The winner's heart comes back; only the player's level bar shows the win's 15 of its 90 points.
-        Assert.True(Find(screen, "Player/Heart").activeSelf && !Find(screen, "Opponent/Heart").activeSelf);
+        Assert.True(Find(screen, "PlayerHeart").activeSelf && !Find(screen, "OpponentHeart").activeSelf);
         Assert.False(Find(screen, "Opponent/LevelBar").activeSelf);
         Assert.Equal(("+ 15", "90/100"), (Text("Player/RewardAdded"), Text("Player/Reward")));
         Assert.Equal(0.9f, Find<Slider>(screen, "Player/LevelBar/After").value, 3);

@@ -163,12 +163,15 @@ public class TableTests : IDisposable
     [Fact]
     public void PowerShotRaisesTheCueBallsPowerForOneShot()
     {
+        // The power-shot comet: a spawner on the table shows it from the app's pool, whose pool prefab holds its instances.
+        var pool = Resources.Load<GameObject>(ResourcePath.APPLICATION + "Pool");
+        Set(Hold<Pool>(pool), "pooledObjectsHolder", pool);
+        Hold<PoolGlobal>(Resources.Load<GameObject>(ResourcePath.APPLICATION + "GlobalServices")).basePoolPrefab = pool;
+        var comet = Resources.Load<GameObject>("Prefabs/Table/PowerUps/PowerShotComet");
+        Hold<PowerShotController>(comet);
+        Hold<PoolSpawnerNew>(Child(Resources.Load<GameObject>("Prefabs/Table/Singleplayer/SingleplayerTableScene"), "PowerShot")).PrefabToInstantiate = comet;
         // Logged in, the player has the power-ups of the game config from the server.
         var table = OpenPractice(login: true);
-        // The cue's power-shot comet, started as the cue's pool starts it.
-        var comet = GameObject.Find("Cue").AddComponent<PowerShotController>();
-        table.injector.Inject(comet);
-        comet.StartAfterPool();
         PowerUpUsedVO used = null;
         table.GetInstance<PowerUpUsedSignal>().AddListener(vo => used = vo);
         var powerUps = table.GetInstance<TablePowerUpsModel>();

@@ -1,6 +1,5 @@
 using System.Linq;
 using System.Reflection;
-using Assets.Scripts.Billiards;
 using strange.extensions.context.impl;
 using strange.extensions.injector.api;
 using strange.extensions.mediation.impl;
@@ -21,8 +20,8 @@ namespace Assets.Scripts.Common.Helpers
 		}
 
 		/// <summary>
-		/// Injects the tree's plain [Inject] holders and its IForceInject views (other views inject themselves
-		/// through their context), runs its IBeforSpawners, then spawns its PrefabSpawners, each new instance alike.
+		/// Injects the tree's plain [Inject] holders and its views (pooled behaviours when the pool hands them out),
+		/// runs its IBeforSpawners, then spawns its PrefabSpawners, each new instance alike.
 		/// </summary>
 		public static void InjectAndSpawnSubPrefabs(this GameObject go, IInjector injector)
 		{
@@ -54,13 +53,7 @@ namespace Assets.Scripts.Common.Helpers
 		{
 			foreach (var bindable in go.GetComponentsInChildren<IBindable>(true).OfType<Component>())
 			{
-				MVCSContext context = null;
-				for (var t = bindable.transform; t != null && context == null; t = t.parent)
-				{
-					var contextView = t.GetComponent<ContextView>();
-					if (contextView != null)
-						context = contextView.context as MVCSContext;
-				}
+				var context = NearestContext(bindable);
 				var binding = (context ?? MVCSContext.firstContext).injectionBinder.Bind(bindable.GetType()).ToValue(bindable);
 				// The app's own instances (global services, asset holder) serve the table contexts too.
 				if (context == null)
@@ -86,14 +79,27 @@ namespace Assets.Scripts.Common.Helpers
 			foreach (var behaviour in go.GetComponentsInChildren<MonoBehaviour>(true))
 			{
 				var view = behaviour as View;
-				// A spawner's initializers act on the spawned object but never start themselves, the spawner being removed.
-				if (view != null ? views || behaviour is IForceInject || behaviour is IInitializer : HasInject(behaviour))
+				// A view is injected by its nearest context (else the builder's), before the tree's own code uses it.
+				if (view != null ? views || !view.registeredWithContext && !(behaviour is IPoolableBehaviour) : HasInject(behaviour))
 				{
-					injector.Inject(behaviour);
+					var context = view != null ? NearestContext(view) : null;
+					(context != null ? context.injectionBinder.injector : injector).Inject(behaviour);
 					if (view != null)
 						view.registeredWithContext = true;
 				}
 			}
+		}
+
+		static MVCSContext NearestContext(Component component)
+		{
+			MVCSContext context = null;
+			for (var t = component.transform; t != null && context == null; t = t.parent)
+			{
+				var contextView = t.GetComponent<ContextView>();
+				if (contextView != null)
+					context = contextView.context as MVCSContext;
+			}
+			return context;
 		}
 
 		static bool HasInject(object target)
