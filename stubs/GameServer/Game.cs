@@ -426,7 +426,7 @@ namespace GameServer
 			}
 			q.SearchingTable = p.SearchingTable = -1;
 			string location = "pool8-" + q.Id + "-" + p.Id;
-			Table.All[location] = new Table { Location = location, Seats = new[] { q, p }, GameId = Table.All.Count + 1 };
+			Table.All[location] = new Table { Location = location, Seats = new[] { q, p }, GameId = Table.All.Count + 1, Level = table };
 			Push(q, "find_game", Opponent(p, location));
 			return Opponent(q, location);
 		}

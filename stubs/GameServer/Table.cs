@@ -18,7 +18,7 @@ namespace GameServer
 		public string Location;
 		public Player[] Seats;
 		public bool[] Joined = new bool[2];
-		public int GameId, MoveId = 1, Round, Turn, SelectedHole = -1, Resigned = -1, Winner;
+		public int GameId, MoveId = 1, Round, Turn, SelectedHole = -1, Resigned = -1, Winner, Level = 1;
 		public int[] Groups = { -1, -1 }, Potted = new int[2], Fouls = new int[2];
 		public bool WhiteInHand = true, SelectHole, Over;
 		public bool[] Rematch = new bool[2];
@@ -116,7 +116,8 @@ namespace GameServer
 			return sent;
 		}
 
-		/// <summary>A rematch asked after the game: the opponent is told, and once both have asked a new game starts, the loser breaking.</summary>
+		/// <summary>A rematch asked after the game: the opponent is told, and once both have asked a new game starts from the level's rack,
+		/// the loser breaking.</summary>
 		public void RequestRematch(Player p)
 		{
 			int side = Side(p);
@@ -132,9 +133,11 @@ namespace GameServer
 			(Over, Rematch, Groups, Potted, Fouls, SelectHole, SelectedHole, Resigned, Round, WhiteInHand) = (false, new bool[2], new[] { -1, -1 }, new int[2], new int[2], false, -1, -1, 0, true);
 			GameId++;
 			MoveId++;
+			var rack = JsonNode.Parse(System.IO.File.ReadAllText(System.IO.Path.Combine(AppContext.BaseDirectory, "TableDescription", "table_" + Level + ".json")));
 			foreach (var s in Seats)
 			{
 				Push(s, "rematch", new JsonObject { ["status"] = "success" });
+				Push(s, "ball_positions", new JsonObject { ["game_move_id"] = MoveId, ["Board"] = rack.DeepClone() });
 				foreach (var (to, name, payload) in Status(s))
 					Push(to, name, payload);
 			}

@@ -444,7 +444,7 @@ public class TableTests : IDisposable
         Assert.True(black.IsEliminated);
         Assert.Equal(won, table.GetInstance<GameResultsModel>().PlayerResultsModel.IsWinner);
 
-        // Both ask for a rematch: a new game starts at the table, the loser breaking.
+        // Both ask for a rematch: a new game starts at the table from the level's rack, the loser breaking.
         bool requested = false, rematch = false;
         table.GetInstance<OpponentRequestedRematchSignal>().AddListener(() => requested = true);
         table.GetInstance<RematchSuccededSignal>().AddListener(() => rematch = true);
@@ -452,6 +452,11 @@ public class TableTests : IDisposable
         Harness.RunUntil(() => requested, 300);
         table.GetInstance<RematchRequestedSignal>().Dispatch();
         Harness.RunUntil(() => rematch && model.IsMyTurn() != won, 300);
+        var rack = new PoolEngine(ChooseLevelModel.GetDescriptionForLevel(LevelType.Level1));
+        var balls = table.GetInstance<PhysicsEngine>().Balls;
+        Harness.RunUntil(() => !black.IsEliminated, 300);
+        for (int i = 0; i < rack.BallsCount; i++)
+            Assert.Equal((rack.GetBall(i).X, rack.GetBall(i).Y, false), (balls[i].X, balls[i].Y, balls[i].IsEliminated));
 
         var left = false;
         table.GetInstance<OpponentLeftTableSignal>().AddListener(() => left = true);
