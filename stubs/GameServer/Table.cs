@@ -168,10 +168,11 @@ namespace GameServer
 			});
 		}
 
+		/// <summary>Whose turn it is, then the game's logic status, which the game reads with the turn known.</summary>
 		IEnumerable<(Player, string, JsonNode)> Status(Player s)
 		{
-			yield return (s, "logic_status", LogicStatus(0, -1));
 			yield return (s, "status", StatusOf());
+			yield return (s, "logic_status", LogicStatus(0, -1));
 		}
 
 		JsonObject StatusOf()

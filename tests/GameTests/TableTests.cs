@@ -406,10 +406,12 @@ public class TableTests : IDisposable
     public void TheTurnPassesAfterAFoulOrAMiss(double alpha, double force, bool foul)
     {
         var (table, opponent) = StartMultiplayer();
+        // The opponent breaks with the white in hand, which is not this player's to drag.
+        Harness.RunUntil(() => table.GetInstance<TableModel>().GameId > 0, 300);
+        Assert.False(table.GetInstance<DragModel>().CanDrag.Value);
         // Away from every ball a foul; softly into the rack, potting nothing, a miss.
         OpponentsShot(table, opponent, new PoolEngine(ChooseLevelModel.GetDescriptionForLevel(LevelType.Level1)), alpha, force);
-        Harness.RunUntil(() => table.GetInstance<TableModel>().IsMyTurn(), 300);
-        Assert.Equal(foul, table.GetInstance<DragModel>().CanDrag.Value);
+        Harness.RunUntil(() => table.GetInstance<TableModel>().IsMyTurn() && table.GetInstance<DragModel>().CanDrag.Value == foul, 300);
     }
 
     [Theory]

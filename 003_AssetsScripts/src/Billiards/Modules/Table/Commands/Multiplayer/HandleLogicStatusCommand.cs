@@ -8,7 +8,7 @@ namespace Assets.Scripts.Billiards.Modules.Table.Commands.Multiplayer
 {
     /// <summary>
     /// Applies the server's game logic status to the table: move ids, each side's ball group, the
-    /// pocket call, the cue ball in hand, and the event to show.
+    /// pocket call, the cue ball in hand (for the player whose turn it is), and the event to show.
     /// </summary>
     public class HandleLogicStatusCommand : Command
     {
@@ -42,7 +42,7 @@ namespace Assets.Scripts.Billiards.Modules.Table.Commands.Multiplayer
             PocketDeclarationModel.SelectHole.Value = Data.SelectHole > 0;
             PocketDeclarationModel.SelectedHoleID.Value = Data.SelectedHoleId;
 
-            DragModel.DisplayIndicator.Value = DragModel.CanDrag.Value = Data.IsWhiteInHand;
+            DragModel.DisplayIndicator.Value = DragModel.CanDrag.Value = Data.IsWhiteInHand && TableModel.IsMyTurn();
 
             NotificationSignal.Dispatch((NotificationTypes)Data.EventID, Data.EventSide, Data.IsWhiteInHand);
         }
