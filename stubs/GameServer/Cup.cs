@@ -1,5 +1,5 @@
 // Stand-in for the server's cups: a bracket of eight players on one stake table, at its own SGS location where its
-// members get the players' status and each other's match reports.
+// members get the players' status, their table when both players of their slot are there, and each other's match reports.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -91,6 +91,7 @@ namespace GameServer
 			lock (Game.Players)
 				connected[p.Id] = writer;
 			Cast("players_status_update", () => Status());
+			StartGames();
 			try
 			{
 				string line;
@@ -112,6 +113,26 @@ namespace GameServer
 				lock (Game.Players)
 					connected.Remove(p.Id);
 			}
+		}
+
+		/// <summary>Each slot whose two players are both at the cup and have no table yet gets one: each is sent to it.</summary>
+		void StartGames()
+		{
+			var sends = new List<(StreamWriter, JsonObject)>();
+			lock (Game.Players)
+				for (int round = 0; round < Rounds; round++)
+					for (int row = 0; row < Size >> (round + 1); row++)
+					{
+						var seats = new[] { Seat(round, 2 * row), Seat(round, 2 * row + 1) }.Select(id => Players.FirstOrDefault(q => q.Id == id)).ToArray();
+						string location = "pool8-" + Location + "-" + round + "-" + row;
+						if (!seats.All(q => q != null && connected.ContainsKey(q.Id)) || GameServer.Table.All.ContainsKey(location))
+							continue;
+						GameServer.Table.All[location] = new GameServer.Table { Location = location, Seats = seats, GameId = GameServer.Table.All.Count + 1, Level = Table };
+						for (int i = 0; i < 2; i++)
+							sends.Add((connected[seats[i].Id], new JsonObject { ["opponent_id"] = seats[1 - i].Id, ["location_id"] = location }));
+					}
+			foreach (var (w, game) in sends)
+				Send(w, new JsonObject { ["t"] = "logic", ["name"] = "find_game", ["params"] = game.ToJsonString() });
 		}
 
 		void Cast(string name, Func<JsonObject> payload)

@@ -161,6 +161,8 @@ public class LobbyTests : IDisposable
         Harness.Get<LoadingFinishedSignal>().AddListener(() => finished = true);
         Harness.LoginAsGuest();
         Harness.RunUntil(() => finished && App.FSM.CurrentState == AppStates.MAIN_LOBBY);
+        // The lobby's scene starts.
+        EngineLoop.RunFrame();
     }
 
     /// <summary>A stake card of the lobby: its spawner puts the play button in and gives it the level's actions.</summary>
@@ -400,9 +402,10 @@ public class LobbyTests : IDisposable
         bool updated = false;
         Harness.Get<PlayersStatusUpdateSignal>().AddListener(() => updated = true);
 
-        // As the lobby does on leaving the cup table selection for the cup of the stake chosen there.
+        // The lobby's cup choice: the cup table selection, then the cup of the stake chosen there.
+        App.FSM.ChangeState(AppTransitions.SELECT_CUP_MODE);
         App.CurrentStake = 3;
-        Harness.Get<EnterTournamentSignal>().Dispatch();
+        App.FSM.ChangeState(AppTransitions.PROCEED_TO_MATCHING_CUP);
         Harness.RunUntil(() => updated, 300);
 
         var cup = Harness.Get<CupModel>();
@@ -429,37 +432,42 @@ public class LobbyTests : IDisposable
     }
 
     [Fact]
-    public void AMatchOfTwoPlayersOfACupSlotEndsWithAWinnerThatTheCupLearns()
+    public void TheTwoPlayersOfACupSlotPlayATournamentGameWhoseWinnerTheCupLearns()
     {
         OpenLobby();
         Hold<CupConnectionController>(CupConnector);
-        using Rival first = new Rival(), second = new Rival();
-        foreach (var rival in new[] { first, second })
-        {
-            rival.Send("subscribe_to_tournament_req", new JsonObject { ["table_id"] = 4 });
-            rival.Read("subscribe_to_tournament_req");
-        }
+        using var rival = new Rival();
+        rival.Send("subscribe_to_tournament_req", new JsonObject { ["table_id"] = 4 });
+        var sub = (string)rival.Read("subscribe_to_tournament_req")["tournament_id"];
         bool updated = false;
         Harness.Get<PlayersStatusUpdateSignal>().AddListener(() => updated = true);
+        App.FSM.ChangeState(AppTransitions.SELECT_CUP_MODE);
         App.CurrentStake = 4;
-        Harness.Get<EnterTournamentSignal>().Dispatch();
+        App.FSM.ChangeState(AppTransitions.PROCEED_TO_MATCHING_CUP);
         Harness.RunUntil(() => updated, 300);
+        // Back asks first whether to leave the cup, the player being still in play.
+        WindowContentVO question = null;
+        Harness.Get<ShowWindowSignal>().AddListener(w => question = w);
+        Harness.Get<BackButtonPressedSignal>().Dispatch();
+        Assert.Equal((AppStates.MATCHING_CUP_PLAYERS, Window.MODAL), (App.FSM.CurrentState, question.Type));
+        Assert.Contains(question.GameObject.GetComponentsInChildren<VocabularyTextSetter>(), t => t.IDS == "IDS_CONFIRM_LEAVE_CUP");
+
+        // Both players of the first slot are at the cup: each is sent to their table, this player as the cup's match.
+        using var atCup = rival.At(sub);
+        var game = atCup.Read("find_game");
+        Harness.RunUntil(() => App.FSM.CurrentState == AppStates.CONNECTING_TO_TABLE, 300);
+        var match = Harness.Get<TableConnectionModel>();
+        Assert.Equal((Assets.Scripts.ActionPool.Analytics.Helper.MatchTypes.Tournament, (string)game["location_id"], rival.Id), (match.MatchType, match.Location, match.OpponentUserID));
+
+        // The rival gives the table game up: the cup learns that this player won the slot.
         WinnersInCup winner = null;
         Harness.Get<NewWinnerInCupSignal>().AddListener(w => winner = w);
-
-        // The two who came first meet in the first round; the one who gives up their table game loses it.
-        first.Send("find_game", new JsonObject { ["table_id"] = 4 });
-        Assert.Equal("searching", (string)first.Read("find_game")["status"]);
-        second.Send("find_game", new JsonObject { ["table_id"] = 4 });
-        using var atTable = first.At((string)second.Read("find_game")["location_id"]);
+        using var atTable = rival.At(match.Location);
         atTable.Send("surrender", new JsonObject());
         Harness.RunUntil(() => winner != null, 300);
-
-        Assert.Equal((second.Id, 0), (winner.Winner, winner.Round));
-        var cup = Harness.Get<CupModel>();
-        Assert.Contains(winner, cup.PlayersStatus.Winners);
-        Assert.True(cup.PlayersStatus.GetSlotWithPlayerID(second.Id, 0).HasPlayer(first.Id));
-        Assert.True(cup.mainPlayerStillInPlay);
+        Assert.Equal((MyId, 0), (winner.Winner, winner.Round));
+        Assert.Contains(winner, Harness.Get<CupModel>().PlayersStatus.Winners);
+        Assert.True(Harness.Get<CupModel>().mainPlayerStillInPlay);
     }
 
     [Fact]

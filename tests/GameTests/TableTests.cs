@@ -243,14 +243,15 @@ public class TableTests : IDisposable
         StreamWriter table;
         readonly ConcurrentQueue<(string name, JsonNode data)> lobbyInbox = new(), tableInbox = new(), cupInbox = new();
 
-        public Opponent()
+        public Opponent(bool search = true)
         {
             using var http = new System.Net.Http.HttpClient();
             var form = new System.Net.Http.FormUrlEncodedContent(new Dictionary<string, string> { ["guest_id"] = "opponent-" + Guid.NewGuid() });
             var login = JsonNode.Parse(http.PostAsync("http://127.0.0.1:18085/mobile/android-guest/", form).Result.Content.ReadAsStringAsync().Result);
             (Id, sid) = ((int)login["user_id"], (string)login["sid"]);
             lobby = Connect("gs", "1", lobbyInbox);
-            Send(lobby, "find_game", new JsonObject { ["game_id"] = "pool8", ["table_id"] = 1 }.ToJsonString());
+            if (search)
+                Send(lobby, "find_game", new JsonObject { ["game_id"] = "pool8", ["table_id"] = 1 }.ToJsonString());
         }
 
         StreamWriter Connect(string key, string target, ConcurrentQueue<(string, JsonNode)> inbox)
@@ -325,25 +326,30 @@ public class TableTests : IDisposable
         Hold<SimulationUpdater>(scene);
         foreach (var name in new[] { "Cue", "DragArea", "DragBaseArea" }) Child(scene, name);
 
-        var opponent = new Opponent();
-        Assert.Equal("searching", (string)opponent.NextLobby()["status"]);
-        Harness.Get<Assets.Scripts.Billiards.App.Services.FindGame.IFindGameService>().FindGame();
-        var found = opponent.NextLobby();
-        // What the matching screen keeps of the match for the table.
+        var opponent = new Opponent(search: !cup);
         var match = Harness.Get<TableConnectionModel>();
-        match.Location = (string)found["location_id"];
-        match.OpponentUserID = opponent.Id;
-        match.TableConfig = Harness.Get<ConfigModel>().TableConfigs.TableConfigs[1];
         if (cup)
         {
-            // Both in the cup of the stake, this player through the cup connector (its prefab, loaded untyped) that the subscription makes.
+            // The opponent is at the cup of the first stake; this player enters it as the lobby's cup choice does, through the cup
+            // connector (its prefab, loaded untyped) that the subscription makes. The cup sends both players of the slot to their table.
             Hold<Assets.Scripts.Billiards.Modules.Cup.CupConnectionController>((GameObject)Resources.Load("Prefabs/Lobby/Cup/CupConnector"));
-            var me = Harness.Get<PlayerGamestateModel>().PlayerSocialModel;
-            Harness.Get<Assets.Scripts.Billiards.App.Services.Player.IPlayerService>().SubscribeToTournament(me.Nickname, "", "US", 0, 1);
-            var service = Harness.Get<Assets.Scripts.Billiards.Modules.Cup.CupService>();
-            Harness.RunUntil(() => service.GetCurrentSimpleConnectionStatus() == Gamedesire.SGS.Applogic.SimpleConnectionStatuses.Ready, 300);
             opponent.JoinCup();
-            match.MatchType = Assets.Scripts.ActionPool.Analytics.Helper.MatchTypes.Tournament;
+            var app = Harness.Get<AppStateModel>();
+            app.FSM.ChangeState(AppTransitions.SELECT_CUP_MODE);
+            app.CurrentStake = 1;
+            app.FSM.ChangeState(AppTransitions.PROCEED_TO_MATCHING_CUP);
+            Harness.Get<EnterTournamentSignal>().Dispatch();
+            Harness.RunUntil(() => app.FSM.CurrentState == AppStates.CONNECTING_TO_TABLE, 300);
+        }
+        else
+        {
+            Assert.Equal("searching", (string)opponent.NextLobby()["status"]);
+            Harness.Get<Assets.Scripts.Billiards.App.Services.FindGame.IFindGameService>().FindGame();
+            var found = opponent.NextLobby();
+            // What the matching screen keeps of the match for the table.
+            match.Location = (string)found["location_id"];
+            match.OpponentUserID = opponent.Id;
+            match.TableConfig = Harness.Get<ConfigModel>().TableConfigs.TableConfigs[1];
         }
         Harness.Get<CreateTableSignal>().Dispatch();
         opponent.JoinTable(match.Location);
@@ -471,8 +477,6 @@ public class TableTests : IDisposable
     {
         var (table, opponent) = StartMultiplayer(cup: true);
         var me = Harness.Get<PlayerGamestateModel>().PlayerSocialModel.ID;
-        // The players' status of the cup, as both members are there.
-        Assert.Contains(opponent.NextInCup("players_status_update")["players"].AsArray(), p => (int)p["user_id"] == me);
         OpponentsShot(table, opponent, new PoolEngine(ChooseLevelModel.GetDescriptionForLevel(LevelType.Level1)), 3.14159, 0.2);
         // On this player's turn the cup configurator's command reports the game: whose turn, the round, the balls on the table.
         var report = opponent.NextInCup("gameplay_status_update");

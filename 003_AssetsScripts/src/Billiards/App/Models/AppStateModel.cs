@@ -35,6 +35,7 @@ namespace Assets.Scripts.Billiards.App.Models
                 fsm.CreateTransition(AppTransitions.CONNECT_TO_TABLE, AppStates.CONNECTING_TO_TABLE),
                 fsm.CreateTransition(AppTransitions.BEGIN_TRAINING, AppStates.TRAINING),
                 fsm.CreateTransition(AppTransitions.PROCEED_TO_MATCHING, AppStates.MATCHING_PLAYERS),
+                fsm.CreateTransition(AppTransitions.SELECT_CUP_MODE, AppStates.CUP_TABLE_SELECT),
                 fsm.CreateTransition(AppTransitions.LOGOUT, AppStates.LOGIN)
             });
 
@@ -52,7 +53,6 @@ namespace Assets.Scripts.Billiards.App.Models
                 fsm.CreateTransition(AppTransitions.LOGOUT, AppStates.LOGIN)
             });
 
-            // CUP_TABLE_SELECT has outgoing transitions but no state here leads into it.
             fsm.AddTransitions(AppStates.CUP_TABLE_SELECT, new FSM<AppStates, AppTransitions>.TransitionDefinition[]
             {
                 fsm.CreateTransition(AppTransitions.PROCEED_TO_MATCHING_CUP, AppStates.MATCHING_CUP_PLAYERS),

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using Assets.Scripts.Billiards.App.Models;
 using Assets.Scripts.Billiards.App.Services;
 using Assets.Scripts.Billiards.Modules.Lobby.Cup.Commands;
 using Assets.Scripts.Billiards.Modules.Lobby.Cup.Data;
@@ -8,8 +9,8 @@ using Gamedesire.SGS.Events;
 namespace Assets.Scripts.Billiards.Modules.Cup
 {
     /// <summary>
-    /// The connection to a cup's location: reports the player's matches and passes on the cup's
-    /// players status, match states and winners.
+    /// The connection to a cup's location: reports the player's matches, passes on the cup's
+    /// players status, match states and winners, and takes the player to the table of his match.
     /// </summary>
     public class CupService : SgsService
     {
@@ -24,6 +25,15 @@ namespace Assets.Scripts.Billiards.Modules.Cup
 
         [Inject]
         public NewWinnerInCupSignal NewWinnerInCupSignal { get; set; }
+
+        [Inject]
+        public TableConnectionModel TableConnectionModel { get; set; }
+
+        [Inject]
+        public ConfigModel ConfigModel { get; set; }
+
+        [Inject]
+        public AppStateModel AppStateModel { get; set; }
 
         public override SgsIdentities Identity
         {
@@ -68,6 +78,13 @@ namespace Assets.Scripts.Billiards.Modules.Cup
                     var winner = new WinnersInCup((int)data["winner_id"].n, (int)data["round_id"].n);
                     CupModel.PlayersStatus.CheckAddWinners(winner);
                     NewWinnerInCupSignal.Dispatch(winner);
+                    break;
+                case "find_game":
+                    // The match type stays the cup's, set on entering the cup matching.
+                    TableConnectionModel.OpponentUserID = (int)data["opponent_id"].n;
+                    TableConnectionModel.Location = data["location_id"].str;
+                    TableConnectionModel.TableConfig = ConfigModel.TableConfigs.TableConfigs[AppStateModel.CurrentStake];
+                    AppStateModel.FSM.ChangeState(AppTransitions.CONNECT_TO_TABLE);
                     break;
             }
         }
