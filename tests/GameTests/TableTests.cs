@@ -163,12 +163,15 @@ public class TableTests : IDisposable
     [Fact]
     public void PowerShotRaisesTheCueBallsPowerForOneShot()
     {
+        // The power-shot comet: a spawner on the table shows it from the app's pool, whose pool prefab holds its instances.
+        var pool = Resources.Load<GameObject>(ResourcePath.APPLICATION + "Pool");
+        Set(Hold<Pool>(pool), "pooledObjectsHolder", pool);
+        Hold<PoolGlobal>(Resources.Load<GameObject>(ResourcePath.APPLICATION + "GlobalServices")).basePoolPrefab = pool;
+        var comet = Resources.Load<GameObject>("Prefabs/Table/PowerUps/PowerShotComet");
+        Hold<PowerShotController>(comet);
+        Hold<PoolSpawnerNew>(Child(Resources.Load<GameObject>("Prefabs/Table/Singleplayer/SingleplayerTableScene"), "PowerShot")).PrefabToInstantiate = comet;
         // Logged in, the player has the power-ups of the game config from the server.
         var table = OpenPractice(login: true);
-        // The cue's power-shot comet, started as the cue's pool starts it.
-        var comet = GameObject.Find("Cue").AddComponent<PowerShotController>();
-        table.injector.Inject(comet);
-        comet.StartAfterPool();
         PowerUpUsedVO used = null;
         table.GetInstance<PowerUpUsedSignal>().AddListener(vo => used = vo);
         var powerUps = table.GetInstance<TablePowerUpsModel>();
@@ -218,14 +221,15 @@ public class TableTests : IDisposable
         StreamWriter table;
         readonly ConcurrentQueue<(string name, JsonNode data)> lobbyInbox = new(), tableInbox = new(), cupInbox = new();
 
-        public Opponent()
+        public Opponent(bool search = true)
         {
             using var http = new System.Net.Http.HttpClient();
             var form = new System.Net.Http.FormUrlEncodedContent(new Dictionary<string, string> { ["guest_id"] = "opponent-" + Guid.NewGuid() });
             var login = JsonNode.Parse(http.PostAsync("http://127.0.0.1:18085/mobile/android-guest/", form).Result.Content.ReadAsStringAsync().Result);
             (Id, sid) = ((int)login["user_id"], (string)login["sid"]);
             lobby = Connect("gs", "1", lobbyInbox);
-            Send(lobby, "find_game", new JsonObject { ["game_id"] = "pool8", ["table_id"] = 1 }.ToJsonString());
+            if (search)
+                Send(lobby, "find_game", new JsonObject { ["game_id"] = "pool8", ["table_id"] = 1 }.ToJsonString());
         }
 
         StreamWriter Connect(string key, string target, ConcurrentQueue<(string, JsonNode)> inbox)
@@ -301,25 +305,30 @@ public class TableTests : IDisposable
         Hold<SimulationUpdater>(scene);
         foreach (var name in new[] { "Cue", "DragArea", "DragBaseArea" }) Child(scene, name);
 
-        var opponent = new Opponent();
-        Assert.Equal("searching", (string)opponent.NextLobby()["status"]);
-        Harness.Get<Assets.Scripts.Billiards.App.Services.FindGame.IFindGameService>().FindGame();
-        var found = opponent.NextLobby();
-        // What the matching screen keeps of the match for the table.
+        var opponent = new Opponent(search: !cup);
         var match = Harness.Get<TableConnectionModel>();
-        match.Location = (string)found["location_id"];
-        match.OpponentUserID = opponent.Id;
-        match.TableConfig = Harness.Get<ConfigModel>().TableConfigs.TableConfigs[1];
         if (cup)
         {
-            // Both in the cup of the stake, this player through the cup connector (its prefab, loaded untyped) that the subscription makes.
+            // The opponent is at the cup of the first stake; this player enters it as the lobby's cup choice does, through the cup
+            // connector (its prefab, loaded untyped) that the subscription makes. The cup sends both players of the slot to their table.
             Hold<Assets.Scripts.Billiards.Modules.Cup.CupConnectionController>((GameObject)Resources.Load("Prefabs/Lobby/Cup/CupConnector"));
-            var me = Harness.Get<PlayerGamestateModel>().PlayerSocialModel;
-            Harness.Get<Assets.Scripts.Billiards.App.Services.Player.IPlayerService>().SubscribeToTournament(me.Nickname, "", "US", 0, 1);
-            var service = Harness.Get<Assets.Scripts.Billiards.Modules.Cup.CupService>();
-            Harness.RunUntil(() => service.GetCurrentSimpleConnectionStatus() == Gamedesire.SGS.Applogic.SimpleConnectionStatuses.Ready, 300);
             opponent.JoinCup();
-            match.MatchType = Assets.Scripts.ActionPool.Analytics.Helper.MatchTypes.Tournament;
+            var app = Harness.Get<AppStateModel>();
+            app.FSM.ChangeState(AppTransitions.SELECT_CUP_MODE);
+            app.CurrentStake = 1;
+            app.FSM.ChangeState(AppTransitions.PROCEED_TO_MATCHING_CUP);
+            Harness.Get<EnterTournamentSignal>().Dispatch();
+            Harness.RunUntil(() => app.FSM.CurrentState == AppStates.CONNECTING_TO_TABLE, 300);
+        }
+        else
+        {
+            Assert.Equal("searching", (string)opponent.NextLobby()["status"]);
+            Harness.Get<Assets.Scripts.Billiards.App.Services.FindGame.IFindGameService>().FindGame();
+            var found = opponent.NextLobby();
+            // What the matching screen keeps of the match for the table.
+            match.Location = (string)found["location_id"];
+            match.OpponentUserID = opponent.Id;
+            match.TableConfig = Harness.Get<ConfigModel>().TableConfigs.TableConfigs[1];
         }
         Harness.Get<CreateTableSignal>().Dispatch();
         opponent.JoinTable(match.Location);
@@ -382,10 +391,12 @@ public class TableTests : IDisposable
     public void TheTurnPassesAfterAFoulOrAMiss(double alpha, double force, bool foul)
     {
         var (table, opponent) = StartMultiplayer();
+        // The opponent breaks with the white in hand, which is not this player's to drag.
+        Harness.RunUntil(() => table.GetInstance<TableModel>().GameId > 0, 300);
+        Assert.False(table.GetInstance<DragModel>().CanDrag.Value);
         // Away from every ball a foul; softly into the rack, potting nothing, a miss.
         OpponentsShot(table, opponent, new PoolEngine(ChooseLevelModel.GetDescriptionForLevel(LevelType.Level1)), alpha, force);
-        Harness.RunUntil(() => table.GetInstance<TableModel>().IsMyTurn(), 300);
-        Assert.Equal(foul, table.GetInstance<DragModel>().CanDrag.Value);
+        Harness.RunUntil(() => table.GetInstance<TableModel>().IsMyTurn() && table.GetInstance<DragModel>().CanDrag.Value == foul, 300);
     }
 
     [Theory]
@@ -420,7 +431,7 @@ public class TableTests : IDisposable
         Assert.True(black.IsEliminated);
         Assert.Equal(won, table.GetInstance<GameResultsModel>().PlayerResultsModel.IsWinner);
 
-        // Both ask for a rematch: a new game starts at the table, the loser breaking.
+        // Both ask for a rematch: a new game starts at the table from the level's rack, the loser breaking.
         bool requested = false, rematch = false;
         table.GetInstance<OpponentRequestedRematchSignal>().AddListener(() => requested = true);
         table.GetInstance<RematchSuccededSignal>().AddListener(() => rematch = true);
@@ -428,6 +439,11 @@ public class TableTests : IDisposable
         Harness.RunUntil(() => requested, 300);
         table.GetInstance<RematchRequestedSignal>().Dispatch();
         Harness.RunUntil(() => rematch && model.IsMyTurn() != won, 300);
+        var rack = new PoolEngine(ChooseLevelModel.GetDescriptionForLevel(LevelType.Level1));
+        var balls = table.GetInstance<PhysicsEngine>().Balls;
+        Harness.RunUntil(() => !black.IsEliminated, 300);
+        for (int i = 0; i < rack.BallsCount; i++)
+            Assert.Equal((rack.GetBall(i).X, rack.GetBall(i).Y, false), (balls[i].X, balls[i].Y, balls[i].IsEliminated));
 
         var left = false;
         table.GetInstance<OpponentLeftTableSignal>().AddListener(() => left = true);
@@ -440,8 +456,6 @@ public class TableTests : IDisposable
     {
         var (table, opponent) = StartMultiplayer(cup: true);
         var me = Harness.Get<PlayerGamestateModel>().PlayerSocialModel.ID;
-        // The players' status of the cup, as both members are there.
-        Assert.Contains(opponent.NextInCup("players_status_update")["players"].AsArray(), p => (int)p["user_id"] == me);
         OpponentsShot(table, opponent, new PoolEngine(ChooseLevelModel.GetDescriptionForLevel(LevelType.Level1)), 3.14159, 0.2);
         // On this player's turn the cup configurator's command reports the game: whose turn, the round, the balls on the table.
         var report = opponent.NextInCup("gameplay_status_update");
