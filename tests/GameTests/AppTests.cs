@@ -36,21 +36,9 @@ namespace GameTests;
 /// </summary>
 public class AppTests : IDisposable
 {
-    readonly List<Component> supplied = new List<Component>();
+    public void Dispose() => Harness.TakeOffSupplied();
 
-    public void Dispose()
-    {
-        foreach (var c in supplied) UnityEngine.Object.DestroyImmediate(c);
-    }
-
-    T Hold<T>(string path, params (string field, object value)[] fields) where T : Component
-    {
-        var c = Resources.Load<GameObject>(path).AddComponent<T>();
-        supplied.Add(c);
-        foreach (var (field, value) in fields)
-            typeof(T).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(c, value);
-        return c;
-    }
+    static T Hold<T>(string path, params (string field, object value)[] fields) where T : Component => Harness.Supply<T>(Resources.Load<GameObject>(path), fields);
 
     /// <summary>A window of the given type whose controller the window manager drives.</summary>
     static WindowContentVO NewWindow(WindowType type)

@@ -57,6 +57,7 @@ public class FeaturesTests : IDisposable
 
     public void Dispose()
     {
+        Harness.TakeOffSupplied();
         foreach (var o in filled.SelectMany(p => p.GetComponents<Component>().Where(c => !(c is Transform)).Concat<UnityEngine.Object>(
             Enumerable.Range(0, p.transform.childCount).Select(i => p.transform.GetChild(i).gameObject)).ToList())) UnityEngine.Object.DestroyImmediate(o);
         filled.Clear();
@@ -91,19 +92,7 @@ public class FeaturesTests : IDisposable
     static T Find<T>(GameObject root, string path) => Find(root, path).GetComponent<T>();
 
     /// <summary>A component with its serialized fields set, as the editor would.</summary>
-    static Component Add(GameObject go, Type type, params (string name, object value)[] fields)
-    {
-        var c = go.AddComponent(type);
-        foreach (var (name, value) in fields)
-        {
-            FieldInfo f = null;
-            for (var t = type; f == null; t = t.BaseType) f = t.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            f.SetValue(c, value);
-        }
-        return c;
-    }
-
-    static T Add<T>(GameObject go, params (string, object)[] fields) where T : Component => (T)Add(go, typeof(T), fields);
+    static T Add<T>(GameObject go, params (string, object)[] fields) where T : Component => Harness.Supply<T>(go, fields);
 
     static PlayerGamestateModel Player => Harness.Get<PlayerGamestateModel>();
     static long Crystals => Player.PlayerInventoryModel.InGameCurrency.Gold.Value;
@@ -302,7 +291,7 @@ public class FeaturesTests : IDisposable
             var box = Child(p, "Box", typeof(Button), typeof(Image), typeof(Animation), typeof(AudioSource));
             Add<LootBoxUpdateTexture>(box, ("renderersToUpdate", new MeshRenderer[0]));
             Add<LootBoxSpawn>(box, ("holder", Child(box, "Holder")));
-            Add(box, typeof(LootBoxSpawn).Assembly.GetType("Assets.Scripts.ActionPool.Gacha.LootBoxController"), ("itemHolder", Child(box, "ItemHolder")));
+            Harness.Supply(box, typeof(LootBoxSpawn).Assembly.GetType("Assets.Scripts.ActionPool.Gacha.LootBoxController"), ("itemHolder", Child(box, "ItemHolder")));
         });
         var crystals = Crystals;
         var owned = Player.PlayerInventoryModel.TableItems.Value.Count;

@@ -32,8 +32,6 @@ public static class Harness
     public static RootContextView StartGame()
     {
         StartServer();
-        foreach (var c in supplied) UnityEngine.Object.DestroyImmediate(c);
-        supplied.Clear();
         var old = GameObject.Find("RootContext");
         if (old != null) UnityEngine.Object.DestroyImmediate(old);
         // The device has been through the tutorial, so a login goes to the lobby.
@@ -45,14 +43,32 @@ public static class Harness
 
     public static T Get<T>(string name = null) => name == null ? Context.injectionBinder.GetInstance<T>() : Context.injectionBinder.GetInstance<T>(name);
 
-    /// <summary>Puts a component on a prefab placeholder, as the engine's prefab holds it, until the next StartGame.</summary>
-    public static T Supply<T>(GameObject prefab, params (string field, object value)[] fields) where T : Component
+    /// <summary>Puts a component on a prefab placeholder, as the engine's prefab holds it, with its serialized fields set,
+    /// until TakeOffSupplied.</summary>
+    public static Component Supply(GameObject prefab, Type type, params (string field, object value)[] fields)
     {
-        var c = prefab.AddComponent<T>();
+        var c = prefab.AddComponent(type);
         supplied.Add(c);
         foreach (var (field, value) in fields)
-            typeof(T).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(c, value);
+            Set(c, field, value);
         return c;
+    }
+
+    public static T Supply<T>(GameObject prefab, params (string field, object value)[] fields) where T : Component => (T)Supply(prefab, typeof(T), fields);
+
+    /// <summary>Takes off what Supply put on, after a test.</summary>
+    public static void TakeOffSupplied()
+    {
+        foreach (var c in supplied) UnityEngine.Object.DestroyImmediate(c);
+        supplied.Clear();
+    }
+
+    /// <summary>Sets a serialized field, the type's own or a base type's, as the editor would.</summary>
+    public static void Set(object o, string field, object value)
+    {
+        for (var t = o.GetType(); t != null; t = t.BaseType)
+            if (t.GetField(field, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly) is { } f) { f.SetValue(o, value); return; }
+        throw new MissingFieldException(o.GetType().Name, field);
     }
 
     /// <summary>The modal windows' constructor and a dialog's parts, created and bound as the preloader's task does.</summary>

@@ -47,24 +47,15 @@ public class LobbyTests : IDisposable
     const string Holder = "Prefabs/AssetManager/AssetsHolder", LoginContent = ResourcePath.LOBBY + "LoginState",
         MainList = ResourcePath.LOBBY + "MainList", CupConnector = ResourcePath.LOBBY + "Cup/CupConnector", Matchmaking = ResourcePath.LOBBY + "Matching/Matchmaking";
     static readonly Type PlayersMatching = Game.GetType("Assets.Scripts.Billiards.Modules.Lobby.Matching.PlayersMatchingController");
-    readonly List<Component> supplied = new List<Component>();
-
     public void Dispose()
     {
-        foreach (var c in supplied) UnityEngine.Object.DestroyImmediate(c);
+        Harness.TakeOffSupplied();
         foreach (var go in Marker.Instances) if (go != null) UnityEngine.Object.DestroyImmediate(go);
         Marker.Instances.Clear();
     }
 
     /// <summary>The component the prefab at path holds, put on its placeholder.</summary>
-    Component Hold(string path, Type type, params (string field, object value)[] fields)
-    {
-        var c = Resources.Load<GameObject>(path).AddComponent(type);
-        supplied.Add(c);
-        foreach (var (field, value) in fields)
-            type.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(c, value);
-        return c;
-    }
+    static Component Hold(string path, Type type, params (string field, object value)[] fields) => Harness.Supply(Resources.Load<GameObject>(path), type, fields);
 
     T Hold<T>(string path, params (string, object)[] fields) where T : Component => (T)Hold(path, typeof(T), fields);
 

@@ -55,6 +55,7 @@ public class ShopTests : IDisposable
 
     public void Dispose()
     {
+        Harness.TakeOffSupplied();
         foreach (var c in supplied) UnityEngine.Object.DestroyImmediate(c);
         EngineLoop.FrameTime = 1f / 60f;
     }
@@ -66,15 +67,6 @@ public class ShopTests : IDisposable
         go.transform.SetParent(parent, false);
         supplied.Add(go);
         return go;
-    }
-
-    T Hold<T>(GameObject prefab, params (string field, object value)[] fields) where T : Component
-    {
-        var c = prefab.AddComponent<T>();
-        supplied.Add(c);
-        foreach (var (field, value) in fields)
-            typeof(T).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(c, value);
-        return c;
     }
 
     static PlayerInventoryModel Inventory => Harness.Get<PlayerGamestateModel>().PlayerInventoryModel;
@@ -92,11 +84,11 @@ public class ShopTests : IDisposable
 
         // The ticket screen, with the parts its prefab holds; a tap on it begins the collect.
         var screen = Resources.Load<GameObject>("Prefabs/DailyBonus/DailyBonusTicketScreen");
-        Hold<DailyBonusTicketsList>(screen);
-        Hold<BoxCollider2D>(screen);
-        Hold<DailyBonusInputController>(screen);
-        Hold<DailyBonusScrollController>(screen);
-        Hold<DailyBonusCollectController>(screen);
+        Harness.Supply<DailyBonusTicketsList>(screen);
+        Harness.Supply<BoxCollider2D>(screen);
+        Harness.Supply<DailyBonusInputController>(screen);
+        Harness.Supply<DailyBonusScrollController>(screen);
+        Harness.Supply<DailyBonusCollectController>(screen);
         Harness.Get<ShowDailyBonusTicketScreenSignal>().Dispatch();
         Assert.True(bonus.WindowAlreadyShown);
         Harness.RunUntil(() => shown.Any(w => w.GameObject.name.StartsWith("DailyBonusTicketScreen")));
@@ -162,9 +154,9 @@ public class ShopTests : IDisposable
         var shop = Harness.Get<GameObject>("ShopScene").transform;
         var bar = Child(shop, "Filters");
         var filters = Enum.GetValues<FilterType>().Where(t => t != FilterType.NONE)
-            .ToDictionary(t => t, t => Hold<FilterSelectorController>(Child(bar.transform, t.ToString(), typeof(Toggle)), ("filterType", t)));
-        Hold<FiltersController>(bar);
-        return (filters, Hold<SortSelectorController>(Child(shop, "Sorting")));
+            .ToDictionary(t => t, t => Harness.Supply<FilterSelectorController>(Child(bar.transform, t.ToString(), typeof(Toggle)), ("filterType", t)));
+        Harness.Supply<FiltersController>(bar);
+        return (filters, Harness.Supply<SortSelectorController>(Child(shop, "Sorting")));
     }
 
     static bool Locked(FilterSelectorController filter) => !filter.GetComponent<Toggle>().interactable;
@@ -236,8 +228,8 @@ public class ShopTests : IDisposable
     void SupplyOfferWindows()
     {
         var window = Resources.Load<GameObject>("Prefabs/SpecialOffer/SpecialOfferWindow");
-        Hold<SpecialOfferWindowController>(window, ("Background", Hold<RawImage>(new GameObject("Banner"))), ("BackButton", new GameObject("Back")));
-        Hold<ShowSpecialOfferController>(Resources.Load<GameObject>("Prefabs/SpecialOffer/ShowSpecialOffer"));
+        Harness.Supply<SpecialOfferWindowController>(window, ("Background", Harness.Supply<RawImage>(new GameObject("Banner"))), ("BackButton", new GameObject("Back")));
+        Harness.Supply<ShowSpecialOfferController>(Resources.Load<GameObject>("Prefabs/SpecialOffer/ShowSpecialOffer"));
     }
 
     /// <summary>Asks for offers as the results screen does; returns the offer window shown, or null.</summary>
@@ -289,10 +281,10 @@ public class ShopTests : IDisposable
         foreach (var tab in Enum.GetNames(typeof(PROFIL_TAB_TYPE)))
             Child(tabs.transform, tab, typeof(Toggle)).GetComponent<Toggle>().group = tabs;
         GameObject Prefab(string name) => Resources.Load<GameObject>(ResourcePath.PLAYER_PROFILE + name);
-        Hold<AnimationCanvasGroupController>(Prefab("Achievements"), ("CanvasGroupToAnimation", new List<CanvasGroup>()));
-        Hold<AchievementsController>(Prefab("Achievements"), ("listScrollRect", new GameObject().AddComponent<ScrollRect>()), ("achievementsList", new GameObject()), ("topPanel", new GameObject()));
-        var model = Hold<PlayerProfileModelController>(window);
-        Hold<PlayerProfileChangeContent>(window, ("Model", model), ("Loading", Prefab("Loading")), ("MyCues", Prefab("MyCues")), ("Achievements", Prefab("Achievements")), ("Content", content));
+        Harness.Supply<AnimationCanvasGroupController>(Prefab("Achievements"), ("CanvasGroupToAnimation", new List<CanvasGroup>()));
+        Harness.Supply<AchievementsController>(Prefab("Achievements"), ("listScrollRect", new GameObject().AddComponent<ScrollRect>()), ("achievementsList", new GameObject()), ("topPanel", new GameObject()));
+        var model = Harness.Supply<PlayerProfileModelController>(window);
+        Harness.Supply<PlayerProfileChangeContent>(window, ("Model", model), ("Loading", Prefab("Loading")), ("MyCues", Prefab("MyCues")), ("Achievements", Prefab("Achievements")), ("Content", content));
         return (model, content.transform, tabs);
     }
 
@@ -335,12 +327,12 @@ public class ShopTests : IDisposable
         Harness.Get<Assets.Scripts.Billiards.Modules.Settings.SettingsModel>().SoundEnabled.Value = false;
         Harness.Get<Assets.Scripts.Billiards.Modules.Lobby.Models.ChooseLevelModel>().ActualLevel = Assets.Scripts.Billiards.Modules.Lobby.GameConfig.LevelType.Level1;
         var services = Resources.Load<GameObject>(ResourcePath.APPLICATION + "GlobalServices");
-        Hold<SoundSystem>(services);
+        Harness.Supply<SoundSystem>(services);
         GameObjectHelper.BindInstances(GameObjectHelper.InstantiateWithSubPrefabs(services, Harness.Get<IInjector>()));
         var prefab = Resources.Load<GameObject>("Prefabs/Table/Tutorial/TutorialTableScene");
-        Hold<TableContextView>(prefab).TypeOfGame = TypeOfGame.TUTORIAL;
-        Hold<InitializerSingelPlayer>(prefab);
-        Hold<SimulationUpdater>(prefab);
+        Harness.Supply<TableContextView>(prefab).TypeOfGame = TypeOfGame.TUTORIAL;
+        Harness.Supply<InitializerSingelPlayer>(prefab);
+        Harness.Supply<SimulationUpdater>(prefab);
         Child(prefab.transform, "Cue");
         Child(prefab.transform, "DragArea");
         var parts = Child(null, "TutorialParts");
@@ -348,7 +340,7 @@ public class ShopTests : IDisposable
         Child(indicators[2].transform, "Tap", typeof(TapIndicator), typeof(Collider));
         Child(parts.transform, "TapHere").transform.localPosition = TapHere;
         Child(null, "Camera", typeof(Camera)).transform.position = new Vector3(0, 0, -10);
-        var factory = Hold<TutorialFactory>(prefab, ("TutorialEngine", Hold<TutorialEngine>(prefab)), ("fadeOverlay", new GameObject("Fade").AddComponent<Image>()),
+        var factory = Harness.Supply<TutorialFactory>(prefab, ("TutorialEngine", Harness.Supply<TutorialEngine>(prefab)), ("fadeOverlay", new GameObject("Fade").AddComponent<Image>()),
             ("tutorialStepIndicators", indicators), ("thirdStepTappingPosition", GameObject.Find("TapHere").transform));
         Harness.Get<OpenTutorialSignal>().Dispatch();
 

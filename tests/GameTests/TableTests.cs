@@ -38,8 +38,13 @@ public class TableTests : IDisposable
 {
     readonly List<UnityEngine.Object> supplied = new List<UnityEngine.Object>();
 
-    public void Dispose() => supplied.ForEach(UnityEngine.Object.DestroyImmediate);
-    T Hold<T>(GameObject holder) where T : Component => Supplied(holder.AddComponent<T>());
+    public void Dispose()
+    {
+        supplied.ForEach(UnityEngine.Object.DestroyImmediate);
+        Harness.TakeOffSupplied();
+    }
+
+    static T Hold<T>(GameObject holder) where T : Component => Harness.Supply<T>(holder);
 
     T Supplied<T>(T o) where T : UnityEngine.Object
     {
@@ -55,11 +60,7 @@ public class TableTests : IDisposable
         return go;
     }
 
-    static void Set(object o, string field, object value)
-    {
-        for (var t = o.GetType(); t != null; t = t.BaseType)
-            if (t.GetField(field, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly) is { } f) { f.SetValue(o, value); return; }
-    }
+    static void Set(object o, string field, object value) => Harness.Set(o, field, value);
 
     /// <summary>A fresh game with its app's global services, as the preloader instantiates and binds them from their prefab.</summary>
     void StartGame(bool login)
