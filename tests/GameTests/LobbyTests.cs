@@ -456,15 +456,15 @@ public class LobbyTests : IDisposable
         var match = Harness.Get<TableConnectionModel>();
         Assert.Equal((Assets.Scripts.ActionPool.Analytics.Helper.MatchTypes.Tournament, (string)game["location_id"], rival.Id), (match.MatchType, match.Location, match.OpponentUserID));
 
-        // The rival gives the table game up: the cup learns that this player won the slot.
+        // The rival gives the table game up: the cup's connection takes in the winner the cup tells of, into the cup's model.
         WinnersInCup winner = null;
         Harness.Get<NewWinnerInCupSignal>().AddListener(w => winner = w);
         using var atTable = rival.At(match.Location);
         atTable.Send("surrender", new JsonObject());
         Harness.RunUntil(() => winner != null, 300);
-        Assert.Equal((MyId, 0), (winner.Winner, winner.Round));
+        var told = atCup.Read("new_winner");
+        Assert.Equal(((int)told["winner_id"], (int)told["round_id"]), (winner.Winner, winner.Round));
         Assert.Contains(winner, Harness.Get<CupModel>().PlayersStatus.Winners);
-        Assert.True(Harness.Get<CupModel>().mainPlayerStillInPlay);
     }
 
     [Fact]

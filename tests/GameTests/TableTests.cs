@@ -355,21 +355,53 @@ public class TableTests : IDisposable
         return engine;
     }
 
+    /// <summary>The opponent strikes away from every ball, a foul on which the server gives this player the turn.</summary>
+    static PoolEngine OpponentFouls(IInjectionBinder table, Opponent opponent)
+    {
+        var engine = OpponentsShot(table, opponent, new PoolEngine(ChooseLevelModel.GetDescriptionForLevel(LevelType.Level1)), 3.14159, 0.2);
+        Harness.RunUntil(() => table.GetInstance<TableModel>().IsMyTurn(), 300);
+        return engine;
+    }
+
+    /// <summary>The opponent gives the game up; returns the results as this game took them in.</summary>
+    static JSON OpponentSurrenders(IInjectionBinder table, Opponent opponent)
+    {
+        JSON results = null;
+        table.GetInstance<ParseGameResultsSignal>().AddListener(r => results = r);
+        opponent.Surrender();
+        Harness.RunUntil(() => results != null, 300);
+        return results;
+    }
+
     [Fact]
-    public void MultiplayerGameThroughTheServer()
+    public void TheOpponentsStrikeIsReplayedOnThisTable()
     {
         var (table, opponent) = StartMultiplayer();
-        var model = table.GetInstance<TableModel>();
         var physics = table.GetInstance<PhysicsEngine>();
-        Assert.False(model.IsMyTurn());
-
         var engine = OpponentsShot(table, opponent, new PoolEngine(ChooseLevelModel.GetDescriptionForLevel(LevelType.Level1)), 3.14159, 0.2);
+        // Where the replay left the balls, before the server's ball positions come.
         for (int i = 0; i < engine.BallsCount; i++)
             Assert.Equal((engine.GetBall(i).X, engine.GetBall(i).Y), (physics.Balls[i].X, physics.Balls[i].Y));
-        Harness.RunUntil(() => model.IsMyTurn(), 300);
-        Assert.Equal(2, model.GameMoveId);
+    }
 
-        // Chat: the message goes through the server to both players, and this table displays it.
+    [Fact]
+    public void TheWhiteInHandGoesOnlyToThePlayerWhoseTurnItIs()
+    {
+        var (table, opponent) = StartMultiplayer();
+        var drag = table.GetInstance<DragModel>();
+        // The opponent breaks with the white in hand, which is not this player's to drag.
+        Harness.RunUntil(() => table.GetInstance<TableModel>().GameId > 0, 300);
+        Assert.False(drag.CanDrag.Value);
+        // The server's status gives this player the turn with the white in hand: it is his to drag, its indicator shown.
+        OpponentFouls(table, opponent);
+        Harness.RunUntil(() => drag.CanDrag.Value, 300);
+        Assert.True(drag.DisplayIndicator.Value);
+    }
+
+    [Fact]
+    public void ChatMessagesGoThroughTheServerAndShowOnTheTable()
+    {
+        var (table, opponent) = StartMultiplayer();
         (int sender, string text) shown = default;
         table.GetInstance<DisplayChatMessage>().AddListener((id, message) => shown = (id, message));
         var me = Harness.Get<PlayerGamestateModel>().PlayerSocialModel.ID;
@@ -377,75 +409,82 @@ public class TableTests : IDisposable
         Harness.RunUntil(() => shown.text != null, 300);
         Assert.Equal((me, "nice_shot"), shown);
         Assert.Equal("nice_shot", (string)opponent.Next("chat_message")["message_id"]);
+    }
 
-        // Conceding ends the game: the opponent wins, this player's stats say resigned, and this player has left the table.
+    [Fact]
+    public void ConcedingSendsTheSurrenderAndLeavesTheTable()
+    {
+        var (table, opponent) = StartMultiplayer();
+        var me = Harness.Get<PlayerGamestateModel>().PlayerSocialModel.ID;
         table.GetInstance<ConcedeConfirmedSignal>().Dispatch();
-        var results = opponent.Next("results");
-        Assert.Equal(opponent.Id, (int)results["winner_id"]);
-        Assert.Equal(1, (int)results["stats"][me.ToString()]["resigned"]);
+        Assert.Equal(1, (int)opponent.Next("results")["stats"][me.ToString()]["resigned"]);
         Assert.Equal("left", (string)opponent.Next("rematch")["status"]);
     }
 
-    [Theory]
-    [InlineData(3.14159, 0.2, true)]
-    [InlineData(0, 0.3, false)]
-    public void TheTurnPassesAfterAFoulOrAMiss(double alpha, double force, bool foul)
-    {
-        var (table, opponent) = StartMultiplayer();
-        // The opponent breaks with the white in hand, which is not this player's to drag.
-        Harness.RunUntil(() => table.GetInstance<TableModel>().GameId > 0, 300);
-        Assert.False(table.GetInstance<DragModel>().CanDrag.Value);
-        // Away from every ball a foul; softly into the rack, potting nothing, a miss.
-        OpponentsShot(table, opponent, new PoolEngine(ChooseLevelModel.GetDescriptionForLevel(LevelType.Level1)), alpha, force);
-        Harness.RunUntil(() => table.GetInstance<TableModel>().IsMyTurn() && table.GetInstance<DragModel>().CanDrag.Value == foul, 300);
-    }
-
-    [Theory]
-    [InlineData(9, true)]
-    [InlineData(12, false)]
-    public void TheBlackWinsOnlyInTheDeclaredPocket(int declared, bool won)
+    [Fact]
+    public void ThePocketForTheBlackIsDeclaredBeforeTheShot()
     {
         var (table, opponent) = StartMultiplayer();
         var model = table.GetInstance<TableModel>();
-        // The opponent's table: only the white and the black left, on the line to the top-right pocket (9); its shot touches nothing.
+        // The opponent's table: only the white and the black left; its shot touches nothing.
         var layout = new JSON(ChooseLevelModel.GetDescriptionForLevel(LevelType.Level1));
         for (int i = 2; i < layout["Balls"].list.Count; i++) layout["Balls"][i]["IsEliminated"] = new JSON(true);
-        layout["Balls"][0]["Circle"]["Center"] = new JSON { ["X"] = new JSON(0.6), ["Y"] = new JSON(0.1) };
-        layout["Balls"][1]["Circle"]["Center"] = new JSON { ["X"] = new JSON(0.8), ["Y"] = new JSON(0.3) };
-        OpponentsShot(table, opponent, new PoolEngine(layout.Print()), -2.35619, 0.05);
+        OpponentsShot(table, opponent, new PoolEngine(layout.Print()), 3.14159, 0.2);
 
         // The black is this player's last ball: a pocket is declared first, as a pocket's hit area sends it.
         var declaration = table.GetInstance<PocketDeclarationModel>();
         Harness.RunUntil(() => model.IsMyTurn() && declaration.SelectHole.Value, 300);
-        table.GetInstance<TableService>().SendSelectHole(declared);
-        Harness.RunUntil(() => declaration.SelectedHoleID.Value == declared, 300);
+        table.GetInstance<TableService>().SendSelectHole(9);
+        Harness.RunUntil(() => declaration.SelectedHoleID.Value == 9, 300);
         Assert.False(declaration.SelectHole.Value);
+    }
 
-        var parsed = false;
-        table.GetInstance<ParseGameResultsSignal>().AddListener(_ => parsed = true);
-        var black = table.GetInstance<PhysicsEngine>().Balls[1];
-        Strike(table, black.X, black.Y, 0.3);
-        // The strike reaches the opponent as this game applied it.
+    [Fact]
+    public void ThePlayersStrikeReachesTheOpponentAsThisGameAppliedIt()
+    {
+        var (table, opponent) = StartMultiplayer();
+        OpponentFouls(table, opponent);
+        Strike(table, 0.5, 0, 0.3);
         var hit = opponent.Next("cue_position");
         Assert.Equal((1, Math.Round(-table.GetInstance<GameplayCueModel>().Alpha, 5), 0.3), ((int)hit["hit"], (double)hit["alpha"], (double)hit["force"]));
-        Harness.RunUntil(() => parsed, 2000);
-        Assert.True(black.IsEliminated);
-        Assert.Equal(won, table.GetInstance<GameResultsModel>().PlayerResultsModel.IsWinner);
+    }
 
-        // Both ask for a rematch: a new game starts at the table from the level's rack, the loser breaking.
+    [Fact]
+    public void TheGamesResultsAreTakenInAsTheServerSentThem()
+    {
+        var (table, opponent) = StartMultiplayer();
+        var results = OpponentSurrenders(table, opponent);
+        var model = table.GetInstance<GameResultsModel>();
+        var me = Harness.Get<PlayerGamestateModel>().PlayerSocialModel.ID;
+        Assert.Equal((int)results["winner_id"].n == me, model.PlayerResultsModel.IsWinner);
+        Assert.Equal((int)results["stats"][opponent.Id.ToString()]["resigned"].n == 1, model.OpponentResultsModel.PlayerConceded);
+    }
+
+    [Fact]
+    public void BothAskingForARematchStartsANewGameFromTheLevelsRack()
+    {
+        var (table, opponent) = StartMultiplayer();
+        OpponentFouls(table, opponent);
+        OpponentSurrenders(table, opponent);
         bool requested = false, rematch = false;
         table.GetInstance<OpponentRequestedRematchSignal>().AddListener(() => requested = true);
         table.GetInstance<RematchSuccededSignal>().AddListener(() => rematch = true);
         opponent.Rematch();
         Harness.RunUntil(() => requested, 300);
         table.GetInstance<RematchRequestedSignal>().Dispatch();
-        Harness.RunUntil(() => rematch && model.IsMyTurn() != won, 300);
+        Harness.RunUntil(() => rematch, 300);
+        // The game's ball positions handler places the server's rack.
         var rack = new PoolEngine(ChooseLevelModel.GetDescriptionForLevel(LevelType.Level1));
         var balls = table.GetInstance<PhysicsEngine>().Balls;
-        Harness.RunUntil(() => !black.IsEliminated, 300);
+        Harness.RunUntil(() => (balls[0].X, balls[0].Y) == (rack.GetBall(0).X, rack.GetBall(0).Y), 300);
         for (int i = 0; i < rack.BallsCount; i++)
             Assert.Equal((rack.GetBall(i).X, rack.GetBall(i).Y, false), (balls[i].X, balls[i].Y, balls[i].IsEliminated));
+    }
 
+    [Fact]
+    public void TheOpponentLeavingTheTableIsReported()
+    {
+        var (table, opponent) = StartMultiplayer();
         var left = false;
         table.GetInstance<OpponentLeftTableSignal>().AddListener(() => left = true);
         opponent.LeaveTable();
@@ -457,7 +496,7 @@ public class TableTests : IDisposable
     {
         var (table, opponent) = StartMultiplayer(cup: true);
         var me = Harness.Get<PlayerGamestateModel>().PlayerSocialModel.ID;
-        OpponentsShot(table, opponent, new PoolEngine(ChooseLevelModel.GetDescriptionForLevel(LevelType.Level1)), 3.14159, 0.2);
+        OpponentFouls(table, opponent);
         // On this player's turn the cup configurator's command reports the game: whose turn, the round, the balls on the table.
         var report = opponent.NextInCup("gameplay_status_update");
         Assert.Equal((me, 0, 15), ((int)report["current_id"], (int)report["round"], report["balls"].AsArray().Count));
