@@ -391,19 +391,8 @@ public class LobbyTests : IDisposable
     [Fact]
     public void EnteringACupSubscribesAtTheServerAndShowsItsPlayersAndBracket()
     {
-        OpenLobby();
-        Hold<CupConnectionController>(CupConnector);
         using var rival = new Rival();
-        rival.Send("subscribe_to_tournament_req", new JsonObject { ["table_id"] = 3 });
-        var sub = (string)rival.Read("subscribe_to_tournament_req")["tournament_id"];
-        bool updated = false;
-        Harness.Get<PlayersStatusUpdateSignal>().AddListener(() => updated = true);
-
-        // The lobby's cup choice: the cup table selection, then the cup of the stake chosen there.
-        App.FSM.ChangeState(AppTransitions.SELECT_CUP_MODE);
-        App.CurrentStake = 3;
-        App.FSM.ChangeState(AppTransitions.PROCEED_TO_MATCHING_CUP);
-        Harness.RunUntil(() => updated, 300);
+        var sub = EnterCupWith(rival, 3);
 
         var cup = Harness.Get<CupModel>();
         Assert.Equal(new[] { rival.Id, MyId }.OrderBy(x => x), cup.PlayersStatus.Players.Keys.OrderBy(x => x));
@@ -428,26 +417,40 @@ public class LobbyTests : IDisposable
         Assert.Same(report, first.lastStatus);
     }
 
-    [Fact]
-    public void TheTwoPlayersOfACupSlotPlayATournamentGameWhoseWinnerTheCupLearns()
+    /// <summary>The rival subscribes to the stake's cup, then this player enters it as the lobby's cup choice does: the cup
+    /// table selection, then the cup of the stake chosen there. Returns the cup's location.</summary>
+    string EnterCupWith(Rival rival, int stake)
     {
         OpenLobby();
         Hold<CupConnectionController>(CupConnector);
-        using var rival = new Rival();
-        rival.Send("subscribe_to_tournament_req", new JsonObject { ["table_id"] = 4 });
+        rival.Send("subscribe_to_tournament_req", new JsonObject { ["table_id"] = stake });
         var sub = (string)rival.Read("subscribe_to_tournament_req")["tournament_id"];
         bool updated = false;
         Harness.Get<PlayersStatusUpdateSignal>().AddListener(() => updated = true);
         App.FSM.ChangeState(AppTransitions.SELECT_CUP_MODE);
-        App.CurrentStake = 4;
+        App.CurrentStake = stake;
         App.FSM.ChangeState(AppTransitions.PROCEED_TO_MATCHING_CUP);
         Harness.RunUntil(() => updated, 300);
-        // Back asks first whether to leave the cup, the player being still in play.
+        return sub;
+    }
+
+    [Fact]
+    public void LeavingTheCupMatchingAsksFirstWhetherToLeaveTheCup()
+    {
+        using var rival = new Rival();
+        EnterCupWith(rival, 2);
         WindowContentVO question = null;
         Harness.Get<ShowWindowSignal>().AddListener(w => question = w);
         Harness.Get<BackButtonPressedSignal>().Dispatch();
         Assert.Equal((AppStates.MATCHING_CUP_PLAYERS, Window.MODAL), (App.FSM.CurrentState, question.Type));
         Assert.Contains(question.GameObject.GetComponentsInChildren<VocabularyTextSetter>(), t => t.IDS == "IDS_CONFIRM_LEAVE_CUP");
+    }
+
+    [Fact]
+    public void TheTwoPlayersOfACupSlotPlayATournamentGameWhoseWinnerTheCupLearns()
+    {
+        using var rival = new Rival();
+        var sub = EnterCupWith(rival, 4);
 
         // Both players of the first slot are at the cup: each is sent to their table, this player as the cup's match.
         using var atCup = rival.At(sub);
