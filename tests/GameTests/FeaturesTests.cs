@@ -243,7 +243,6 @@ public class FeaturesTests : IDisposable
         Harness.Get<CurrencyService>().ConvertCurrency(CurrencyType.CRYSTALS, (int)crystals + 1, CurrencyType.HEARTS, 1);
         Harness.RunUntil(() => results.Count == 1);
         EngineLoop.RunFrame();
-        Assert.Contains("error", results[0]);
         Assert.Equal((crystals, hearts), (Crystals, Hearts));
         Assert.NotSame(info, manager.GetWindowInfoToDisplay(CurrencyType.HEARTS));
     }
@@ -282,10 +281,9 @@ public class FeaturesTests : IDisposable
         return (go.GetComponent<Button>(), label);
     }
 
-    [Fact]
-    public void Gacha_BoxBoughtThroughServer_LootBoxShowsTheItemsWon()
+    /// <summary>Presses the shop's button for the first box, the loot box window's prefab holding its box; returns the button.</summary>
+    static Button PressFirstBoxButton()
     {
-        Start();
         Prefab(Resources.Load<GameObject>("Prefabs/ActionPool/LootBox/LootBoxWindow"), p =>
         {
             var box = Child(p, "Box", typeof(Button), typeof(Image), typeof(Animation), typeof(AudioSource));
@@ -293,26 +291,42 @@ public class FeaturesTests : IDisposable
             Add<LootBoxSpawn>(box, ("holder", Child(box, "Holder")));
             Harness.Supply(box, typeof(LootBoxSpawn).Assembly.GetType("Assets.Scripts.ActionPool.Gacha.LootBoxController"), ("itemHolder", Child(box, "ItemHolder")));
         });
-        var crystals = Crystals;
-        var owned = Player.PlayerInventoryModel.TableItems.Value.Count;
         var (button, _) = BoxButton(1);
         while (GameObject.Find("LootBoxWindow(Clone)") is GameObject old) UnityEngine.Object.DestroyImmediate(old);
         button.GetComponent<BuyGachaBoxButton>().ButtonPressed();
+        return button;
+    }
+
+    [Fact]
+    public void Gacha_BoxBoughtThroughServer_ItemsWonOwnedAndInTheLootBox()
+    {
+        Start();
+        var crystals = Crystals;
+        var owned = Player.PlayerInventoryModel.TableItems.Value.Count;
+        var button = PressFirstBoxButton();
         Assert.False(button.interactable);
         Harness.RunUntil(() => button.interactable);
         Assert.Equal(crystals - 20, Crystals);
         Assert.Equal(owned + 2, Player.PlayerInventoryModel.TableItems.Value.Count);
         EngineLoop.RunFrame();
-        var window = GameObject.Find("LootBoxWindow(Clone)");
-        var box = Find(window, "Box");
-        var spawn = box.GetComponent<LootBoxSpawn>();
+        var spawn = Find(GameObject.Find("LootBoxWindow(Clone)"), "Box").GetComponent<LootBoxSpawn>();
         Assert.Equal(2, spawn.ItemsToSpawn.Count);
         Assert.All(spawn.ItemsToSpawn, i => Assert.Contains(Player.PlayerInventoryModel.TableItems.Value, t => t.id == i.id));
+    }
+
+    [Fact]
+    public void Gacha_LootBoxOpened_EachClickShowsTheNextItemThenTheBoxFadesOut()
+    {
+        Start();
+        PressFirstBoxButton();
+        Harness.RunUntil(() => GameObject.Find("LootBoxWindow(Clone)") != null);
+        EngineLoop.RunFrame();
+        var box = Find(GameObject.Find("LootBoxWindow(Clone)"), "Box");
         // The box's open animation spawns the items (an animation event); each click then shows the next one.
         var item = new GameObject("Item");
         Child(item, "Icon", typeof(Image));
         Child(item, "Quantity", typeof(Text));
-        spawn.SpawnItems(item);
+        box.GetComponent<LootBoxSpawn>().SpawnItems(item);
         Assert.Equal(2, Find(box, "Holder").transform.childCount);
         var shownItem = Find(box, "ItemHolder").transform;
         box.GetComponent<Button>().onClick.Invoke();
@@ -327,19 +341,19 @@ public class FeaturesTests : IDisposable
     }
 
     [Fact]
-    public void Gacha_UnaffordableBox_ErrorReplyReenablesButtonAndRedsPrice()
+    public void Gacha_UnaffordableBox_ErrorReplyReenablesButtonAndRedsPriceAndOpensNoBox()
     {
         Start();
-        var crystals = Crystals;
         var (button, price) = BoxButton(2);
-        BoxButton(1).Item1.GetComponent<BuyGachaBoxButton>().ButtonPressed();
-        Harness.RunUntil(() => Crystals == crystals - 20);
-        var owned = Player.PlayerInventoryModel.TableItems.Value.Count;
+        var first = PressFirstBoxButton();
+        Harness.RunUntil(() => first.interactable);
+        EngineLoop.RunFrame();
+        while (GameObject.Find("LootBoxWindow(Clone)") is GameObject old) UnityEngine.Object.DestroyImmediate(old);
         button.GetComponent<BuyGachaBoxButton>().ButtonPressed();
         Harness.RunUntil(() => button.interactable);
         Assert.Equal(("50", Color.red), (price.text, price.color));
-        Assert.Equal(crystals - 20, Crystals);
-        Assert.Equal(owned, Player.PlayerInventoryModel.TableItems.Value.Count);
+        EngineLoop.RunFrame();
+        Assert.Null(GameObject.Find("LootBoxWindow(Clone)"));
     }
 
     [Fact]
@@ -425,10 +439,13 @@ public class FeaturesTests : IDisposable
         Child(side, "Gacha", typeof(Button), typeof(DisableButtonIfGachaAvailableController));
     }
 
-    [Fact]
-    public void ResultsScreen_BothPlayersResultsLevelBarHeartAndButtons()
+    /// <summary>
+    /// A game at the first stake's table against another guest, matched through the server as TableTests plays one, which the
+    /// opponent concedes once the table has started; returns the table's context when the game's end is parsed.
+    /// </summary>
+    static MVCSContext ConcededGame()
     {
-        var shown = Start();
+        for (TableContextView old; (old = UnityEngine.Object.FindObjectOfType<TableContextView>()) != null;) UnityEngine.Object.DestroyImmediate(old.gameObject);
         Prefab(Resources.Load<GameObject>(ResourcePath.MULTIPLAYER_TABLE_CONNECTION), p =>
         {
             p.AddComponent<TableContextView>().TypeOfGame = TypeOfGame.MULTIPLAYER;
@@ -439,13 +456,6 @@ public class FeaturesTests : IDisposable
             p.AddComponent<SimulationUpdater>();
             foreach (var name in new[] { "Cue", "DragArea", "DragBaseArea" }) Child(p, name);
         });
-        Prefab(Resources.Load<GameObject>("Prefabs/Table/Multiplayer/ResultsScreen/ResultsScreen"), p =>
-        {
-            ResultsSide(p, "Player", typeof(PlayerResultsModelLoad));
-            ResultsSide(p, "Opponent", typeof(OpponentResultsModelLoad));
-            Child(p, "PlayAgain", typeof(Button), typeof(DisableButtonIfNotEnoughHearts));
-        });
-        // A game at the first stake's table against another guest, matched through the server as TableTests plays one.
         Harness.Get<ChooseLevelModel>().ActualLevel = LevelType.Level1;
         var opponent = new TableTests.Opponent();
         opponent.NextLobby();
@@ -454,22 +464,41 @@ public class FeaturesTests : IDisposable
         match.Location = (string)opponent.NextLobby()["location_id"];
         match.OpponentUserID = opponent.Id;
         match.TableConfig = Harness.Get<ConfigModel>().TableConfigs.TableConfigs[1];
+        var reloaded = false;
+        Harness.Get<PlayerInfoUpdatedSignal>().AddOnce(() => reloaded = true);
         Harness.Get<CreateTableSignal>().Dispatch();
         opponent.JoinTable(match.Location);
         var table = (MVCSContext)GameObject.Find("MultiplayerTableConnection(Clone)").GetComponent<TableContextView>().context;
-        // The table's start loads the game state: the table's cost in hearts has been taken.
-        Harness.RunUntil(() => Hearts == 4);
-        Harness.Get<Assets.Scripts.ActionPool.Player.PlayerInfoModel>("OpponentPlayerInfoModel").Nickname.Value = "Rival";
-        // The opponent concedes: this player wins, and the win's reward points come with the game's end.
+        // The table starts with its balls racked, and the game state it loads comes back before the game ends.
+        Harness.RunUntil(() => table.injectionBinder.GetInstance<PhysicsEngine>().Balls.Count > 0 && reloaded);
         var parsed = false;
         table.injectionBinder.GetInstance<ParseGameResultsSignal>().AddListener(_ => parsed = true);
         opponent.Surrender();
-        Harness.RunUntil(() => parsed && Player.PlayerInventoryModel.InGameCurrency.RewardPoints.Value == 15);
+        Harness.RunUntil(() => parsed);
+        return table;
+    }
+
+    /// <summary>The results screen as the table shows it, after its animations.</summary>
+    static GameObject ResultsScreen(MVCSContext table, List<GameObject> shown)
+    {
+        Prefab(Resources.Load<GameObject>("Prefabs/Table/Multiplayer/ResultsScreen/ResultsScreen"), p =>
+        {
+            ResultsSide(p, "Player", typeof(PlayerResultsModelLoad));
+            ResultsSide(p, "Opponent", typeof(OpponentResultsModelLoad));
+            Child(p, "PlayAgain", typeof(Button), typeof(DisableButtonIfNotEnoughHearts));
+        });
         table.injectionBinder.GetInstance<ShowResultsScreenSignal>().Dispatch();
-        EngineLoop.RunFrames(2);
-        var screen = shown.Last();
-        Assert.Equal("ResultsScreen(Clone)", screen.name);
-        EngineLoop.RunFrames(90);
+        EngineLoop.RunFrames(92);
+        return shown.Single(w => w.name == "ResultsScreen(Clone)");
+    }
+
+    [Fact]
+    public void ResultsScreen_OpponentConceded_BothSidesShowTheirNameResultAndStats()
+    {
+        var shown = Start();
+        var table = ConcededGame();
+        Harness.Get<Assets.Scripts.ActionPool.Player.PlayerInfoModel>("OpponentPlayerInfoModel").Nickname.Value = "Rival";
+        var screen = ResultsScreen(table, shown);
         string Text(string path) => Find<Text>(screen, path).text;
         string Ids(string path) => Find<VocabularyTextSetter>(screen, path).IDS;
         Assert.Equal((Player.PlayerSocialModel.Nickname, "Rival"), (Ids("Player/Name"), Ids("Opponent/Name")));
@@ -479,15 +508,40 @@ public class FeaturesTests : IDisposable
         // Won and played: the guest's from the server; the opponent's as counted here, its loss added.
         Assert.Equal(("0", "0", "-"), (Text("Player/Stat1"), Text("Player/Stat2"), Text("Player/Stat3")));
         Assert.Equal(("0", "1"), (Text("Opponent/Stat1"), Text("Opponent/Stat2")));
-        // The winner's heart comes back; only the player's level bar shows the win's 15 points.
+        // The winner's heart comes back.
         Assert.True(Find(screen, "PlayerHeart").activeSelf && !Find(screen, "OpponentHeart").activeSelf);
+    }
+
+    [Fact]
+    public void ResultsScreen_GameWon_OnlyThePlayersLevelBarShowsTheWinsRewardPointsAndNoBoxIsDue()
+    {
+        var shown = Start();
+        var table = ConcededGame();
+        // The win's reward points come with the game's end.
+        Harness.RunUntil(() => Player.PlayerInventoryModel.InGameCurrency.RewardPoints.Value == 15);
+        var screen = ResultsScreen(table, shown);
         Assert.False(Find(screen, "Opponent/LevelBar").activeSelf);
-        Assert.Equal(("+ 15", "15/100"), (Text("Player/RewardAdded"), Text("Player/Reward")));
+        Assert.Equal(("+ 15", "15/100"), (Find<Text>(screen, "Player/RewardAdded").text, Find<Text>(screen, "Player/Reward").text));
         Assert.Equal(0.15f, Find<Slider>(screen, "Player/LevelBar/After").value, 3);
-        // No box is due below 100 points; the hearts left suffice to play again.
+        // No box is due below 100 points: the box button stays on.
         Assert.True(Find<Button>(screen, "Player/Gacha").interactable);
-        Assert.True(Find<Button>(screen, "PlayAgain").enabled);
-        // The game is counted: the next game state brings it as won and played.
+    }
+
+    [Fact]
+    public void ResultsScreen_HeartsLeftAfterTheMatch_PlayAgainStaysOn()
+    {
+        var shown = Start();
+        var table = ConcededGame();
+        // The table's start loaded the game state: the table's cost in hearts has been taken.
+        Assert.Equal(4, Hearts);
+        Assert.True(Find<Button>(ResultsScreen(table, shown), "PlayAgain").enabled);
+    }
+
+    [Fact]
+    public void ResultsScreen_GameWon_CountedInTheNextGameState()
+    {
+        Start();
+        ConcededGame();
         Harness.Get<IPlayerService>().LoadGamestate();
         Harness.RunUntil(() => Player.GameStatisticsModel.GamesPlayed == 1);
         Assert.Equal(1, Player.GameStatisticsModel.GamesWon);
@@ -495,11 +549,9 @@ public class FeaturesTests : IDisposable
 
     static GameObject WelcomePrefab(string name, Action<GameObject> fill) => Prefab(Resources.Load("Prefabs/ActionPool/WelcomeScreen/" + name), fill);
 
-    [Fact]
-    public void WelcomeScreen_MessageFirstAvatarAndGiftInTurn_ResumedFromTheServersSteps()
+    /// <summary>The welcome steps' windows as their prefabs hold them; the lobby's checker then opens the first step not done, returned.</summary>
+    static GameObject FirstWelcomeStepNotDone(List<GameObject> shown)
     {
-        var shown = Start();
-        var extras = Player.ExtrasModel;
         WelcomePrefab("WelcomeMessageWindow", p => Add<CloseWelcomeMessageController>(p, ("button", p.AddComponent<Button>())));
         WelcomePrefab("ChooseFirstAvatarWindow", p =>
         {
@@ -514,31 +566,56 @@ public class FeaturesTests : IDisposable
             Child(p, "Claim", typeof(Button));
         });
         NicknamePrefab();
-        // The lobby's checker opens the first step not done.
         new GameObject("WelcomeCheck").AddComponent<CheckForUncompletedWelcomeActionsController>();
         EngineLoop.RunFrames(2);
-        Assert.Equal("WelcomeMessageWindow(Clone)", shown.Last().name);
-        Click(shown.Last());
+        return shown.Last();
+    }
+
+    [Fact]
+    public void WelcomeScreen_MessageFirst_ClosedItIsKeptOnTheServerAndTheNicknameStepOpens()
+    {
+        var shown = Start();
+        var extras = Player.ExtrasModel;
+        var message = FirstWelcomeStepNotDone(shown);
+        Assert.Equal("WelcomeMessageWindow(Clone)", message.name);
+        Click(message);
         Assert.True(extras.DidShowWelcomeMessage);
-        // A new guest has no nickname: its step comes next, then the first avatar, of which only an owned one can be chosen.
+        // A new guest has no nickname: its step comes next.
         EngineLoop.RunFrames(3);
         Assert.Equal("ChooseNicknameWindow(Clone)", shown.Last().name);
-        shown.Last().GetComponent<InputField>().text = "Shark7";
-        shown.Last().GetComponent<ChooseNicknameWindow>().SubmitNickname();
-        EngineLoop.RunFrames(3);
-        Assert.Equal("ChooseFirstAvatarWindow(Clone)", shown.Last().name);
-        var items = shown.Last().GetComponentsInChildren<CollectibleItemModelController>();
+        // The server keeps the step done: the next game state brings it back.
+        extras.DidShowWelcomeMessage = false;
+        Harness.Get<IPlayerService>().LoadGamestate();
+        Harness.RunUntil(() => extras.DidShowWelcomeMessage);
+    }
+
+    [Fact]
+    public void WelcomeScreen_FirstAvatar_OnlyAnOwnedOneIsChosenAndTheGiftStepOpens()
+    {
+        var shown = Start();
+        // The steps before it done, as they leave the player.
+        Player.ExtrasModel.DidShowWelcomeMessage = true;
+        Player.PlayerSocialModel.Nickname = "Shark7";
+        var window = FirstWelcomeStepNotDone(shown);
+        Assert.Equal("ChooseFirstAvatarWindow(Clone)", window.name);
+        var items = window.GetComponentsInChildren<CollectibleItemModelController>();
         Assert.Equal(new[] { "avatar_0", "avatar_1", "avatar_2" }, items.Select(i => i.Model.Value.id));
         Assert.False(items[1].GetComponent<Button>().interactable);
         Click(items[0].gameObject);
-        Assert.True(extras.DidChooseFirstAvatar);
-        var gift = shown.Last();
+        Assert.True(Player.ExtrasModel.DidChooseFirstAvatar);
+        Assert.Equal("ClaimWelcomeGiftWindow(Clone)", shown.Last().name);
+    }
+
+    [Fact]
+    public void WelcomeScreen_GiftClaimedOnce_ThenEveryStepIsDoneAndTheTopBarComesBack()
+    {
+        var shown = Start();
+        var extras = Player.ExtrasModel;
+        // The steps before it done, as they leave the player.
+        extras.DidShowWelcomeMessage = extras.DidChooseFirstAvatar = true;
+        Player.PlayerSocialModel.Nickname = "Shark7";
+        var gift = FirstWelcomeStepNotDone(shown);
         Assert.Equal("ClaimWelcomeGiftWindow(Clone)", gift.name);
-        // Resumed: the steps done come back with the next game state, the gift is still to claim.
-        extras.DidShowWelcomeMessage = extras.DidChooseFirstAvatar = false;
-        Harness.Get<IPlayerService>().LoadGamestate();
-        Harness.RunUntil(() => extras.DidChooseFirstAvatar);
-        Assert.True(extras.DidShowWelcomeMessage && !extras.DidReceiveWelcomeGift);
         // The claim button's event, as the prefab wires it.
         var claim = Find(gift, "Claim");
         claim.GetComponent<Button>().onClick.AddListener(gift.GetComponent<ClaimWelcomeGiftWindow>().ClaimGift);

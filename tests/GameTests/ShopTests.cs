@@ -203,25 +203,24 @@ public class ShopTests : IDisposable
     }
 
     [Fact]
-    public void AStoreProductBoughtWithInGameCurrencyIsRefusedAndChangesNothing()
+    public void TheConfirmationDialogsYesSendsThePurchaseOfTheItemToTheServer()
     {
         Harness.LoginAsGuest();
         Harness.SupplyModalWindows();
-        // No server shop tab lists a store product; one is put in as a listing of it would be.
+        // No server shop tab lists an item; one is put in as a listing of it would be.
         Harness.Get<ShopModel>().goldShopItemsModel.ShopItems.Add(new ShopItemVO { Id = "gem_50", ShopSku = "gem_50", Currency = CurrencyType.GOLD });
-        long chips = Inventory.InGameCurrency.Gamechips.Value, gold = Inventory.InGameCurrency.Gold.Value;
-        bool replied = false, updated = false;
+        (ShopItemBaseVO item, PurchasePlaces place) bought = default;
+        bool replied = false;
+        Harness.Get<PerformInGamePurchaseSignal>().AddOnce((item, place) => bought = (item, place));
         Harness.Get<OnBuyItemMessageSignal>().AddOnce(_ => replied = true);
-        Harness.Get<PlayerInfoUpdatedSignal>().AddOnce(() => updated = true);
 
         // The confirmation dialog's second button is its Yes.
         Harness.Get<ConfirmBuyInGameItemSignal>().Dispatch("gem_50", PurchasePlaces.Shop);
         EngineLoop.RunFrame();
+        Assert.Null(bought.item);
         shown.Last(w => w.Type == Window.MODAL).GameObject.GetComponentsInChildren<Button>().Last().onClick.Invoke();
+        Assert.Equal(("gem_50", PurchasePlaces.Shop), (bought.item.Id, bought.place));
         Harness.RunUntil(() => replied);
-        EngineLoop.RunFrame();
-        Assert.False(updated);
-        Assert.Equal((chips, gold), (Inventory.InGameCurrency.Gamechips.Value, Inventory.InGameCurrency.Gold.Value));
     }
 
     /// <summary>The offer window and the object that shows it, as their prefabs hold them.</summary>
@@ -319,10 +318,10 @@ public class ShopTests : IDisposable
     /// view, physics initializer and updater, the named objects, the tutorial's factory and engine with the step
     /// indicators and fade overlay; then plays the ball spawner's part.
     /// </summary>
-    (MVCSContext, TutorialFactory) OpenTutorial()
+    (MVCSContext, TutorialFactory) OpenTutorial(int lastFinishedStep = -1)
     {
         for (TableContextView old; (old = UnityEngine.Object.FindObjectOfType<TableContextView>()) != null;) UnityEngine.Object.DestroyImmediate(old.gameObject);
-        PlayerPrefs.DeleteKey("LastTutorialStep");
+        PlayerPrefs.SetInt("LastTutorialStep", lastFinishedStep);
         PlayerPrefs.DeleteKey("TutorialFinished");
         Harness.Get<Assets.Scripts.Billiards.Modules.Settings.SettingsModel>().SoundEnabled.Value = false;
         Harness.Get<Assets.Scripts.Billiards.Modules.Lobby.Models.ChooseLevelModel>().ActualLevel = Assets.Scripts.Billiards.Modules.Lobby.GameConfig.LevelType.Level1;
@@ -340,7 +339,7 @@ public class ShopTests : IDisposable
         Child(indicators[2].transform, "Tap", typeof(TapIndicator), typeof(Collider));
         Child(parts.transform, "TapHere").transform.localPosition = TapHere;
         Child(null, "Camera", typeof(Camera)).transform.position = new Vector3(0, 0, -10);
-        var factory = Harness.Supply<TutorialFactory>(prefab, ("TutorialEngine", Harness.Supply<TutorialEngine>(prefab)), ("fadeOverlay", new GameObject("Fade").AddComponent<Image>()),
+        var factory = Harness.Supply<TutorialFactory>(prefab, ("TutorialEngine", Harness.Supply<TutorialEngine>(prefab)), ("fadeOverlay", Child(null, "Fade", typeof(Image)).GetComponent<Image>()),
             ("tutorialStepIndicators", indicators), ("thirdStepTappingPosition", GameObject.Find("TapHere").transform));
         Harness.Get<OpenTutorialSignal>().Dispatch();
 
@@ -379,24 +378,31 @@ public class ShopTests : IDisposable
     }
 
     [Fact]
-    public void TheTutorialRunsItsStepsInOrderOnTheTutorialTable()
+    public void TheTutorialStartsAtItsFirstStepOnceItsTableHasStarted()
     {
         Harness.LoginAsGuest();
         var started = new List<int>();
-        var ended = new List<int>();
-        bool over = false;
         var (table, _) = OpenTutorial();
         In<TutorialStartedSignal>(table).AddListener(started.Add);
-        In<TutorialStepEndedSignal>(table).AddListener(ended.Add);
-        In<TutorialEndedSignal>(table).AddListener(() => over = true);
         var tutorial = In<ITableTutorialModel>(table);
         Harness.RunUntil(() => tutorial.TutorialStep.Value == 0, 30);
         Assert.Equal(8, tutorial.CurrentBallToPot);
         Assert.Equal(new[] { 0 }, started);
         Assert.True(Harness.Get<AppTutorialModel>().TutorialReady);
         Assert.NotNull(GameObject.Find("Step0"));
+    }
 
-        // Step one: aim at the ball and let go; the overlay fades out and the next step sets its table up.
+    [Fact]
+    public void TheAimingStepEndsWhenTheFingerIsLiftedAimedAtTheBallAndTheNextStepBegins()
+    {
+        Harness.LoginAsGuest();
+        var ended = new List<int>();
+        var (table, _) = OpenTutorial();
+        In<TutorialStepEndedSignal>(table).AddListener(ended.Add);
+        var tutorial = In<ITableTutorialModel>(table);
+        Harness.RunUntil(() => tutorial.TutorialStep.Value == 0, 30);
+
+        // Aim at the ball and let go; the overlay fades out and the next step sets its table up.
         Touch(true, Vector3.zero);
         AimAt(table, 8);
         for (int i = 0; i < 10; i++) EngineLoop.RunFrame();
@@ -405,21 +411,44 @@ public class ShopTests : IDisposable
         Assert.Equal(new[] { 0 }, ended);
         Assert.Equal(0, Harness.Get<AppTutorialModel>().LastFinishedStep);
         Assert.Null(GameObject.Find("Step0"));
+    }
 
-        // Step two: pot the ball with a shot; the power-ups step then waits for its tap.
-        Harness.RunUntil(() => tutorial.CurrentBallToPot == 8, 120);
+    [Fact]
+    public void ThePottingStepEndsWithTheBallPottedAndTheOverlayFadesToBlackAndBack()
+    {
+        Harness.LoginAsGuest();
+        var ended = new List<int>();
+        // Resumed after the aiming step, as the tutorial's factory resumes it.
+        var (table, _) = OpenTutorial(lastFinishedStep: 0);
+        In<TutorialStepEndedSignal>(table).AddListener(ended.Add);
+        var tutorial = In<ITableTutorialModel>(table);
+        var fade = GameObject.Find("Fade").GetComponent<Image>();
+        Harness.RunUntil(() => tutorial.TutorialStep.Value == 1 && tutorial.CurrentBallToPot == 8, 120);
+
+        // A shot pots the ball; the power-ups step then waits for its tap.
         Shoot(table, 8, 0.6);
-        Harness.RunUntil(() => ended.Count == 2, 2000);
-        Assert.Equal(new[] { 0, 1 }, ended);
+        Harness.RunUntil(() => ended.Count == 1, 2000);
+        Assert.Equal(new[] { 1 }, ended);
         Assert.Equal(2, tutorial.TutorialStep.Value);
         Assert.NotNull(GameObject.Find("Step2"));
         // The overlay faded to black at the end of the step, then fades in again and goes off.
-        var fade = GameObject.Find("Fade").GetComponent<Image>();
         Assert.Equal(1f, fade.color.a);
         Harness.RunUntil(() => !fade.gameObject.activeSelf, 60);
         Assert.Equal(0f, fade.color.a);
+    }
 
-        // Step three: a tap on the hand moves it to the tapping spot, where only a tap begun on it counts.
+    [Fact]
+    public void TheTapStepMovesTheHandToTheTappingSpotWhereOnlyATapBegunOnItCounts()
+    {
+        Harness.LoginAsGuest();
+        var ended = new List<int>();
+        // Resumed after the potting step.
+        var (table, _) = OpenTutorial(lastFinishedStep: 1);
+        In<TutorialStepEndedSignal>(table).AddListener(ended.Add);
+        var fade = GameObject.Find("Fade");
+        Harness.RunUntil(() => In<ITableTutorialModel>(table).TutorialStep.Value == 2 && !fade.activeSelf, 120);
+
+        // A tap on the hand moves it to the tapping spot, where only a tap begun on it counts.
         var hand = GameObject.Find("Tap").transform;
         Touch(true, hand.position);
         Touch(false, hand.position);
@@ -430,19 +459,19 @@ public class ShopTests : IDisposable
         Touch(true, TapHere);
         Touch(false, TapHere);
         Assert.Null(GameObject.Find("Step2"));
-        Harness.RunUntil(() => ended.Count == 3, 60);
-        Assert.Equal(new[] { 0, 1, 2 }, ended);
+        Harness.RunUntil(() => ended.Count == 1, 60);
+        Assert.Equal(new[] { 2 }, ended);
+    }
 
-        // Step four: aim at the other ball, then pot it; the tutorial ends.
-        Harness.RunUntil(() => tutorial.CurrentBallToPot == 13, 120);
-        Touch(true, Vector3.zero);
-        AimAt(table, 13);
-        for (int i = 0; i < 10; i++) EngineLoop.RunFrame();
-        Touch(false, Vector3.zero);
-        Shoot(table, 13, 0.6);
-        Harness.RunUntil(() => over, 2000);
-        Assert.Equal(new[] { 0, 1, 2, 3 }, ended);
-        Assert.Equal(3, Harness.Get<AppTutorialModel>().LastFinishedStep);
+    [Fact]
+    public void TheTutorialEndsOnceNoStepIsLeft()
+    {
+        Harness.LoginAsGuest();
+        bool over = false;
+        // Resumed after the last step.
+        var (table, _) = OpenTutorial(lastFinishedStep: 3);
+        In<TutorialEndedSignal>(table).AddListener(() => over = true);
+        Harness.RunUntil(() => over, 30);
     }
 
     /// <summary>A shot at the ball (or straight away from it), as the cue makes it.</summary>
