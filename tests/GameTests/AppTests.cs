@@ -194,29 +194,36 @@ public class AppTests : IDisposable
     }
 
     [Fact]
-    public void AnalyticsEventsAreBuiltWithTheirFieldsAndPostedThroughWww()
+    public void AfterANewLoginTheAnalyticsEventsNameThePlayerNowLoggedIn()
     {
         Harness.StartGame();
         Harness.LoginAsGuest();
         int first = Player.PlayerSocialModel.ID;
         Harness.Get<LogoutRequestedSignal>().Dispatch();
         using var stats = new Host("stats.example", "");
-        // After a logout, a new guest's login, loading and paid store purchase name the player now logged in.
+        // A new guest's login, loading and paid store purchase, each event posted through WWW.
         Harness.LoginAsGuest();
         Harness.Get<LoadingFinishedSignal>().Dispatch();
         PurchasingTestHook.CompletePurchase("gem_50", Receipt("{}"));
         Harness.RunUntil(() => stats.Count >= 3);
-        var events = stats.Bodies.Select(body => new JSON(body.Substring(5))).ToList();
         Assert.NotEqual(first, Player.PlayerSocialModel.ID);
-        Assert.All(events, json => Assert.Equal(Player.PlayerSocialModel.ID, (int)json["Player_ID"].n));
-        Assert.Equal(("Guest", "1", "log_in", true), (events[0]["Login_type"].str, events[0]["Affiliate_ID"].str, events[0]["Event_name"].str, events[0]["Succcess"].b));
+        Assert.All(stats.Bodies, body => Assert.Equal(Player.PlayerSocialModel.ID, (int)new JSON(body.Substring(5))["Player_ID"].n));
+    }
 
+    [Fact]
+    public void OnlyAGuestsFirstLoginIsReportedAsAFirstLogin()
+    {
+        Harness.StartGame();
+        using var stats = new Host("stats.example", "");
+        Harness.LoginAsGuest();
+        Harness.RunUntil(() => stats.Count == 1);
         // The same guest once more: a login, but not the first.
         Harness.Get<LogoutRequestedSignal>().Dispatch();
         Harness.Get<SgsLoginViaGuestRequestedSignal>().Dispatch();
-        Harness.RunUntil(() => stats.Count == 4);
-        var again = new JSON(stats.Bodies.Last().Substring(5));
-        Assert.Equal(("log_in", false), (again["Event_name"].str, again["Succcess"].b));
+        Harness.RunUntil(() => stats.Count == 2);
+        var logins = stats.Bodies.Select(body => new JSON(body.Substring(5))).ToList();
+        Assert.Equal(("Guest", "1", "log_in", true), (logins[0]["Login_type"].str, logins[0]["Affiliate_ID"].str, logins[0]["Event_name"].str, logins[0]["Succcess"].b));
+        Assert.Equal(("log_in", false), (logins[1]["Event_name"].str, logins[1]["Succcess"].b));
     }
 
     [Fact]

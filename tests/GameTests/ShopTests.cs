@@ -203,16 +203,18 @@ public class ShopTests : IDisposable
     }
 
     [Fact]
-    public void TheConfirmationDialogsYesSendsThePurchaseOfTheItemToTheServer()
+    public void TheConfirmationDialogsYesSendsThePurchaseAndTheServersRefusalChangesNothing()
     {
         Harness.LoginAsGuest();
         Harness.SupplyModalWindows();
-        // No server shop tab lists an item; one is put in as a listing of it would be.
+        // No server shop tab lists a store product; one is put in as a listing of it would be.
         Harness.Get<ShopModel>().goldShopItemsModel.ShopItems.Add(new ShopItemVO { Id = "gem_50", ShopSku = "gem_50", Currency = CurrencyType.GOLD });
+        long chips = Inventory.InGameCurrency.Gamechips.Value, gold = Inventory.InGameCurrency.Gold.Value;
         (ShopItemBaseVO item, PurchasePlaces place) bought = default;
-        bool replied = false;
+        bool replied = false, updated = false;
         Harness.Get<PerformInGamePurchaseSignal>().AddOnce((item, place) => bought = (item, place));
         Harness.Get<OnBuyItemMessageSignal>().AddOnce(_ => replied = true);
+        Harness.Get<PlayerInfoUpdatedSignal>().AddOnce(() => updated = true);
 
         // The confirmation dialog's second button is its Yes.
         Harness.Get<ConfirmBuyInGameItemSignal>().Dispatch("gem_50", PurchasePlaces.Shop);
@@ -220,7 +222,11 @@ public class ShopTests : IDisposable
         Assert.Null(bought.item);
         shown.Last(w => w.Type == Window.MODAL).GameObject.GetComponentsInChildren<Button>().Last().onClick.Invoke();
         Assert.Equal(("gem_50", PurchasePlaces.Shop), (bought.item.Id, bought.place));
+        // The reply is an error: the game's reply handler parses no player info from it.
         Harness.RunUntil(() => replied);
+        EngineLoop.RunFrame();
+        Assert.False(updated);
+        Assert.Equal((chips, gold), (Inventory.InGameCurrency.Gamechips.Value, Inventory.InGameCurrency.Gold.Value));
     }
 
     /// <summary>The offer window and the object that shows it, as their prefabs hold them.</summary>
