@@ -190,7 +190,8 @@ namespace GameServer
 				["scratch_cards"] = new JsonObject { ["version"] = 1, ["items"] = Array(ScratchPrizes.Select(q => new JsonObject { ["quantity"] = q })) },
 				["gacha"] = new JsonObject { ["boxes"] = Array(BoxCosts.Select((cost, i) => new JsonObject { ["cost"] = cost, ["items_number"] = BoxItems[i] })) },
 				["table_items"] = items,
-				["shop"] = new JsonObject { ["gold"] = new JsonArray(), ["gamechips"] = new JsonArray() },
+				// The store's products, by the id and sku that RegisterNativePaymentsCommand registers; their price is the store's.
+				["shop"] = new JsonObject { ["gold"] = Array(new[] { ("1", "gem_50"), ("2", "gem_325"), ("3", "gem_1450") }.Select(s => new JsonObject { ["id"] = s.Item1, ["sku"] = s.Item2 })), ["gamechips"] = new JsonArray() },
 				["achievements_data"] = new JsonArray(new JsonObject { ["raw_name"] = "games_won", ["levels"] = new JsonArray(1, 10, 100), ["show_in_profile"] = 1 }),
 				["progressive_bonus"] = new JsonObject { ["bonus_interval_duration"] = DailyInterval },
 			};

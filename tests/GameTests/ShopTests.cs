@@ -207,8 +207,9 @@ public class ShopTests : IDisposable
     {
         Harness.LoginAsGuest();
         Harness.SupplyModalWindows();
-        // No server shop tab lists a store product; one is put in as a listing of it would be.
-        Harness.Get<ShopModel>().goldShopItemsModel.ShopItems.Add(new ShopItemVO { Id = "gem_50", ShopSku = "gem_50", Currency = CurrencyType.GOLD });
+        // The server's config lists the store's products; the store's initialisation wrote their store price in.
+        var listed = Harness.Get<ShopModel>().goldShopItemsModel.ShopItems;
+        Assert.All(listed, item => Assert.NotNull(item.DisplayPrice));
         long chips = Inventory.InGameCurrency.Gamechips.Value, gold = Inventory.InGameCurrency.Gold.Value;
         (ShopItemBaseVO item, PurchasePlaces place) bought = default;
         bool replied = false, updated = false;
@@ -217,11 +218,11 @@ public class ShopTests : IDisposable
         Harness.Get<PlayerInfoUpdatedSignal>().AddOnce(() => updated = true);
 
         // The confirmation dialog's second button is its Yes.
-        Harness.Get<ConfirmBuyInGameItemSignal>().Dispatch("gem_50", PurchasePlaces.Shop);
+        Harness.Get<ConfirmBuyInGameItemSignal>().Dispatch(listed[0].Id, PurchasePlaces.Shop);
         EngineLoop.RunFrame();
         Assert.Null(bought.item);
         shown.Last(w => w.Type == Window.MODAL).GameObject.GetComponentsInChildren<Button>().Last().onClick.Invoke();
-        Assert.Equal(("gem_50", PurchasePlaces.Shop), (bought.item.Id, bought.place));
+        Assert.Equal((listed[0].Id, PurchasePlaces.Shop), (bought.item.Id, bought.place));
         // The reply is an error: the game's reply handler parses no player info from it.
         Harness.RunUntil(() => replied);
         EngineLoop.RunFrame();

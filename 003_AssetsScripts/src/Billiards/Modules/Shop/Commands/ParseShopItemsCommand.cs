@@ -32,9 +32,8 @@ namespace Assets.Scripts.Billiards.Modules.Shop.Commands
             tab.Clear();
             foreach (JSON item in items.list)
             {
-                // Priced in the server's currency names: "coins" are gamechips, "gift_points" gold.
-                tab.Add(new ShopItemVO { Id = item["id"].str, ShopSku = item["sku"].str, Price = item.GetInt("price", 0),
-                    Currency = item["currency"].str == "coins" ? CurrencyType.GAMECHIPS : CurrencyType.GOLD });
+                // A store product by its id and sku; the native shop service writes in the store's price.
+                tab.Add(new ShopItemVO { Id = item["id"].str, ShopSku = item["sku"].str });
             }
         }
     }
