@@ -129,7 +129,11 @@ namespace GameServer
 				case "award_scratch_card_prize":
 					reply = p.ScratchPrize > 0 ? Pay(p, "claim", 0, () => { p.Money["coins"] += p.ScratchPrize; p.ScratchPrize = 0; }) : Error("No scratch card charged");
 					break;
-				case "find_game": reply = FindGame(p, Int(a, "table_id")); break;
+				case "find_game":
+					// The opponent is shown the player as the request names him.
+					(p.Nick, p.ImgUrl, p.Country) = (Str(a, "user_name") ?? p.Nick, Str(a, "img_url") ?? p.ImgUrl, Str(a, "country") ?? p.Country);
+					reply = FindGame(p, Int(a, "table_id"));
+					break;
 				case "find_game_exit": p.SearchingTable = -1; return replies;
 				case "get_friends_total_winnings":
 					reply = new JsonObject { ["highscores"] = new JsonArray(new JsonObject { ["user_id"] = p.Id, ["total_winnings"] = p.WonCoins }) };

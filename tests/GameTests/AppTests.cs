@@ -11,12 +11,15 @@ using Assets.Scripts.Billiards.App.ModalWindowsManager;
 using Assets.Scripts.Billiards.App.Models;
 using Assets.Scripts.Billiards.App.Models.PlayerModels;
 using Assets.Scripts.Billiards.App.Services;
+using Assets.Scripts.Billiards.App.Services.FindGame;
 using Assets.Scripts.Billiards.App.Services.LoginService;
 using Assets.Scripts.Billiards.App.Services.Player;
 using Assets.Scripts.Billiards.App.Services.VirtualPayment;
 using Assets.Scripts.Billiards.App.Signals;
 using Assets.Scripts.Billiards.App.WindowManager;
 using Assets.Scripts.Billiards.App.WindowManager.Controllers;
+using Assets.Scripts.Billiards.Modules.Lobby.GameConfig;
+using Assets.Scripts.Billiards.Modules.Lobby.Models;
 using Assets.Scripts.Billiards.Modules.PlayerProfile;
 using Assets.Scripts.Billiards.Modules.Shop.Models;
 using Assets.Scripts.Common.Helpers;
@@ -208,6 +211,26 @@ public class AppTests : IDisposable
         Harness.RunUntil(() => stats.Count >= 3);
         Assert.NotEqual(first, Player.PlayerSocialModel.ID);
         Assert.All(stats.Bodies, body => Assert.Equal(Player.PlayerSocialModel.ID, (int)new JSON(body.Substring(5))["Player_ID"].n));
+    }
+
+    [Fact]
+    public void AfterANewLoginTheFindGameRequestNamesThePlayerNowLoggedIn()
+    {
+        Harness.StartGame();
+        Harness.LoginAsGuest();
+        Harness.Get<ChooseLevelModel>().ActualLevel = LevelType.Level1;
+        var findGame = Harness.Get<IFindGameService>();
+        Player.PlayerSocialModel.Nickname = "Ann";
+        findGame.FindGame();
+        findGame.FindGameExit();
+        Harness.Get<LogoutRequestedSignal>().Dispatch();
+        Harness.LoginAsGuest();
+        Player.PlayerSocialModel.Nickname = "Bob";
+        // The opponent, waiting at the table, is shown the new player as his search request names him.
+        var opponent = new TableTests.Opponent();
+        opponent.NextLobby();
+        findGame.FindGame();
+        Assert.Equal("Bob", (string)opponent.NextLobby()["opponent_name"]);
     }
 
     [Fact]

@@ -34,16 +34,27 @@ namespace Assets.Scripts.Billiards.App
             context.contextView.gameObject.AddComponent<Components.GamestateMessagesPoller>();
             BindServices(injectionBinder);
             BindModels(injectionBinder);
-            ResetSessionModelsBindings(injectionBinder);
+            BindSessionModels(injectionBinder);
             MapCommands(context.commandBinder);
             MapLobby(context);
             MapShop(context);
         }
 
         /// <summary>
-        /// Binds fresh player models and the services holding them, so a logout leaves nothing of the last session.
+        /// Binds fresh player models and the services holding them, so a logout leaves nothing of the last session;
+        /// the services and models that stay one instance for the whole run are injected anew with those models.
         /// </summary>
         public void ResetSessionModelsBindings(ICrossContextInjectionBinder injectionBinder)
+        {
+            BindSessionModels(injectionBinder);
+            foreach (var type in new[] { typeof(Services.FindGame.IFindGameService), typeof(Modules.Cup.CupModel), typeof(Modules.Lobby.Models.ConvertGuestWindowModel),
+                typeof(ActionPool.Currency.CurrencyWindow.NotEnoughCurrencyWindowManager), typeof(ActionPool.Currency.CurrencyWindow.OfferCurrencyWindowManager) })
+            {
+                injectionBinder.injector.Inject(injectionBinder.GetInstance(type, null));
+            }
+        }
+
+        private void BindSessionModels(ICrossContextInjectionBinder injectionBinder)
         {
             injectionBinder.Bind<Models.PlayerModels.PlayerGamestateModel>().ToSingleton().CrossContext();
             injectionBinder.Bind<Models.PlayerModels.PlayerFriendsModel>().ToSingleton().CrossContext();
