@@ -42,13 +42,14 @@ namespace PoolPhysics.Components
 
         public bool IsApplicable(Ball ball)
         {
-            // Order matters: OnCollisionStay fires for any unprotected ball on a collidable
-            // surface, even one whose centre is outside the area.
+            // Order matters: OnCollisionStay fires only for an unprotected ball on a collidable
+            // surface whose centre is inside the area.
             if (!IsCollidable) return false;
             if (Protection.IsBallProtected(ball)) return false;
-            if (OnCollisionStay != null) OnCollisionStay(ball);
             Vector2d v = ball.Position;
-            return area.ContainsPoint(ref v);
+            if (!area.ContainsPoint(ref v)) return false;
+            if (OnCollisionStay != null) OnCollisionStay(ball);
+            return true;
         }
         public JSON Serialize()
         {
