@@ -100,6 +100,11 @@ namespace Assets.Scripts.ActionPool.ChooseCollectible.Items
 			Button.onClick.RemoveListener(BuyItem);
 			glowAnimation.Kill();
 
+			if (StopNotEnoughCurrencyAnimationSignal != null)
+			{
+				StopNotEnoughCurrencyAnimationSignal.RemoveListener(StopNotEnoughAnimation);
+			}
+
 			if (itemId.Contains("gem") && OnLoadPlayerInfoSignal != null)
 			{
 				OnLoadPlayerInfoSignal.RemoveListener(OnPlayerInfo);
@@ -151,7 +156,6 @@ namespace Assets.Scripts.ActionPool.ChooseCollectible.Items
 				glowAnimation.Play();
 			}
 
-			// AddListener runs on every start call, so each start adds another subscription.
 			StopNotEnoughCurrencyAnimationSignal.AddListener(StopNotEnoughAnimation);
 		}
 
