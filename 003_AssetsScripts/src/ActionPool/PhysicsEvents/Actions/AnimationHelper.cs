@@ -52,7 +52,7 @@ namespace Assets.Scripts.ActionPool.PhysicsEvents.Actions
                     {
                         Animator.Play(animationName);
                     }
-                    else if (immediateFirst && nextToPlay != 0)
+                    else if (immediateFirst && nextToPlay == 0)
                     {
                         Animator.Play(animationName);
                     }
