@@ -11,7 +11,7 @@ namespace Assets.Scripts.ActionPool.PowerUp
         {
             switch (type)
             {
-                case PowerUpType.NONE:
+                case PowerUpType.POWER_SHOOT:
                     return "PowerUp_0";
 
                 case PowerUpType.AIM_HELPER:
