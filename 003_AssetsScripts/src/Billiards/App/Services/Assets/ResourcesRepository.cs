@@ -107,8 +107,8 @@ namespace Assets.Scripts.Billiards.App.Services.Assets
                 }
             }
 
-            // Each finished load starts at most one queued request.
-            if (LoadingsCount < MaxSimultaneousLoadings && resourceRequestQueue.Count > 0)
+            // Each finished load replays queued requests while a loading slot is free.
+            while (LoadingsCount < MaxSimultaneousLoadings && resourceRequestQueue.Count > 0)
             {
                 resourceRequestQueue.Dequeue()();
             }
@@ -119,7 +119,7 @@ namespace Assets.Scripts.Billiards.App.Services.Assets
             // Slashes become backslashes because the table of contents is matched with backslash
             // separators.
             name = name.Replace('/', '\\');
-            return toc.Contains(name);
+            return toc != null && toc.Contains(name);
         }
 
         /// <summary>
