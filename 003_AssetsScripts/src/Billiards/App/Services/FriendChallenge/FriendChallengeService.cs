@@ -31,12 +31,13 @@ namespace Assets.Scripts.Billiards.App.Services.FriendChallenge
 		}
 
 		/// <summary>
-		/// OnCancelInvite is injected but not registered, so cancel replies reach no signal.
+		/// Registers each injected signal for its message id, including cancel replies.
 		/// </summary>
 		public void InitHandlers(GamestateService gamestateService)
 		{
 			this.messageHandler = gamestateService;
 			this.messageHandler.AddMessageHandler(LogicMessage.INVITE_OPONENT, OnInviteOponent);
+			this.messageHandler.AddMessageHandler(LogicMessage.CANCEL_INVITE, OnCancelInvite);
 			this.messageHandler.AddMessageHandler(LogicMessage.ACCEPT_INVITE, OnAcceptInvite);
 			this.messageHandler.AddMessageHandler(LogicMessage.CHALLENGE, OnChallenge);
 		}
