@@ -50,8 +50,13 @@ namespace Assets.Scripts.Billiards.App.Tooltip
 
         public void ShowTooltip()
         {
-            // Every call builds a new tooltip and overwrites the field, so calling twice leaves
-            // the first instance with no reference.
+            // Every call builds a new tooltip and overwrites the field, so any earlier instance
+            // is removed first.
+            if (tooltip != null)
+            {
+                DOTween.Kill(this);
+                this.DestroyTooltip();
+            }
             GameObject text = this.TooltipFactory.CreateTextForTooltip(tooltipIds);
             tooltip =  this.TooltipFactory.CreateTooltip(
                 new Anchor(anchroHorizontal, anchroVertical),
