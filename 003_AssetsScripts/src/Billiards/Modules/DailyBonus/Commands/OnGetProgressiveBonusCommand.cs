@@ -49,7 +49,7 @@ namespace Assets.Scripts.Billiards.Modules.DailyBonus.Commands
 				return;
 			}
 
-			// Rewards are kept between replies for the same week. A change of week clears them
+			// Each reply replaces the day list. A change of week also resets the rewards
 			// before the new days are added.
 			int lastActiveWeek = DailyBonusModel.ActiveWeek;
 			DailyBonusModel.ActiveDay = (int)data ["active_day"].n;
@@ -61,6 +61,7 @@ namespace Assets.Scripts.Billiards.Modules.DailyBonus.Commands
 
 			// Days are appended in server order, and the collect controller indexes this list by
 			// ActiveDay.
+			DailyBonusModel.DailyBonusDays.Clear ();
 			foreach (JSON jsonDailyBonusData in data["progressive_bonus"].list) {
 				ParseProgressiveBonus (jsonDailyBonusData);
 			}	
