@@ -116,16 +116,17 @@ namespace Assets.Scripts.Billiards.Modules.DailyBonus
 
 			if (ticketsBounds != null && !IsCameraInBounds())
 			{
+				float viewWidth = camera.orthographicSize * 2f * camera.aspect;
 				if (camera.transform.position.x < ticketsBounds.bounds.min.x)
 				{
-					// Moves back by a damped share of the drag. With delta 2 and edge 10: 1 -
+					// Moves back by a damped share of the drag. With delta 2 and view width 10: 1 -
 					// 1/(2*0.55/10 + 1) is about 0.099, times 10 gives about 0.99, so about half
 					// the drag is undone past the edge.
-					newX = camera.transform.position.x - RubberDelta(movingDelta.x, ticketsBounds.bounds.min.x);
+					newX = camera.transform.position.x - RubberDelta(movingDelta.x, viewWidth);
 				}
 				else
 				{
-					newX = camera.transform.position.x - RubberDelta(movingDelta.x, ticketsBounds.bounds.max.x);				
+					newX = camera.transform.position.x - RubberDelta(movingDelta.x, viewWidth);				
 				}
 				camera.transform.position = new Vector3(newX, camera.transform.position.y, camera.transform.position.z);
 			}
