@@ -63,7 +63,8 @@ namespace Assets.Scripts.Billiards.Modules.Lobby.Login
         {
             if (!ConnectToInternetModel.CanConnectToInternet.Value)
             {
-                ShowInformation();
+                if (TryAgainButton as Object == null)
+                    ShowInformation();
 
                 // TryConnect uses TryAgainButton, so the dialog must be built first.
                 TryConnect();
@@ -124,6 +125,7 @@ namespace Assets.Scripts.Billiards.Modules.Lobby.Login
                 // Setting the model to connected fires CheckConnection again, which then does
                 // nothing because the value is true.
                 ConnectToInternetModel.CanConnectToInternet.Value = true;
+                TryAgainButton = null;
                 CloseWindowSignal.Dispatch();
             },
             () =>
