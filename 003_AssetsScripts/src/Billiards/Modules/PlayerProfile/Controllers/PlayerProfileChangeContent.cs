@@ -185,7 +185,7 @@ namespace Assets.Scripts.Billiards.Modules.PlayerProfile.Controllers
             // Killing earlier tweens on the group stops a pending fade-out callback from
             // rebuilding content again.
             DOTween.Kill(CanvasGroupContent);
-            return DOTween.To(() => CanvasGroupContent.alpha, x => CanvasGroupContent.alpha = x, 1, time);
+            return DOTween.To(() => CanvasGroupContent.alpha, x => CanvasGroupContent.alpha = x, 1, time).SetTarget(CanvasGroupContent);
         }
 
         private Tweener AnimationOut(float time = 0.3F)
@@ -193,7 +193,7 @@ namespace Assets.Scripts.Billiards.Modules.PlayerProfile.Controllers
             // Every fade-out announces a content change, including ones later cancelled by Kill.
             ProfileContentChange.Dispatch();
             DOTween.Kill(CanvasGroupContent);
-            return DOTween.To(() => CanvasGroupContent.alpha, x => CanvasGroupContent.alpha = x, 0, time);
+            return DOTween.To(() => CanvasGroupContent.alpha, x => CanvasGroupContent.alpha = x, 0, time).SetTarget(CanvasGroupContent);
         }
     }
 }
