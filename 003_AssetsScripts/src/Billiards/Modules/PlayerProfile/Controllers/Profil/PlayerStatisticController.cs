@@ -13,6 +13,7 @@ namespace Assets.Scripts.Billiards.Modules.PlayerProfile.Controllers.Profil
     public class PlayerStatisticController : MonoBehaviour
     {
         private NotifiableValue<PlayerProfileModel> model;
+        private PlayerProfileModel avatarSource;
 
         [SerializeField] private VocabularyTextSetter Nick;
         [SerializeField] private Text Gamechips;
@@ -42,17 +43,19 @@ namespace Assets.Scripts.Billiards.Modules.PlayerProfile.Controllers.Profil
 
         private void OnDestroy()
         {
-            if (model.Value != null)
-                model.Value.AvatarTexture.ValueChanged -= OnAvatarChanged;
+            if (avatarSource != null)
+                avatarSource.AvatarTexture.ValueChanged -= OnAvatarChanged;
             model.ValueChanged -= OnModelChanged;
         }
 
         private void OnModelChanged()
         {
+            if (avatarSource != null)
+                avatarSource.AvatarTexture.ValueChanged -= OnAvatarChanged;
+            avatarSource = model.Value;
             if (model.Value != null)
             {
-                // Subscribes on each model change without unsubscribing from the previous avatar
-                // value, so handlers can accumulate.
+                // Subscribes to the current avatar value after leaving the previous one.
                 model.Value.AvatarTexture.ValueChanged += OnAvatarChanged;
                 OnAvatarChanged();
 
