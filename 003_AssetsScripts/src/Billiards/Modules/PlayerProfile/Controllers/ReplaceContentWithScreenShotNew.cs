@@ -60,5 +60,15 @@ namespace Assets.Scripts.Billiards.Modules.PlayerProfile.Controllers
                 canvas.gameObject.SetActive(true);
             }
         }
+
+        protected override void OnDestroy()
+        {
+            if (renderTexture != null)
+            {
+                Destroy(renderTexture);
+                renderTexture = null;
+            }
+            base.OnDestroy();
+        }
     }
 }
