@@ -38,8 +38,9 @@ namespace Assets.Scripts.Billiards.Modules.Shop.TopBar.Counters
 
         protected override void OnDestroy()
         {
-            // The bonus animation listener is not removed here.
+            // Both signal listeners are removed here.
             GamechipsCountChangedSignal.RemoveListener(OnGameChipsCountChanged);
+            GamechipsBonusAnimationSignal.RemoveListener(OnGamechipsBonusAnimation);
 
             base.OnDestroy();
         }
