@@ -37,6 +37,7 @@ namespace Assets.Scripts.Billiards.Modules.Shop.TopBar.Counters
         protected override void OnDestroy()
         {
             GoldCountChangedSignal.RemoveListener(OnGoldCountChanged);
+            GoldBonusAnimationSignal.RemoveListener(OnGoldBonusAnimation);
 
             base.OnDestroy();
         }
