@@ -28,6 +28,12 @@ namespace Assets.Scripts.Billiards.Modules.Shop.TopBar.Counters
             SetCountersToZeroSignal.AddListener(SetCountersToZero);
         }
 
+        protected override void OnDestroy()
+        {
+            SetCountersToZeroSignal.RemoveListener(SetCountersToZero);
+            base.OnDestroy();
+        }
+
         private void SetCountersToZero()
         {
             // Stops running count tweens that target the changer, so they cannot write a value
