@@ -35,7 +35,7 @@ namespace Assets.Scripts.Billiards.Modules.SpecialOffer.Commands
         {
             // UTC minus local gives the reverse sign of the local offset, which is the sign the
             // Etc/GMT names use. For example, UTC+2 gives -2 and "Etc/GMT-2".
-            var offset = DateTime.UtcNow - DateTime.Now;
+            var offset = -TimeZoneInfo.Local.GetUtcOffset(DateTime.UtcNow);
             // Only whole hours are sent, so a half-hour offset like +5:30 becomes "Etc/GMT-5".
             string timeZone = "Etc/GMT" + offset.Hours.ToString("+0;-#");
             // int.Parse throws when AffiliateId is not a number.
