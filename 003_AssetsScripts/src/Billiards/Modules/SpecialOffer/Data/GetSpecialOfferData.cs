@@ -10,9 +10,9 @@ namespace Assets.Scripts.Billiards.Modules.SpecialOffer.Data
         {
             json = new JSON();
 
-            int includeDrafts = 1;
+            int includeDrafts = 0;
 #if UNITY_EDITOR || UNITY_STANDALONE
-            includeDrafts = 0;
+            includeDrafts = 1;
 #endif
 
             json.AddField("include_drafts", includeDrafts);
