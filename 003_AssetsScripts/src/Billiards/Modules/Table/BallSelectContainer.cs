@@ -45,6 +45,12 @@ namespace Assets.Scripts.Billiards.Modules.Table
             wasMyTurn = TableModel.IsMyTurn();
         }
 
+        protected override void OnDestroy()
+        {
+            ChangePlayerTurnSignal.RemoveListener(OnTurnChanged);
+            base.OnDestroy();
+        }
+
         protected override void Start()
         {
             base.Start();
