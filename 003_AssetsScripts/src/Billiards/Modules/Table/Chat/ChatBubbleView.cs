@@ -91,6 +91,7 @@ namespace Assets.Scripts.Billiards.Modules.Table.Chat
 		{
 			toScale.gameObject.SetActive(true);
             DOTween.Kill(transform, false);
+			toScale.transform.localScale = new Vector3(1f, 1f, 1f);
 			transform.localScale = new Vector3(1f, 1f, 1f);
 			isHidden = false;
 			DOTween.To(() => canvasGroup.alpha, x => canvasGroup.alpha = x, 1f, 0.5f).SetTarget(transform);
@@ -101,9 +102,9 @@ namespace Assets.Scripts.Billiards.Modules.Table.Chat
 		{
 			isHidden = true;
 			DOTween.To(() => canvasGroup.alpha, x => canvasGroup.alpha = x, 0f, 0.5f).SetTarget(transform);
-			// This scale tween has no target on transform, so Kill(transform) in Show does not
-			// stop it, and its completion can still deactivate the bubble.
-			toScale.transform.DOScale(1.3f, 0.5f).OnComplete(() =>
+			// This scale tween is targeted on transform, so Kill(transform) in Show stops it
+			// before its completion can deactivate the bubble.
+			toScale.transform.DOScale(1.3f, 0.5f).SetTarget(transform).OnComplete(() =>
 			{
                 toScale.transform.localScale = new Vector3(1f, 1f, 1f);
                 toScale.gameObject.SetActive(false);
