@@ -29,7 +29,7 @@ namespace Assets.Scripts.Billiards.Modules.Table.Commands.Multiplayer
             int mePayloadKey = playerId;
             // The winner is matched on the player's social ID. Any other winner_id, a missing one
             // included, marks the opponent as winner.
-            bool playerWon = (int)data["winner_id"].n == mePayloadKey;
+            bool playerWon = data["winner_id"] != null && (int)data["winner_id"].n == mePayloadKey;
             GameResultsModel.PlayerResultsModel.IsWinner = playerWon;
             GameResultsModel.OpponentResultsModel.IsWinner = !playerWon;
             
