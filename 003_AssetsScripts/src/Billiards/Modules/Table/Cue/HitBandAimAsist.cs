@@ -32,18 +32,16 @@ namespace Assets.Scripts.Billiards.Modules.Table.Cue
 			// Keeps this object's own z so draw order against the table does not change.
 			transform.position = new Vector3(ballView.transform.position.x, ballView.transform.position.y, transform.position.z);
 
-			Vector3 desiredPosition = ballView.gameObject.transform.position;
-
 			Vector2 direction = Vector2.Reflect(TableModel.ActuallCue.transform.right, obj.normal);
 			float angle = Mathf.Atan2(direction.y, direction.x);
 
 			transform.rotation = Quaternion.Euler(0, 0, angle * Mathf.Rad2Deg);
 
-			// Width shrinks as the bounce direction and the ghost ball position vector approach 90
+			// Width shrinks as the bounce direction and the hit surface normal approach 90
 			// degrees apart; at 0 degrees it is maxLineWidth * RulerLenght, at 45 degrees half of
 			// that.
 			if(angleScale)
-				line.ExtensionWidth = maxLineWidth * CueModel.RulerLenght * (90 - Vector2.Angle(direction, desiredPosition)) / 90;
+				line.ExtensionWidth = maxLineWidth * CueModel.RulerLenght * (90 - Vector2.Angle(direction, obj.normal)) / 90;
 			else
 				line.ExtensionWidth = maxLineWidth * CueModel.RulerLenght;
 		}
