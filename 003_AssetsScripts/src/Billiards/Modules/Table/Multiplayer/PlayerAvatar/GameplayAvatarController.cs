@@ -115,9 +115,10 @@ namespace Assets.Scripts.Billiards.Modules.Table.Multiplayer.PlayerAvatar
 
         private void OnRematchSucceded()
         {
-            // Re-adds the model listeners after a rematch; if they were never removed the handlers
-            // run twice.
+            // Re-adds the model listeners after a rematch; any still attached come off first so
+            // the handlers run once.
             OnHideConcedeMark();
+            RemoveListener();
             AddListener();
         }
 
