@@ -19,11 +19,12 @@ namespace Assets.Scripts.Billiards.Modules.Table.Multiplayer.PlayerAvatar
         {
             set
             {
-                // The model is replaced before RemoveListener, so the old model's handler stays
-                // and the text is set only on the next change.
-                model = value;
+                // The old model's handler is removed before the model is replaced,
+                // and the text is set at once.
                 RemoveListener();
+                model = value;
                 AddListener();
+                SetLevel();
             }
         }
 
