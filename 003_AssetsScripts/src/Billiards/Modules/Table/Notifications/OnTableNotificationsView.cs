@@ -15,6 +15,8 @@ namespace Assets.Scripts.Billiards.Modules.Table.Notifications
 
         GameObject currentWindowContent;
 
+        Tween hideTween;
+
         /// <summary>
         /// Kills the tweens so no delayed Show or Hide callback runs on a destroyed object.
         /// </summary>
@@ -31,6 +33,7 @@ namespace Assets.Scripts.Billiards.Modules.Table.Notifications
         {
             DOTween.Kill(currentWindowContent, false);
             DOTween.Kill(windowArea, false);
+            DOTween.Kill(this, false);
         }
 
         public bool IsVisible
@@ -54,7 +57,7 @@ namespace Assets.Scripts.Billiards.Modules.Table.Notifications
             else
             {
                 Hide();
-                DOVirtual.DelayedCall(0.55f, () => { Show(windowContent, time); }).SetTarget(windowArea);
+                DOVirtual.DelayedCall(0.55f, () => { Show(windowContent, time); }).SetTarget(this);
             }
         }
 
@@ -69,7 +72,7 @@ namespace Assets.Scripts.Billiards.Modules.Table.Notifications
             else
             {
                 Hide();
-                DOVirtual.DelayedCall(0.55f, () => { Show(windowContent); }).SetTarget(windowArea);
+                DOVirtual.DelayedCall(0.55f, () => { Show(windowContent); }).SetTarget(this);
             }
         }
 
@@ -92,11 +95,14 @@ namespace Assets.Scripts.Billiards.Modules.Table.Notifications
 
         public void Hide()
         {
-            // Killing the pending windowArea tweens here also cancels any queued retry or
-            // auto-hide.
+            if (hideTween.IsActive())
+            {
+                return;
+            }
+            // Killing the pending windowArea tweens here also cancels any queued auto-hide.
             DOTween.Kill(currentWindowContent, false);
             DOTween.Kill(windowArea, false);
-            windowArea.DOLocalMoveY(0f, 0.5f).OnComplete(onHideComplete);
+            hideTween = windowArea.DOLocalMoveY(0f, 0.5f).OnComplete(onHideComplete);
         }
 
         private void onHideComplete()
