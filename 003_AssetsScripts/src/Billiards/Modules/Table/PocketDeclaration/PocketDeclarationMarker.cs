@@ -17,6 +17,7 @@ namespace Assets.Scripts.Billiards.Modules.Table.PocketDeclaration
 
 		public void StartAfterPool()
 		{
+			this.DeactivateMark();
 			this.SetVisibilityOn(false);
 			// ID depends on this, so it must be set before any selection event arrives.
 			pocketID = this.GetComponent<PocketID>();
