@@ -83,7 +83,7 @@ namespace Assets.Scripts.Billiards.Modules.Tutorial.Actions
                         canFinishedStep = true;
                     // The finger is already up, so the step ends here after a short delay and does
                     // not wait for a touch-up.
-                    if (!isAiming)
+                    if (!isAiming && !isSimulationStarted)
                     {
                         Cleanup();
                         DOVirtual.DelayedCall(0.1f, () =>
