@@ -25,11 +25,10 @@ namespace Assets.Scripts.Billiards.Modules.Tutorial
 
         private void SetAngle(float angle)
         {
-            var rotation = transform.rotation;
-            // Writes angle into the raw quaternion z component, not an Euler angle, unlike the
-            // tween target in SwipeBetween.
+            var rotation = transform.rotation.eulerAngles;
+            // Writes angle as the Euler z angle, like the tween target in SwipeBetween.
             rotation.z = angle;
-            transform.rotation = rotation;
+            transform.rotation = Quaternion.Euler(rotation);
         }
 
         private void SwipeBetween(float begin, float end)
