@@ -77,10 +77,10 @@ public class ChooseAvatarViewController : StrangeBehaviour, IPoolableBehaviour
         GridLayoutGroup gridLayoutGroup = GetComponent<GridLayoutGroup>();
         // This is the number of cells that fit in one row. Example: a width of 600 with cells of
         // 180 plus 20 spacing gives 3 per row.
-        float lineCount = rectTransform.rect.width / (gridLayoutGroup.cellSize.x + gridLayoutGroup.spacing.x);
-        // Rows are count divided by per row, plus half a row. Example: 9 items at 3 per row gives
-        // 3.5.
-        lineCount = count / lineCount + 0.5f;
+        float lineCount = Mathf.Max(1f, Mathf.Floor(rectTransform.rect.width / (gridLayoutGroup.cellSize.x + gridLayoutGroup.spacing.x)));
+        // Rows are count divided by per row, rounded up. Example: 10 items at 3 per row gives
+        // 4.
+        lineCount = Mathf.Ceil(count / lineCount);
         lineCount *= (gridLayoutGroup.cellSize.y + gridLayoutGroup.spacing.y);
         rectTransform.SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, lineCount);
     }
