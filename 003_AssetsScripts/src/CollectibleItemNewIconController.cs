@@ -23,7 +23,7 @@ public class CollectibleItemNewIconController : StrangeBehaviour, IPoolableBehav
 	private GameObject View;
 
 	/// <summary>
-	/// Never cleared here, so it stays set after the tile returns to the pool.
+	/// Cleared when the tile returns to the pool.
 	/// </summary>
 	private bool forcedHidden;
 
@@ -40,6 +40,7 @@ public class CollectibleItemNewIconController : StrangeBehaviour, IPoolableBehav
 		// Reset to visible so the next item starts from a known state; UpdateView hides it again
 		// as needed.
 		View.SetActive(true);
+		forcedHidden = false;
 		UsedCollectibles.OnAddNewItem -= UpdateView;
 		PlayerGamestateModel.PlayerInventoryModel.TableItems.ValueChanged -= UpdateView;
 	}
