@@ -183,9 +183,11 @@ public class CurrencyPanelsFactory
     {
       // The mascot sprite is read from whichever UI object is currently selected in the
       // EventSystem. This getter therefore depends on being read right after a click on an object
-      // that has an Image. With no selection, currentSelectedGameObject is null and this line
-      // throws.
-      Sprite MascotSprite = UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject.GetComponent<Image>().sprite;
+      // that has an Image. With no selection, or no Image on it, the panel is built with no
+      // mascot sprite.
+      GameObject selectedObject = UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject;
+      Image selectedImage = selectedObject != null ? selectedObject.GetComponent<Image>() : null;
+      Sprite MascotSprite = selectedImage != null ? selectedImage.sprite : null;
       return new CurrencyPanelInfo(
         defaultPanelColor,
         new CurrencyPanelContentInfo(1, "IDS_PLAY_ANYWAY", MascotSprite, Color.white, 80f),
