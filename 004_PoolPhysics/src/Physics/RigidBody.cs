@@ -58,6 +58,7 @@ namespace PoolPhysics.Physics
                         pdImpulse.force = Vector3d.Zero;
                         pdImpulse.force_time = Vector3d.Zero;
                         pdImpulse.torque = Vector3d.Zero;
+                        pdImpulse.torque_time = Vector3d.Zero;
                 }
 
                 /// <summary>
