@@ -184,10 +184,10 @@ namespace Assets.Scripts.ActionPool.ChooseCollectible
         private void CalculateHeight(int count)
         {
             // This is the same formula as in ChooseAvatarViewController. Example: a width of 600
-            // with cells of 180 plus 20 spacing gives 3 per row. Eight items give 8/3+0.5, about
-            // 3.17 rows, times a row height of 200, about 633.
-            float lineCount = RectTransform.rect.width / (GridLayoutGroup.cellSize.x + GridLayoutGroup.spacing.x);
-            lineCount = count / lineCount + 0.5f;
+            // with cells of 180 plus 20 spacing gives 3 per row. Eight items give 8/3 rounded up,
+            // 3 rows, times a row height of 200, 600.
+            float lineCount = Mathf.Max(1f, Mathf.Floor(RectTransform.rect.width / (GridLayoutGroup.cellSize.x + GridLayoutGroup.spacing.x)));
+            lineCount = Mathf.Ceil(count / lineCount);
             lineCount *= (GridLayoutGroup.cellSize.y + GridLayoutGroup.spacing.y);
             RectTransform.SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, lineCount);
         }
