@@ -69,9 +69,10 @@ namespace Assets.Scripts.ActionPool.WelcomeScreen
             // animation starts, so the welcome check will not show the gift again.
             ExtrasService.SetKey("didReceiveWelcomeGift", true);
             PlayerGamestateModel.ExtrasModel.DidReceiveWelcomeGift = true;
-            // Disables the pressed button so the gift cannot be claimed a second time; this
-            // assumes the click came from a Button that is still selected.
-            EventSystem.current.currentSelectedGameObject.GetComponent<Button>().interactable = false;
+            // Disables the pressed button so the gift cannot be claimed a second time, when the
+            // click left it selected.
+            GameObject selectedObject = EventSystem.current.currentSelectedGameObject;
+            if (selectedObject != null) selectedObject.GetComponent<Button>().interactable = false;
             PlayerGamestateModel.ExtrasModel.ShouldShowWarmupBonus = false;
 
             StartCoroutine(CollectGiftSequence());
