@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using ActionPoolPhysics;
@@ -102,6 +103,23 @@ public class PoolEngineTests(ITestOutputHelper output)
         Assert.True(Math.Abs(ball.body.pd.vel.y) < 1e-3);
         Assert.Equal(HitTargetTypes.BAND, ball.ballLogic.hitHistory.Last().HitType);
         Assert.Equal(1, ball.HitBandCount);
+    }
+
+    [Fact]
+    public void SurfaceNamesOnlyBallsWhoseCentreIsInsideItsArea()
+    {
+        var table = new JSON(ShippedTable());
+        table["TableObjects"].Add(new JSON(
+            """{"Type": "Surface", "Id": 13, "Friction": 0.4, "Area": {"Type": "Circle", "Center": {"X": 0, "Y": 0}, "Radius": 0.1}}"""));
+        var engine = new PoolEngine(table.Print());
+        var surface = engine.Board.GetItems<PoolPhysics.Components.Surface>().Single();
+        var named = new List<(uint id, double distance)>();
+        surface.OnCollisionStay += ball => named.Add((ball.Id, ball.Position.magnitude));
+
+        StrikeAndRun(engine, 0, 0.6);
+
+        Assert.Contains(named, n => n.id == 1);
+        Assert.Empty(named.Where(n => n.distance >= 0.1));
     }
 
     [Fact]
