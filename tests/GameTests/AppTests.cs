@@ -5,12 +5,15 @@ using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Text;
+using Assets.Scripts.ActionPool.Analytics.Helper;
 using Assets.Scripts.Billiards.App.Components;
 using Assets.Scripts.Billiards.App.Logic.Models;
 using Assets.Scripts.Billiards.App.ModalWindowsManager;
+using Assets.Scripts.Billiards.App.ModalWindowsManager.Elements;
 using Assets.Scripts.Billiards.App.Models;
 using Assets.Scripts.Billiards.App.Models.PlayerModels;
 using Assets.Scripts.Billiards.App.Services;
+using Assets.Scripts.Billiards.App.Services.Assets;
 using Assets.Scripts.Billiards.App.Services.FindGame;
 using Assets.Scripts.Billiards.App.Services.LoginService;
 using Assets.Scripts.Billiards.App.Services.Player;
@@ -19,6 +22,7 @@ using Assets.Scripts.Billiards.App.Signals;
 using Assets.Scripts.Billiards.App.WindowManager;
 using Assets.Scripts.Billiards.App.WindowManager.Controllers;
 using Assets.Scripts.Billiards.Modules.Lobby.GameConfig;
+using Assets.Scripts.Billiards.Modules.Lobby.Login;
 using Assets.Scripts.Billiards.Modules.Lobby.Models;
 using Assets.Scripts.Billiards.Modules.PlayerProfile;
 using Assets.Scripts.Billiards.Modules.Shop.Models;
@@ -300,6 +304,23 @@ public class AppTests : IDisposable
     }
 
     [Fact]
+    public void WithoutAConnectionALoginAttemptKeepsTheOneRetryDialogWhichClosesOnceTheServerAnswers()
+    {
+        Harness.StartGame();
+        Harness.SupplyModalWindows();
+        Hold<DialogButton>("Prefabs/ModalWindow/Buttons/BLUE");
+        var windows = Harness.Get<WindowManagerModel>();
+        Harness.Get<ConnectToInternetModel>().CanConnectToInternet.Value = false;
+        new GameObject("CheckInternet").AddComponent<CheckInternetConnectionStatusController>();
+        EngineLoop.RunFrame();
+        Harness.Get<LoginStatusSignal>().Dispatch(LoginStatuses.Attempt);
+        Assert.Equal((1, WindowType.MODAL), (windows.Count, windows.CurrentActiveWindow()));
+
+        Harness.RunUntil(() => windows.Count == 0);
+        Assert.True(Harness.Get<ConnectToInternetModel>().CanConnectToInternet.Value);
+    }
+
+    [Fact]
     public void WindowsShowCloseTopAndCloseAllThroughTheWindowManagerAndModalDialogsComeFromTheConstructor()
     {
         Harness.StartGame();
@@ -373,5 +394,20 @@ public class AppTests : IDisposable
         Assert.False(Harness.Get<LoginModel>().IsLoggedIn.Value);
         Assert.False(Harness.Get<AutoLoginModel>().IsLogged());
         Assert.Null(Harness.Get<GamestateConnectionModel>().host);
+    }
+
+    [Fact]
+    public void AssetRequestsWaitingForALoadingSlotAreAllAnsweredThoughSomeAskForAPathLoadedMeanwhile()
+    {
+        Harness.StartGame();
+        var assets = Harness.Get<IAssetsRepository>();
+        var answered = new List<string>();
+        void Request(string path) => assets.GetByNameAsync<TextAsset>(path, _ => answered.Add(path), null);
+        foreach (var table in new[] { 1, 2, 3, 4 }) Request("TableDescription/table_" + table);
+        for (int i = 0; i < 5; i++) Request("avatar_names");
+        Request("toc");
+        EngineLoop.RunFrames(10);
+        Assert.Equal(10, answered.Count);
+        Assert.Equal("toc", answered.Last());
     }
 }
