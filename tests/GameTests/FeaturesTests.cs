@@ -125,11 +125,17 @@ public class FeaturesTests : IDisposable
         return shown;
     }
 
+    /// <summary>The event system's selected object: the last one clicked, or none.</summary>
+    static void Select(GameObject selected)
+    {
+        EventSystem.current ??= new GameObject("EventSystem").AddComponent<EventSystem>();
+        typeof(EventSystem).GetProperty("currentSelectedGameObject").SetValue(EventSystem.current, selected);
+    }
+
     /// <summary>A click as the event system delivers it: the button becomes the selected object first.</summary>
     static void Click(GameObject button)
     {
-        EventSystem.current ??= new GameObject("EventSystem").AddComponent<EventSystem>();
-        typeof(EventSystem).GetProperty("currentSelectedGameObject").SetValue(EventSystem.current, button);
+        Select(button);
         button.GetComponent<Button>().OnPointerClick(null);
     }
 
@@ -267,6 +273,23 @@ public class FeaturesTests : IDisposable
         currency.ConvertCurrency(CurrencyType.CRYSTALS, 10, CurrencyType.HEARTS, 1);
         Harness.RunUntil(() => preMatching);
         Assert.Equal(1, Hearts);
+    }
+
+    [Fact]
+    public void Currency_NotEnoughCoinsWindow_OpensWithNothingSelectedAndItsLastPanelPlaysAnyway()
+    {
+        var shown = Start();
+        CurrencyWindow();
+        bool preMatching = false;
+        Harness.Get<OpenPreMatchingWindowSignal>().AddListener(() => preMatching = true);
+        Select(null);
+        var manager = Harness.Get<NotEnoughCurrencyWindowManager>();
+        Harness.Get<OpenCurrencyWindowSignal>().Dispatch(CurrencyType.COINS, manager);
+        EngineLoop.RunFrame();
+        Assert.Same(manager.activeWindow, shown.Last());
+        var panels = Find(shown.Last(), "View/Panels").transform;
+        panels.GetChild(panels.childCount - 1).GetComponentInChildren<Button>().onClick.Invoke();
+        Assert.True(preMatching);
     }
 
     /// <summary>The shop's button that buys the given gacha box, with its price.</summary>
@@ -606,8 +629,10 @@ public class FeaturesTests : IDisposable
         Assert.Equal("ClaimWelcomeGiftWindow(Clone)", shown.Last().name);
     }
 
-    [Fact]
-    public void WelcomeScreen_GiftClaimedOnce_ThenEveryStepIsDoneAndTheTopBarComesBack()
+    [Theory]
+    [InlineData(true)]
+    [InlineData(false)]
+    public void WelcomeScreen_GiftClaimedOnce_ThenEveryStepIsDoneAndTheTopBarComesBack(bool claimLeftSelected)
     {
         var shown = Start();
         var extras = Player.ExtrasModel;
@@ -619,9 +644,18 @@ public class FeaturesTests : IDisposable
         // The claim button's event, as the prefab wires it.
         var claim = Find(gift, "Claim");
         claim.GetComponent<Button>().onClick.AddListener(gift.GetComponent<ClaimWelcomeGiftWindow>().ClaimGift);
-        Click(claim);
+        if (claimLeftSelected)
+        {
+            Click(claim);
+            Assert.False(claim.GetComponent<Button>().interactable);
+        }
+        else
+        {
+            // A click that leaves nothing selected (the button's navigation off).
+            Select(null);
+            claim.GetComponent<Button>().OnPointerClick(null);
+        }
         Assert.True(extras.DidReceiveWelcomeGift);
-        Assert.False(claim.GetComponent<Button>().interactable);
         // After the gift's show every step is done: the top bar comes back and no window opens.
         var count = shown.Count;
         bool done = false;
