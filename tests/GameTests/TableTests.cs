@@ -12,6 +12,7 @@ using Assets.Scripts.ActionPool.PhysicsEvents.Actions;
 using Assets.Scripts.ActionPool.PhysicsEvents.Facades;
 using Assets.Scripts.ActionPool.PowerUp;
 using Assets.Scripts.Billiards.App;
+using Assets.Scripts.Billiards.App.Components;
 using Assets.Scripts.Billiards.App.Models;
 using Assets.Scripts.Billiards.App.Models.PlayerModels;
 using Assets.Scripts.Billiards.App.Signals;
@@ -21,8 +22,12 @@ using Assets.Scripts.Billiards.Modules.Lobby.Models;
 using Assets.Scripts.Billiards.Modules.Settings;
 using Assets.Scripts.Billiards.Modules.Table;
 using Assets.Scripts.Billiards.Modules.Table.Balls;
+using Assets.Scripts.Billiards.Modules.Table.Chat;
 using Assets.Scripts.Billiards.Modules.Table.Context;
 using Assets.Scripts.Billiards.Modules.Table.Model;
+using Assets.Scripts.Billiards.Modules.Table.Multiplayer.PlayerAvatar;
+using Assets.Scripts.Billiards.Modules.Table.Multiplayer.PlayerAvatar.PlayerInformation;
+using Assets.Scripts.Billiards.Modules.Table.Notifications;
 using Assets.Scripts.Billiards.Modules.Table.PowerUp;
 using Assets.Scripts.Billiards.Modules.Table.Services;
 using Assets.Scripts.Billiards.Modules.Table.Signals;
@@ -30,6 +35,7 @@ using Assets.Scripts.Common.Helpers;
 using strange.extensions.context.impl;
 using strange.extensions.injector.api;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace GameTests;
@@ -78,6 +84,26 @@ public class TableTests : IDisposable
         var services = Resources.Load<GameObject>(ResourcePath.APPLICATION + "GlobalServices");
         Hold<SoundSystem>(services);
         GameObjectHelper.BindInstances(GameObjectHelper.InstantiateWithSubPrefabs(services, Harness.Get<IInjector>()));
+    }
+
+    /// <summary>The app's pool, as the global services hold it: its pool prefab holds the pooled instances.</summary>
+    static void SupplyPool()
+    {
+        var pool = Resources.Load<GameObject>(ResourcePath.APPLICATION + "Pool");
+        Set(Hold<Pool>(pool), "pooledObjectsHolder", pool);
+        Hold<PoolGlobal>(Resources.Load<GameObject>(ResourcePath.APPLICATION + "GlobalServices")).basePoolPrefab = pool;
+    }
+
+    /// <summary>Spawns a prefab into the table from the app's pool as a pool spawner does, its initializers beside it; the pool hands
+    /// the instance out, injected by the table, on the next frame.</summary>
+    GameObject Spawn(IInjectionBinder table, GameObject prefab, Action<GameObject> initializers = null)
+    {
+        var spawner = Child(UnityEngine.Object.FindObjectOfType<TableContextView>().gameObject, prefab.name);
+        Hold<PoolSpawnerNew>(spawner).PrefabToInstantiate = prefab;
+        initializers?.Invoke(spawner);
+        GameObjectHelper.InjectAndSpawnSubPrefabs(spawner, table.injector);
+        EngineLoop.RunFrame();
+        return spawner.transform.GetChild(0).gameObject;
     }
 
     static IInjectionBinder TableContext() => ((MVCSContext)UnityEngine.Object.FindObjectOfType<TableContextView>().context).injectionBinder;
@@ -164,10 +190,8 @@ public class TableTests : IDisposable
     [Fact]
     public void PowerShotRaisesTheCueBallsPowerForOneShot()
     {
-        // The power-shot comet: a spawner on the table shows it from the app's pool, whose pool prefab holds its instances.
-        var pool = Resources.Load<GameObject>(ResourcePath.APPLICATION + "Pool");
-        Set(Hold<Pool>(pool), "pooledObjectsHolder", pool);
-        Hold<PoolGlobal>(Resources.Load<GameObject>(ResourcePath.APPLICATION + "GlobalServices")).basePoolPrefab = pool;
+        // The power-shot comet: a spawner on the table shows it from the app's pool.
+        SupplyPool();
         var comet = Resources.Load<GameObject>("Prefabs/Table/PowerUps/PowerShotComet");
         Hold<PowerShotController>(comet);
         Hold<PoolSpawnerNew>(Child(Resources.Load<GameObject>("Prefabs/Table/Singleplayer/SingleplayerTableScene"), "PowerShot")).PrefabToInstantiate = comet;
@@ -398,17 +422,80 @@ public class TableTests : IDisposable
         Assert.True(drag.DisplayIndicator.Value);
     }
 
+    /// <summary>A player's avatar as the table spawns it from the pool, its selector handing that side's model to the avatar's level
+    /// text and chat bubble; the bubble's view fades, scales and writes into its parts.</summary>
+    GameObject Avatar(IInjectionBinder table, bool isPlayer)
+    {
+        var avatar = Resources.Load<GameObject>(ResourcePath.MULTIPLAYER + "PlayerAvatar");
+        Set(Hold<LevelController>(avatar), "level", Hold<Text>(avatar));
+        var chat = Child(avatar, "Chat");
+        var bubble = Child(chat, "Bubble");
+        var text = Child(bubble, "Text");
+        var view = Harness.Supply<ChatBubbleView>(chat, ("canvasGroup", Hold<CanvasGroup>(chat)), ("toScale", bubble.transform),
+            ("backgroundImage", Hold<Image>(bubble)), ("text", Hold<Text>(text)), ("textSetter", Hold<VocabularyTextSetter>(text)));
+        Set(Hold<ChatBubbleController>(avatar), "ChatBubbleView", view);
+        return Spawn(table, avatar, spawner => Set(Hold<PlayerInformationModelSelector>(spawner), "isPlayer", isPlayer));
+    }
+
     [Fact]
     public void ChatMessagesGoThroughTheServerAndShowOnTheTable()
     {
+        SupplyPool();
         var (table, opponent) = StartMultiplayer();
         (int sender, string text) shown = default;
         table.GetInstance<DisplayChatMessage>().AddListener((id, message) => shown = (id, message));
+        // The player's avatar has just come, its bubble hiding, when his message comes back.
+        var bubble = Avatar(table, isPlayer: true).GetComponentInChildren<ChatBubbleView>().transform.GetChild(0).gameObject;
         var me = Harness.Get<PlayerGamestateModel>().PlayerSocialModel.ID;
         table.GetInstance<TableService>().SendChatMessage(me, "nice_shot");
         Harness.RunUntil(() => shown.text != null, 300);
         Assert.Equal((me, "nice_shot"), shown);
         Assert.Equal("nice_shot", (string)opponent.Next("chat_message")["message_id"]);
+        // The bubble shows it past the end of the hide it came into.
+        EngineLoop.RunFrames(40);
+        Assert.True(bubble.activeSelf);
+    }
+
+    [Fact]
+    public void AnAvatarSpawnedDuringTheGameShowsItsPlayersLevelAtOnce()
+    {
+        SupplyPool();
+        var (table, _) = StartMultiplayer();
+        // The table's start has given the opponent's model his level, 1, before his avatar comes.
+        Assert.Equal("1", Avatar(table, isPlayer: false).GetComponent<Text>().text);
+    }
+
+    /// <summary>The table's notifications as the table spawns them from the pool: the controller makes each one from its prefab and
+    /// the view slides it in with its window area.</summary>
+    OnTableNotificationsView Notifications(IInjectionBinder table)
+    {
+        var notification = Resources.Load<GameObject>(ResourcePath.MULTIPLAYER + "SimpleNotification");
+        Hold<Text>(notification);
+        Hold<VocabularyTextSetter>(notification);
+        var panel = Resources.Load<GameObject>(ResourcePath.MULTIPLAYER + "OnTableNotifications");
+        var view = Harness.Supply<OnTableNotificationsView>(panel, ("windowArea", Child(panel, "WindowArea").transform));
+        Harness.Supply<OnTableNotificationsController>(panel, ("notificationView", view), ("simpleNotificationPrefab", notification));
+        return Spawn(table, panel).GetComponent<OnTableNotificationsView>();
+    }
+
+    [Fact]
+    public void ANotificationComingWhileTheShownOneHidesIsShownAfterIt()
+    {
+        SupplyPool();
+        var (table, _) = StartMultiplayer();
+        var view = Notifications(table);
+        var area = view.transform.GetChild(0);
+        // The controller shows the break message 1.5 s after it starts; two fouls are notified after it, the second while the first waits.
+        Harness.RunUntil(() => view.IsVisible, 150);
+        var first = area.GetChild(0).gameObject;
+        EngineLoop.RunFrames(60);
+        var notify = table.GetInstance<NotificationSignal>();
+        notify.Dispatch(NotificationTypes.B8_FAULT_OPEN_WHITE_NO_HIT, 0, false);
+        var second = area.GetChild(area.childCount - 1).gameObject;
+        EngineLoop.RunFrames(12);
+        notify.Dispatch(NotificationTypes.B8_FAULT_OPEN_WHITE_IN_HOLE, 0, false);
+        Harness.RunUntil(() => second.activeSelf, 300);
+        Assert.True(first == null);
     }
 
     [Fact]
