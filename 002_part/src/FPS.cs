@@ -10,7 +10,7 @@ public class FPS : MonoBehaviour
 	private float timeleft; // Left time for current interval
 	
 	public FPS() {
-		this.updateInterval = (float)0.5;
+		this.updateInterval = 0.5f;
 	}
 	
 	public virtual void Start() {
@@ -24,10 +24,10 @@ public class FPS : MonoBehaviour
 		this.frames++;
 		// Shows the mean of per-frame rates: frames at 50 and 70 fps show 60.00.
 		if (this.timeleft <= 0) {
-			((Text)this.GetComponent<Text>()).text = ("FPS - " + ((float)(this.accum / this.frames)).ToString("f2"));
+			this.GetComponent<Text>().text = "FPS - " + (this.accum / this.frames).ToString("f2");
 			this.timeleft = this.updateInterval;
-			this.accum = ((int)(float)0);
-			this.frames = ((int)(float)0);
+			this.accum = 0;
+			this.frames = 0;
 		}
 	}
 	

@@ -11,7 +11,7 @@ public class planet_rotation_1 : MonoBehaviour
 	
 	public virtual void Update() {
 		// 20 degrees a second about local Y, at any frame rate.
-		base.transform.Rotate((float)0, (20 * Time.deltaTime), (float)0);
+		base.transform.Rotate(0, 20 * Time.deltaTime, 0);
 	}
 	
 	public virtual void Main() {
