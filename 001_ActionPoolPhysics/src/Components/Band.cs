@@ -92,7 +92,7 @@ namespace ActionPoolPhysics.Components
             JSON result = new JSON();
             result["Type"] = JSONSerializer.Serialize("Band");
             result["Id"] = JSONSerializer.Serialize(Id);
-            result["Area"] = ((IJSONSerializable)area).Serialize();
+            result["Area"] = area.Serialize();
             result["RestitutionCoefficient"] = JSONSerializer.Serialize(RestitutionCoefficient);
             result["IsCollidable"] = JSONSerializer.Serialize(IsCollidable);
             return result;

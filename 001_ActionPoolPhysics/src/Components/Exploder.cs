@@ -103,7 +103,7 @@ namespace ActionPoolPhysics.Components
             JSON result = new JSON();
             result["Type"] = JSONSerializer.Serialize("Exploder");
             result["Id"] = JSONSerializer.Serialize(Id);
-            result["Area"] = ((IJSONSerializable)area).Serialize();
+            result["Area"] = area.Serialize();
             result["Hitter"] = hitter.Serialize();
             result["EffectLayer"] = effectLayer.Serialize();
 

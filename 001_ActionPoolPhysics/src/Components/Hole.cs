@@ -61,7 +61,7 @@ namespace ActionPoolPhysics.Components {
             return new JSON {
                 ["Type"] = JSONSerializer.Serialize("Hole"),
                 ["Id"] = JSONSerializer.Serialize(Id),
-                ["Area"] = ((IJSONSerializable)area).Serialize(),
+                ["Area"] = area.Serialize(),
                 ["EffectLayer"] = EffectLayer.Serialize(),
                 ["IsCollidable"] = JSONSerializer.Serialize(IsCollidable)
             };

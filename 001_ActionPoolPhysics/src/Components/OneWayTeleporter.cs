@@ -75,7 +75,7 @@ namespace ActionPoolPhysics.Components {
             return new JSON {
                 ["Type"] = JSONSerializer.Serialize("Teleporter"),
                 ["Id"] = JSONSerializer.Serialize(Id),
-                ["TeleportEntrance"] = ((IJSONSerializable)TeleportEntrance).Serialize(),
+                ["TeleportEntrance"] = TeleportEntrance.Serialize(),
                 ["TeleportExit"] = JSONSerializer.Serialize(TeleportExit),
                 ["Cooldown"] = Cooldown.Serialize(),
                 ["EffectLayer"] = EffectLayer.Serialize(),

@@ -66,7 +66,7 @@ namespace ActionPoolPhysics.Components {
             return new JSON {
                 ["Type"] = JSONSerializer.Serialize("VectorConstForceField"),
                 ["Id"] = JSONSerializer.Serialize(Id),
-                ["Area"] = ((IJSONSerializable)Area).Serialize(),
+                ["Area"] = Area.Serialize(),
                 ["Vector"] = JSONSerializer.Serialize(Vector),
                 ["Strength"] = JSONSerializer.Serialize(Strength),
                 ["EffectLayer"] = EffectLayer.Serialize(),

@@ -56,7 +56,7 @@ namespace PoolPhysics.Components
             JSON result = new JSON();
             result["Type"] = JSONSerializer.Serialize("Surface");
             result["Id"] = JSONSerializer.Serialize(Id);
-            result["Area"] = ((IJSONSerializable)area).Serialize();
+            result["Area"] = area.Serialize();
             result["Friction"] = JSONSerializer.Serialize(Friction);
             result["IsCollidable"] = JSONSerializer.Serialize(IsCollidable);
             return result;
