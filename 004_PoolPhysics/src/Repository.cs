@@ -147,7 +147,7 @@ namespace PoolPhysics
                 }
             }
 
-            return (V)null;
+            return null;
         }
 
         public int Count { get { return this.store.Count; } }

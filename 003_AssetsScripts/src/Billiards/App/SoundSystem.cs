@@ -179,11 +179,11 @@ namespace Assets.Scripts.Billiards.App
             // The player stays out of the queue until its clip length plus 0.1 s has passed.
             // Overlapping plays of one name therefore create extra players, and the pool grows to
             // the peak overlap.
-            DOVirtual.DelayedCall(audioSource.length + 0.1f, (TweenCallback)(() =>
+            DOVirtual.DelayedCall(audioSource.length + 0.1f, () =>
             {
                 audioSource.enabled = false;
                 audioSourcePool[soundName].Enqueue(audioSource);
-            }));
+            });
 
             return audioSource;
         }

@@ -59,7 +59,7 @@ namespace Assets.Scripts.ActionPool.PhysicsEvents.Actions
             // Needs a non-zero starting value; hit points above it would index past the list.
             var percentage = facade.HitPoints / (float)health.GetStartingValue();
             // Example: 4 textures at 50% health give floor(0.5 * 3) = 1.
-            var textureIndex = (int)(Mathf.FloorToInt(percentage * (healthTextures.Count - 1)));
+            var textureIndex = Mathf.FloorToInt(percentage * (healthTextures.Count - 1));
             // Clamps negative hit points to the first texture.
             textureIndex = Mathf.Max(0, textureIndex);
 

@@ -27,7 +27,7 @@ namespace Assets.Scripts.Billiards.App.Tooltip
         {
             // Loads the prefab from Resources each call; the prefab must contain a RectTransform
             // and a TooltipController.
-            GameObject obj = (GameObject)UnityEngine.Object.Instantiate(Resources.Load<GameObject>("Prefabs/Tooltip/TooltipView"));
+            GameObject obj = UnityEngine.Object.Instantiate(Resources.Load<GameObject>("Prefabs/Tooltip/TooltipView"));
             content.transform.SetParent(obj.transform);
             RectTransform objRect = obj.GetComponent<RectTransform>();
             // Anchors are set before anchoredPosition so the position is measured from the chosen
@@ -43,7 +43,7 @@ namespace Assets.Scripts.Billiards.App.Tooltip
 
         public GameObject CreateTextForTooltip(string text)
         {
-            GameObject textGameObject = (GameObject)UnityEngine.Object.Instantiate(Resources.Load<GameObject>("Prefabs/Tooltip/TooltipText"));
+            GameObject textGameObject = UnityEngine.Object.Instantiate(Resources.Load<GameObject>("Prefabs/Tooltip/TooltipText"));
             // The IDS field receives a vocabulary key, not display text.
             textGameObject.GetComponent<VocabularyTextSetter>().IDS = text;
             return textGameObject;

@@ -86,7 +86,7 @@ namespace Assets.Scripts.Billiards.App.Services.Assets
                     {
                         if (a.name == name && (a is T))
                         {
-                            return (T)a;
+                            return a;
                         }
                     }
                 }
@@ -117,7 +117,7 @@ namespace Assets.Scripts.Billiards.App.Services.Assets
                     {
                         if (a.name == name && (a is T))
                         {
-                            return (T)a;
+                            return a;
                         }
                     }
                 }

@@ -183,7 +183,7 @@ namespace Assets.Scripts.Billiards.Modules.Lobby.Matching
             TableConnectionModel.Location = data.Location;
             // The table config is indexed by the current stake's enum value, so the enum order
             // must match the config list.
-            TableConnectionModel.TableConfig = ConfigModel.TableConfigs.TableConfigs[(int)AppStateModel.CurrentStake];
+            TableConnectionModel.TableConfig = ConfigModel.TableConfigs.TableConfigs[AppStateModel.CurrentStake];
             TableConnectionModel.OpponentCountry = data.Country;
             TableConnectionModel.MatchType = Helper.MatchTypes.Regular;
             TableConnectionModel.Reconnect = false;

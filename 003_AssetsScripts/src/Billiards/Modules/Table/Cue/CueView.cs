@@ -138,7 +138,7 @@ namespace Assets.Scripts.Billiards.Modules.Table.Cue
             transform.DOKill();
             // The ray starts 10 units behind the cue along its axis and casts 50 units forward.
             // The first hit on the aim area becomes the resting point.
-            var two = (Vector3)cuePivot.transform.right;
+            var two = cuePivot.transform.right;
             var two2 = new Vector2(two.x, two.y);
             two2.Normalize();
             Vector2 origin = new Vector2(transform.position.x - two2.x * 10, transform.position.y - two2.y * 10);
