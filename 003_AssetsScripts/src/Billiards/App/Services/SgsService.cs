@@ -119,10 +119,10 @@ namespace Assets.Scripts.Billiards.App.Services{
 		/// </summary>
 		public void SendMessage(string messageName, JSON JSON = null)
 		{
-			var tmp = "{}";
-			if(JSON != null)tmp = JSON.Print(false);
-			Debug.Log("Sending:  " + messageName + " " + tmp);
-			socialClient.SendLogicMessage(messageName, tmp);
+			var payload = "{}";
+			if(JSON != null)payload = JSON.Print(false);
+			Debug.Log("Sending:  " + messageName + " " + payload);
+			socialClient.SendLogicMessage(messageName, payload);
 		}
 		
 		public void SendMessage(string messageName, string stringParams)

@@ -143,9 +143,9 @@ namespace Assets.Scripts.Billiards.Modules.PlayerProfile.Controllers
                     RemoveAllContentChildrens();
                     var go = CreateAndInjectContent(Achievements);
 
-                    var go1 = go.GetComponent<AchievementsController>();
+                    var achievementsController = go.GetComponent<AchievementsController>();
 
-                    go1.PlayerProfile = Model.PlayerProfileModel;
+                    achievementsController.PlayerProfile = Model.PlayerProfileModel;
                     AnimationIn();
                 });
             }

@@ -138,11 +138,11 @@ namespace Assets.Scripts.Billiards.Modules.Table.Cue
             transform.DOKill();
             // The ray starts 10 units behind the cue along its axis and casts 50 units forward.
             // The first hit on the aim area becomes the resting point.
-            var two = cuePivot.transform.right;
-            var two2 = new Vector2(two.x, two.y);
-            two2.Normalize();
-            Vector2 origin = new Vector2(transform.position.x - two2.x * 10, transform.position.y - two2.y * 10);
-            var raycastHits = Physics2D.RaycastAll(origin, two2, 50);
+            var cueAxis = cuePivot.transform.right;
+            var direction = new Vector2(cueAxis.x, cueAxis.y);
+            direction.Normalize();
+            Vector2 origin = new Vector2(transform.position.x - direction.x * 10, transform.position.y - direction.y * 10);
+            var raycastHits = Physics2D.RaycastAll(origin, direction, 50);
             foreach (var raycastHit in raycastHits)
             {
                 if (raycastHit.collider.gameObject == TableHitArea.gameObject)

@@ -63,8 +63,8 @@ namespace Assets.Scripts.Billiards.Modules.Table.Cue
                     .normalized;
 
                 // a is the angle of the line of centres and b is the angle of the cue's travel.
-                Vector3 vector3 = ballController.transform.position - this.transform.position; 
-                float a = Mathf.Atan2(vector3.y, vector3.x);
+                Vector3 lineOfCentres = ballController.transform.position - this.transform.position; 
+                float a = Mathf.Atan2(lineOfCentres.y, lineOfCentres.x);
                 float b = Mathf.Atan2(cueDirection.y, cueDirection.x);
                 float c = Mathf.Cos(b - a);
                 float s = Mathf.Sin(b - a);
