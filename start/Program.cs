@@ -63,7 +63,7 @@ static class Program
 		return 0;
 	}
 
-	// The three scripts of 002_part, each on an object with what it uses.
+	// The three scripts of Part, each on an object with what it uses.
 	static void RunPart(int frames)
 	{
 		var fps = new GameObject("FPS", typeof(Text), typeof(FPS));

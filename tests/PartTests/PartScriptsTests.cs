@@ -1,4 +1,4 @@
-// The three scripts of 002_part, run on their objects through the stand-in's frame loop.
+// The three scripts of Part, run on their objects through the stand-in's frame loop.
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;

@@ -17,7 +17,7 @@ public class PoolEngineTests(ITestOutputHelper output)
     {
         var dir = new DirectoryInfo(AppContext.BaseDirectory);
         while (!File.Exists(Path.Combine(dir.FullName, "Pool.slnx"))) dir = dir.Parent;
-        return File.ReadAllText(Path.Combine(dir.FullName, "003_AssetsScripts/Resources/TableDescription/table_1.json"));
+        return File.ReadAllText(Path.Combine(dir.FullName, "Assets/Resources/TableDescription/table_1.json"));
     }
 
     /// <summary>The shipped table's cushions and pockets with only the given balls (Ids 1, 2, …).</summary>
