@@ -123,6 +123,26 @@ public class PoolEngineTests(ITestOutputHelper output)
     }
 
     [Fact]
+    public void VectorForceFieldPushesAlongItsVectorWithTheStrengthItHasNow()
+    {
+        var table = new JSON(Table((-0.5, 0)).BallPositions);
+        table["TableObjects"].Add(new JSON(
+            """{"Type": "VectorConstForceField", "Id": 13, "Vector": {"X": 0, "Y": 1}, "Strength": 0, "Area": {"Type": "Circle", "Center": {"X": 0, "Y": 0}, "Radius": 0.3}}"""));
+        var engine = new PoolEngine(table.Print());
+        var field = engine.Board.GetItems<ActionPoolPhysics.Components.VectorConstForceField>().Single();
+        Ball ball = engine.GetBall(0);
+
+        // A step inside the area with Strength 0, then a negative Strength for the rest of the way through it.
+        StrikeAndRun(engine, 0, 0.3, () => ball.X > -0.25);
+        field.Strength = -0.05;
+        while (!engine.SimulateStep()) { }
+
+        output.WriteLine($"ball ends at ({ball.X}, {ball.Y})");
+        Assert.True(ball.Y < -0.01);
+        Assert.Equal((0d, 1d), (field.Vector.x, field.Vector.y));
+    }
+
+    [Fact]
     public void DrawAndFollowDecideWhereTheCueBallEnds()
     {
         double CueEnd(double hitY)

@@ -52,13 +52,14 @@ namespace ActionPoolPhysics.Components {
         public void ApplyCollisionEffect(Ball ball, ref Vector2d collisionPoint, ref Vector2d normal, uint simulationStep) {
             if (EffectLayer.IsBallProtected(ball)) return;
 
-            // This rewrites the stored Vector to length Strength. For example, (3, 4) with
-            // Strength 2 becomes (1.2, 1.6), and Serialize writes that scaled value.
-            Vector.Normalize();
-            Vector = Vector * Strength;
+            // The push has the stored Vector's direction and length Strength; Vector itself is kept.
+            // For example, (3, 4) with Strength 2 pushes with (1.2, 1.6).
+            Vector2d push = Vector;
+            push.Normalize();
+            push = push * Strength;
             // The push is planar and is added to the force, so it accumulates with other fields
             // acting in the same step.
-            ball.body.pdImpulse.force += new Vector3d(Vector.x, Vector.y, 0);
+            ball.body.pdImpulse.force += new Vector3d(push.x, push.y, 0);
             OnCollisionStay?.Invoke(ball);
         }
 
