@@ -31,6 +31,7 @@ using Assets.Scripts.Billiards.Modules.Table.Notifications;
 using Assets.Scripts.Billiards.Modules.Table.PowerUp;
 using Assets.Scripts.Billiards.Modules.Table.Services;
 using Assets.Scripts.Billiards.Modules.Table.Signals;
+using Assets.Scripts.Billiards.Modules.Table.SignalsData;
 using Assets.Scripts.Common.Helpers;
 using strange.extensions.context.impl;
 using strange.extensions.injector.api;
@@ -173,6 +174,19 @@ public class TableTests : IDisposable
         // The shot's history: the white ball first hit the apex ball.
         var history = new JSON(physics.GetBallLogic())["Logic"]["Balls"][0]["History"][0];
         Assert.Equal(("BALL", 3), (history["HitType"].str, (int)history["Id"].n));
+    }
+
+    [Fact]
+    public void ABallPositionedThroughTheSignalMovesToItsNewSpot()
+    {
+        var table = OpenPractice();
+        var white = table.GetInstance<BallsCollection>("AllBalls").Balls.First(b => b.Model.Model.Id == 1);
+        // The pool hands the ball out, as the ball spawner's pool does.
+        white.StartAfterPool();
+        table.GetInstance<PositionBallSignal>().Dispatch(1, new Vector2(0.3f, 0.2f), "");
+        EngineLoop.RunFrames(40);
+        Assert.Equal((0.3, 0.2), (Math.Round(white.Model.X, 3), Math.Round(white.Model.Y, 3)));
+        Assert.Equal((0.3f, -0.2f), (white.transform.localPosition.x, white.transform.localPosition.y));
     }
 
     [Fact]
@@ -420,6 +434,20 @@ public class TableTests : IDisposable
         OpponentFouls(table, opponent);
         Harness.RunUntil(() => drag.CanDrag.Value, 300);
         Assert.True(drag.DisplayIndicator.Value);
+    }
+
+    [Fact]
+    public void ALogicStatusWithoutThePlayersGroupsStillReachesTheTable()
+    {
+        var (table, _) = StartMultiplayer();
+        LogicStatusSignalData status = null;
+        table.GetInstance<LogicStatusSignal>().AddListener(s => status = s);
+        // The message as the connection hands it to the table's service.
+        var message = Activator.CreateInstance(typeof(Gamedesire.SGS.Events.LogicMsgArgs), BindingFlags.NonPublic | BindingFlags.Instance, null,
+            new object[] { "logic_status", "{\"game_id\": 5, \"game_move_id\": 2, \"round_id\": 1}" }, null);
+        typeof(TableService).GetMethod("HandleOnLogicMessageRecived", BindingFlags.NonPublic | BindingFlags.Instance)
+            .Invoke(table.GetInstance<TableService>(), new[] { null, message });
+        Assert.Equal((5, 2), (status?.GameId, status?.GameMoveId));
     }
 
     /// <summary>A player's avatar as the table spawns it from the pool, its selector handing that side's model to the avatar's level

@@ -96,12 +96,11 @@ namespace Assets.Scripts.Billiards.Modules.Table.Balls
         {
             if(arg1 == (int)Model.Model.Id)
             {
-                // The target is found by applying the old model position and then the transform is
-                // restored, so DOMove tweens from where the ball was seen. The model takes the new
-                // position only after that.
+                // The model takes the new position, the target is found by applying it, and then the
+                // transform is restored, so DOMove tweens from where the ball was seen.
                 Vector3 curPos = transform.position;
-                setPosition();
                 model.Position = arg2;
+                setPosition();
                 Vector3 newPos = transform.position;
                 transform.position = curPos;
                 transform.DOMove(newPos, 0.4f);

@@ -377,14 +377,14 @@ namespace Assets.Scripts.Billiards.Modules.Table.Services
             {
                 signal.RoundId = (int) data["round_id"].n;
             }
-            BallType balls0 = (BallType) (int) data["player_balls_0"].n;
-            BallType balls1 = (BallType) (int) data["player_balls_1"].n;
             if (data.HasField("player_balls_0"))
             {
+                BallType balls0 = (BallType) (int) data["player_balls_0"].n;
                 signal.PlayerBalls0 = balls0 != BallType.None ? balls0 : BallType.Undefined;
             }
             if (data.HasField("player_balls_1"))
             {
+                BallType balls1 = (BallType) (int) data["player_balls_1"].n;
                 signal.PlayerBalls1 = balls1 != BallType.None ? balls1 : BallType.Undefined;
             }
             if (data.HasField("select_hole"))
