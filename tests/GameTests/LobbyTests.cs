@@ -372,6 +372,19 @@ public class LobbyTests : IDisposable
     }
 
     [Fact]
+    public void TheSocialFriendsListPutsEachFriendAmongEitherThePlayingOrTheNotPlaying()
+    {
+        Harness.StartGame();
+        var friends = Harness.Get<PlayerFriendsModel>();
+        Harness.Get<ParseSocialFriendsSignal>().Dispatch(new JSON("""
+            [{"user_id": "42", "user_uid": "uid42", "display_name": "Ann", "country": "PL", "pic": ""},
+             {"user_id": null, "user_uid": "uid7", "display_name": "Bob", "country": "GB", "pic": ""}]
+            """));
+        Assert.Equal(new[] { 42 }, friends.PlayingFriends.Keys);
+        Assert.Equal(new[] { "uid7" }, friends.NotPlayingFriends.Keys);
+    }
+
+    [Fact]
     public void FriendsRankingsListThePlayingFriendsOnceTheServerSentTheWinnings()
     {
         OpenLobby();

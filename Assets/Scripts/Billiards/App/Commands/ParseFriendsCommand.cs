@@ -33,15 +33,18 @@ namespace Assets.Scripts.Billiards.App.Commands
 
                 var friend = ParseFriendsData(friendData);
 
-                // Friends with a positive user id also count as playing. Every friend, including
-                // those, is added to NotPlayingFriends by UID.
+                // Friends with a positive user id play the game and go to PlayingFriends by id; the
+                // others go to NotPlayingFriends by UID.
                 if (friend.ID > 0)
                 {
                     // Indexer assignment overwrites earlier entries, so a duplicate id or UID
                     // keeps the last one.
                     PlayerFriendsModel.PlayingFriends[friend.ID] = friend;
                 }
-                PlayerFriendsModel.NotPlayingFriends[friend.UID] = friend;
+                else
+                {
+                    PlayerFriendsModel.NotPlayingFriends[friend.UID] = friend;
+                }
             }
         }
 
