@@ -145,9 +145,9 @@ namespace Assets.Scripts.Billiards.App.Services.Assets
 		}
 
         /// <summary>
-        /// successCallback can fire more than once, once for the direct load and once for each name
-        /// match among all the assets of every bundle that has the name. failureCallback runs only
-        /// when nothing matched.
+        /// successCallback can fire more than once: once for each bundle that has the name, by its
+        /// direct load, or else by each name match among all the bundle's assets. failureCallback
+        /// runs only when nothing matched.
         /// </summary>
         private IEnumerator LoadCoroutine<T>(string name, Action<T> successCallback, Action failureCallback) where T : UnityEngine.Object
         {
@@ -162,6 +162,7 @@ namespace Assets.Scripts.Billiards.App.Services.Assets
                     if (assetCall.asset is T) {
                         successCallback((T)assetCall.asset);
                         succeded = true;
+                        continue;
                     }
 
                     var remainingAssets = assetBundle.LoadAllAssetsAsync<T>();
